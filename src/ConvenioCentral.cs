@@ -1,0 +1,151 @@
+using GarnoVex;
+using System;
+using System.Collections.Generic;
+using System.Data;
+
+namespace SyneVo
+{
+    /// <summary>
+    /// Insurance agreement holding only a description.
+    /// </summary>
+    public class ConvenioCentral
+    {
+        #region Variaveis Globais
+
+        public static string Tabela = Constante.Tabela.Convenio;
+        public class Campos
+        {
+            public Campos()
+            {
+            }
+
+            public static string Codigo = Constante.Campo.Codigo;
+            public static string Descricao = Constante.Campo.Descricao;
+        }
+        #endregion
+        #region Atributos
+        public int Codigo { get; set; }
+        public string Descricao { get; set; }
+        #endregion
+
+        #region Construtor
+        public ConvenioCentral()
+        {
+        }
+
+        public ConvenioCentral(object Codigo)
+        {
+            this.Codigo = Conversor.GetNumero(Codigo);
+        }
+
+        #endregion
+
+        #region Metodos
+
+        /// <summary>
+        /// Loads Descricao by Codigo; a zero Codigo, no row or an error returns a new empty
+        /// instance.
+        /// </summary>
+        public ConvenioCentral Get()
+        {
+            try
+            {
+                if (Codigo==0)
+                {
+                    return new ConvenioCentral();
+                }
+
+                DataTable dt = Motor.BuscarTabela_com_Criterio(Tabela, Constante.Campo.Codigo + " =" + Codigo.ToString());
+                if (dt.Rows.Count > 0)
+                {
+                    this.Descricao = dt.Rows[0][Campos.Descricao].ToString();
+                    return this;
+                }
+                else
+                {
+                    return new ConvenioCentral();
+                }
+
+            }
+            catch (Exception)
+            {
+                return new ConvenioCentral();
+            }
+        }
+
+        /// <summary>
+        /// GetCampos and GetValores must keep matching conditions so names pair with values.
+        /// </summary>
+        private List<string> GetCampos()
+        {
+            List<string> lista = new List<string>();
+            try
+            {
+                
+                if (!string.IsNullOrEmpty(Descricao))
+                {
+                    lista.Add(Campos.Descricao);
+                }
+
+            }
+            catch (Exception)
+            {
+            }
+            return lista;
+        }
+
+        private List<object> GetValores()
+        {
+            List<object> lista = new List<object>();
+            try
+            {
+                
+                if (!string.IsNullOrEmpty(Descricao))
+                {
+                    lista.Add(Descricao);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return lista;
+        }
+
+        /// <summary>
+        /// A positive Codigo updates the existing row; otherwise inserts a new one. Exceptions give
+        /// false.
+        /// </summary>
+        public bool Inserir()
+        {
+            bool result = false;
+            if (Codigo > 0)
+            {
+                return Actualizar();
+            }
+            try
+            {
+                result = Motor.Conexao.Insert(Tabela, GetCampos(), GetValores());
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return result;
+        }
+
+        public bool Actualizar()
+        {
+            bool result = false;
+            try
+            {
+                result = Motor.Conexao.Update(Tabela, GetCampos(), GetValores(), Codigo);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return result;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using NPSolucoes.Constante;
+
+namespace SyneVo
+{
+    public class SexoCentral
+    {
+        public static string Tabela = NPSolucoes.Constante.Tabela.Sexo;
+        public class Campos
+        {
+            public static String Codigo = Campo.Codigo;
+            public static String Descricao = Campo.Descricao;
+        }
+
+        public int Codigo { get; set; }
+
+        public String Descricao { get; set; }
+
+        public SexoCentral()
+        {
+        }
+
+        public SexoCentral(Object Codigo)
+        {
+            this.Codigo = NPSolucoes.Conversor.GetNumero(Codigo);
+        }
+
+        public SexoCentral Get()
+        {
+            try
+            {
+                if (Codigo == 0)
+                {
+                    return new SexoCentral();
+                }
+
+                DataTable TabelaResultado = Motor.BuscarTabela_com_Criterio(Tabela, Campo.Codigo + " =" + this.Codigo);
+
+                if (TabelaResultado.Rows.Count <= 0)
+                {
+                    return new SexoCentral();
+                }
+
+                Descricao = TabelaResultado.Rows[0][Campos.Descricao].ToString();
+
+
+                return this;
+            }
+            catch (Exception)
+            {
+                return new SexoCentral();
+            }
+        }
+
+        private List<string> GetCampos()
+        {
+            List<string> ListaCampos = new List<string>();
+            try
+            {
+                if (!String.IsNullOrEmpty(Descricao))
+                {
+                    ListaCampos.Add(SexoCentral.Campos.Descricao);
+                }
+
+            }
+            catch (Exception)
+            {
+            }
+            return ListaCampos;
+        }
+
+        private List<Object> GetValores()
+        {
+            List<Object> Lista = new List<Object>();
+            try
+            {
+                if (!String.IsNullOrEmpty(Descricao))
+                {
+                    Lista.Add(Descricao == null ? "" : Descricao);
+                }
+
+            }
+            catch (Exception)
+            {
+            }
+            return Lista;
+        }
+
+        public Boolean Inserir()
+        {
+            Boolean Resultado = false;
+            try
+            {
+                Resultado = Motor.Conexao.Insert(Tabela, GetCampos(), GetValores());
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return Resultado;
+        }
+    }
+}
