@@ -2,7 +2,7 @@ using SyneVo;
 using NPMultiSGBD;
 using NPSolucoes;
 using NPSolucoesSGBD;
-using NPSolucoesSGBD.Sincronizacao;
+
 using System;
 using System.Windows.Forms;
 

@@ -1,9 +1,9 @@
-using GarnoVex;
+using NPSolucoes;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using GarnoVexSGBD;
+using NPSolucoesSGBD;
 
 namespace SyneVo
 {
@@ -304,7 +304,7 @@ namespace SyneVo
             }
             try
             {
-                Codigo = GarnoVex.Conversor.GetNumero(Motor.Conexao.InsertGetCodigo(Tabela, GetCampos(), GetValores()));
+                Codigo = NPSolucoes.Conversor.GetNumero(Motor.Conexao.InsertGetCodigo(Tabela, GetCampos(), GetValores()));
                 if (Codigo != 0)
                 {
                     result = true;
@@ -439,7 +439,7 @@ namespace SyneVo
                             AgendasHorarioPaciente.CodProcedimentoConvenio = {2} 
                             ", CodPaciente,CodMedico,CodProcedimento);
 
-                if(GarnoVexSGBD.Definicoes.SGBD == Constante.SGBD.MySQL)
+                if(NPSolucoesSGBD.Definicoes.SGBD == Constante.SGBD.MySQL)
                 {
                     // The comparison is between object references, and a freshly created instance
                     // is never the same reference as agenda, so the agenda date branch is always

@@ -1,6 +1,6 @@
 using System;
-using SyneVo.Modelo;
-using Constante = GarnoVex.Constante;
+
+
 
 namespace SyneVo
 {
@@ -29,8 +29,8 @@ namespace SyneVo
                 // Writes the expected remote schema version, only when the version table is empty.
                 if (Controller.ContaRegistoRemoto(VersaoCentral.Tabela) == 0)
                 {
-                    string[] campo = { GarnoVex.Constante.Campo.Versao };
-                    object[] valor = { GarnoVex.App.VersaoBDRemoto };
+                    string[] campo = { NPSolucoes.Constante.Campo.Versao };
+                    object[] valor = { NPSolucoes.App.VersaoBDRemoto };
                     Motor.conexaoRemota.Insert(Constante.Tabela.VersaoBd, campo, valor);
                 }
 
@@ -195,7 +195,7 @@ namespace SyneVo
                     string[] campo = { Constante.Campo.CodEntidade, Constante.Campo.Nome, Constante.Campo.Utilizador, Constante.Campo.Senha, Constante.Campo.CodPerfil, Constante.Campo.status };
                     // The password is stored in the form produced by Criptografia.criptografar,
                     // not as plain text.
-                    object[] valor = { 1, "ADMINISTRADOR", "admin", GarnoVex.Criptografia.criptografar("admin", true), 1, 1 };
+                    object[] valor = { 1, "ADMINISTRADOR", "admin", NPSolucoes.Criptografia.criptografar("admin", true), 1, 1 };
                     Motor.conexaoRemota.Insert(Constante.Tabela.Usuarios, campo, valor);
                 }
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using NPMultiSGBD;
 using NPSolucoes;
 using NPSolucoes.Constante;
-using NPSolucoes.DataSetTableAdapters;
+
 
 namespace SyneVo
 {
@@ -57,7 +57,7 @@ namespace SyneVo
             {
                 if (Codigo == 0)
                     return new CargoCentral();
-                DataTable T = NPMultiSGBD.Motor.BuscarTabela_com_Criterio(CargoCentral.Tabela, NPSolucoes.Constante.Campo.Codigo + " =" + Codigo.ToString());
+                DataTable T = Motor.BuscarTabela_com_Criterio(CargoCentral.Tabela, NPSolucoes.Constante.Campo.Codigo + " =" + Codigo.ToString());
                 if (T.Rows.Count <= 0)
                     return new CargoCentral();
                 Descricao = T.Rows[0][CargoCentral.Campos.Descricao].ToString();
@@ -123,7 +123,7 @@ namespace SyneVo
 
             try
             {
-                result = NPMultiSGBD.Motor.Conexao.Insert(Tabela,
+                result = Motor.Conexao.Insert(Tabela,
                     GetCampos(), GetValores()); 
             }
             catch (Exception)
@@ -141,7 +141,7 @@ namespace SyneVo
 
             try
             {
-                result = NPMultiSGBD.Motor.Conexao.Update(Tabela,
+                result = Motor.Conexao.Update(Tabela,
                     GetCampos(), GetValores(), Codigo);
             }
             catch (Exception)
@@ -164,7 +164,7 @@ namespace SyneVo
                 string descricaoSegura = Descricao == null ? null : Descricao.Replace("'", "''");
                 // Matches the text anywhere in the description; a null or empty search returns
                 // every row.
-                Dt = NPMultiSGBD.Motor.BuscarTabela_com_Criterio(CargoCentral.Tabela, "descricao like '%" + descricaoSegura + "%'");
+                Dt = Motor.BuscarTabela_com_Criterio(CargoCentral.Tabela, "descricao like '%" + descricaoSegura + "%'");
             }
             catch (Exception)
             {

@@ -1,4 +1,4 @@
-using GarnoVex;
+using NPSolucoes;
 using System;
 using System.Collections.Generic;
 using System.Data;

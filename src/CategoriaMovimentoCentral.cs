@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using NPMultiSGBD;
 using NPSolucoes;
 using NPSolucoes.Constante;
-using NPSolucoes.DataSetTableAdapters;
+
 
 namespace SyneVo
 {
@@ -55,7 +55,7 @@ namespace SyneVo
             {
                 if (Codigo == 0)
                     return new CategoriaMovimentoCentral();
-                DataTable T = NPMultiSGBD.Motor.BuscarTabela_com_Criterio(CategoriaMovimentoCentral.Tabela, NPSolucoes.Constante.Campo.Codigo + " =" + Codigo.ToString());
+                DataTable T = Motor.BuscarTabela_com_Criterio(CategoriaMovimentoCentral.Tabela, NPSolucoes.Constante.Campo.Codigo + " =" + Codigo.ToString());
                 if (T.Rows.Count <= 0)
                     return new CategoriaMovimentoCentral();
                 // Only the type code is set here; the rest of Tipo stays empty unless ciclos is
@@ -121,7 +121,7 @@ namespace SyneVo
             {
                 // The insert result is converted to a number and stored as Codigo; when the
                 // conversion gives 0, the object still counts as unsaved.
-                result = Conversor.GetNumero(NPMultiSGBD.Motor.Conexao.Insert(Tabela,
+                result = Conversor.GetNumero(Motor.Conexao.Insert(Tabela,
                     GetCampos(), GetValores()));
 
                 Codigo = result;
@@ -141,7 +141,7 @@ namespace SyneVo
 
             try
             {
-                result = Conversor.GetNumero(NPMultiSGBD.Motor.Conexao.Update(Tabela,
+                result = Conversor.GetNumero(Motor.Conexao.Update(Tabela,
                 GetCampos(), GetValores(), Codigo));
 
                 // A positive update result is mapped to this row's code, so callers get the code
@@ -167,7 +167,7 @@ namespace SyneVo
                 // Only categories that have a matching movement type are returned by the inner
                 // join, and the description filter matches anywhere in the text.
                 queryProc +=" join tipomovimentos on tipomovimentos.codigo=CategoriaMovimento.codtipo where CategoriaMovimento.descricao like '%" + descricaoSegura + "%'";
-                Dt = NPMultiSGBD.Motor.Conexao.Select(queryProc);
+                Dt = Motor.Conexao.Select(queryProc);
             }
             catch (Exception)
             {

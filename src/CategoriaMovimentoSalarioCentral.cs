@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using NPMultiSGBD;
 using NPSolucoes;
 using NPSolucoes.Constante;
-using NPSolucoes.DataSetTableAdapters;
+
 
 namespace SyneVo
 {
@@ -57,7 +57,7 @@ namespace SyneVo
             {
                 if (Codigo == 0)
                     return new CategoriaMovimentoSalarioCentral();
-                DataTable T = NPMultiSGBD.Motor.BuscarTabela_com_Criterio(CategoriaMovimentoSalarioCentral.Tabela, NPSolucoes.Constante.Campo.Codigo + " =" + Codigo.ToString());
+                DataTable T = Motor.BuscarTabela_com_Criterio(CategoriaMovimentoSalarioCentral.Tabela, NPSolucoes.Constante.Campo.Codigo + " =" + Codigo.ToString());
                 if (T.Rows.Count <= 0)
                     return new CategoriaMovimentoSalarioCentral();
                 Categoria.Codigo = Conversor.GetNumero(T.Rows[0][CategoriaMovimentoSalarioCentral.Campos.codCategoriaMovimento].ToString());
@@ -129,7 +129,7 @@ namespace SyneVo
 
             try
             {
-                result = Conversor.GetNumero(NPMultiSGBD.Motor.Conexao.Insert(Tabela,
+                result = Conversor.GetNumero(Motor.Conexao.Insert(Tabela,
                     GetCampos(), GetValores()));
 
                 // After an insert, the returned code becomes the object's Codigo so that the next
@@ -151,7 +151,7 @@ namespace SyneVo
 
             try
             {
-                result = Conversor.GetNumero(NPMultiSGBD.Motor.Conexao.Update(Tabela,
+                result = Conversor.GetNumero(Motor.Conexao.Update(Tabela,
                 GetCampos(), GetValores(), Codigo));
 
                 // A successful update returns this row's code rather than the raw result of the
@@ -181,7 +181,7 @@ namespace SyneVo
                 // CodSalario is an int, so adding it to the query cannot break the SQL text.
                 queryProc += " join CategoriaMovimento on CategoriaMovimento.codigo=CategoriaMovimentoSalario.codCategoriaMovimento join tipomovimentos on tipomovimentos.codigo=CategoriaMovimento.codtipo where CategoriaMovimentoSalario.codsalario="+CodSalario;
                 
-                Dt = NPMultiSGBD.Motor.Conexao.Select(queryProc);
+                Dt = Motor.Conexao.Select(queryProc);
             }
             catch (Exception)
             {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using NPMultiSGBD;
 using NPSolucoes;
 using NPSolucoes.Constante;
-using NPSolucoes.DataSetTableAdapters;
+
 
 namespace SyneVo
 {
@@ -69,7 +69,7 @@ namespace SyneVo
             {
                 if (Codigo == 0)
                     return new ContratoCentral();
-                DataTable T = NPMultiSGBD.Motor.BuscarTabela_com_Criterio(ContratoCentral.Tabela, NPSolucoes.Constante.Campo.Codigo + " =" + Codigo.ToString());
+                DataTable T = Motor.BuscarTabela_com_Criterio(ContratoCentral.Tabela, NPSolucoes.Constante.Campo.Codigo + " =" + Codigo.ToString());
                 if (T.Rows.Count <= 0)
                     return new ContratoCentral();
                 Descricao = T.Rows[0][ContratoCentral.Campos.Descricao].ToString();
@@ -159,7 +159,7 @@ namespace SyneVo
 
             try
             {
-                result = NPMultiSGBD.Motor.Conexao.Insert(Tabela,
+                result = Motor.Conexao.Insert(Tabela,
                     GetCampos(), GetValores());
             }
             catch (Exception)
@@ -177,7 +177,7 @@ namespace SyneVo
 
             try
             {
-                result = NPMultiSGBD.Motor.Conexao.Update(Tabela,
+                result = Motor.Conexao.Update(Tabela,
                     GetCampos(), GetValores(), Codigo);
             }
             catch (Exception)
@@ -203,7 +203,7 @@ namespace SyneVo
                 string queryProc = "select contratos.codigo, Contratos.descricao, tipocontrato.descricao as Tipo, Contratos.Duracao, Contratos.Experiencia, Contratos.caducidadeempresa, Contratos.caducidadefuncionario from contratos";
                 queryProc += " join tipocontrato on tipocontrato.codigo = Contratos.codtipocontrato";
                 
-                Dt = NPMultiSGBD.Motor.Conexao.Select(queryProc);
+                Dt = Motor.Conexao.Select(queryProc);
             }
             catch (Exception)
             {

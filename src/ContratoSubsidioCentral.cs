@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using NPMultiSGBD;
 using NPSolucoes;
 using NPSolucoes.Constante;
-using NPSolucoes.DataSetTableAdapters;
+
 
 namespace SyneVo
 {
@@ -59,7 +59,7 @@ namespace SyneVo
             {
                 if (Codigo == 0)
                     return new ContratoSubsidioCentral();
-                DataTable T = NPMultiSGBD.Motor.BuscarTabela_com_Criterio(ContratoSubsidioCentral.Tabela, NPSolucoes.Constante.Campo.Codigo + " =" + Codigo.ToString());
+                DataTable T = Motor.BuscarTabela_com_Criterio(ContratoSubsidioCentral.Tabela, NPSolucoes.Constante.Campo.Codigo + " =" + Codigo.ToString());
                 if (T.Rows.Count <= 0)
                     return new ContratoSubsidioCentral();
                 FuncionarioContrato.Codigo = Conversor.GetNumero(T.Rows[0][ContratoSubsidioCentral.Campos.CodFuncionarioContrato].ToString());
@@ -131,7 +131,7 @@ namespace SyneVo
             try
             {
                 // Uses InsertGetCodigo so that the new row's code can be read back into Codigo.
-                result = Conversor.GetNumero(NPMultiSGBD.Motor.Conexao.InsertGetCodigo(Tabela,
+                result = Conversor.GetNumero(Motor.Conexao.InsertGetCodigo(Tabela,
                     GetCampos(), GetValores()));
 
                 Codigo = result;
@@ -151,7 +151,7 @@ namespace SyneVo
 
             try
             {
-                result = Conversor.GetNumero(NPMultiSGBD.Motor.Conexao.Update(Tabela,
+                result = Conversor.GetNumero(Motor.Conexao.Update(Tabela,
                 GetCampos(), GetValores(), Codigo));
 
                 if (result > 0)
@@ -175,7 +175,7 @@ namespace SyneVo
                 string queryProc = "select ContratoSubsidio.Codigo, Subsidios.Descricao, ContratoSubsidio.Valor from ContratoSubsidio";
                 queryProc += " join Subsidios on Subsidios.Codigo=ContratoSubsidio.CodSubsidio where ContratoSubsidio.CodFuncionarioContrato=" + CodFuncionarioContrato;
 
-                Dt = NPMultiSGBD.Motor.Conexao.Select(queryProc);
+                Dt = Motor.Conexao.Select(queryProc);
             }
             catch (Exception)
             {
@@ -193,7 +193,7 @@ namespace SyneVo
                 string queryProc = "select ContratoSubsidio.Codigo, Subsidios.Descricao from ContratoSubsidio";
                 queryProc += " join Subsidios on Subsidios.Codigo=ContratoSubsidio.CodSubsidio where ContratoSubsidio.Valor>0 and ContratoSubsidio.CodFuncionarioContrato=" + CodFuncionarioContrato;
 
-                Dt = NPMultiSGBD.Motor.Conexao.Select(queryProc);
+                Dt = Motor.Conexao.Select(queryProc);
             }
             catch (Exception)
             {

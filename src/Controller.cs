@@ -1,10 +1,10 @@
-using Guna.UI2.WinForms;
+
 using NPMultiSGBD;
 using NPSolucoes;
 using NPSolucoesSGBD;
 using QRCoder;
-using SGBDRemoto;
-using SGBDRemoto.RequisitoEquivalencia;
+
+
 using System;
 using System.Data;
 using System.Runtime.CompilerServices;

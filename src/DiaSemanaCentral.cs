@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using NPMultiSGBD;
 using NPSolucoes;
 using NPSolucoes.Constante;
-using NPSolucoes.DataSetTableAdapters;
+
 
 namespace SyneVo
 {
@@ -56,7 +56,7 @@ namespace SyneVo
             {
                 if (Codigo == 0)
                     return new DiaSemanaCentral();
-                DataTable T = NPMultiSGBD.Motor.BuscarTabela_com_Criterio(DiaSemanaCentral.Tabela, NPSolucoes.Constante.Campo.Codigo + " =" + Codigo.ToString());
+                DataTable T = Motor.BuscarTabela_com_Criterio(DiaSemanaCentral.Tabela, NPSolucoes.Constante.Campo.Codigo + " =" + Codigo.ToString());
                 if (T.Rows.Count <= 0)
                     return new DiaSemanaCentral();
                 Descricao = T.Rows[0][DiaSemanaCentral.Campos.Descricao].ToString();
@@ -119,7 +119,7 @@ namespace SyneVo
 
             try
             {
-                result = NPMultiSGBD.Motor.Conexao.Insert(Tabela,
+                result = Motor.Conexao.Insert(Tabela,
                     GetCampos(), GetValores());
             }
             catch (Exception)
@@ -135,7 +135,7 @@ namespace SyneVo
 
             try
             {
-                result = NPMultiSGBD.Motor.Conexao.Update(Tabela,
+                result = Motor.Conexao.Update(Tabela,
                     GetCampos(), GetValores(), Codigo);
             }
             catch (Exception)
@@ -151,7 +151,7 @@ namespace SyneVo
             DataTable Dt = new DataTable();
             try
             {
-                Dt = NPMultiSGBD.Motor.BuscarTabela(DiaSemanaCentral.Tabela);
+                Dt = Motor.BuscarTabela(DiaSemanaCentral.Tabela);
             }
             catch (Exception)
             {
@@ -170,7 +170,7 @@ namespace SyneVo
             {
                 DataTable Dt = new DataTable();
                 string diaSeguro = DayOfWeak == null ? null : DayOfWeak.Replace("'", "''");
-                Dt = NPMultiSGBD.Motor.BuscarTabela_com_Criterio(DiaSemanaCentral.Tabela, DiaSemanaCentral.Campos.DayOfWeak + " like'" + diaSeguro + "'");
+                Dt = Motor.BuscarTabela_com_Criterio(DiaSemanaCentral.Tabela, DiaSemanaCentral.Campos.DayOfWeak + " like'" + diaSeguro + "'");
                 if (Dt.Rows.Count > 0)
                 {
                     // Column 0 is read by position, so this depends on the code being the table's
@@ -196,7 +196,7 @@ namespace SyneVo
             {
                 DataTable Dt = new DataTable();
                 string diaSeguro = DayOfWeak == null ? null : DayOfWeak.Replace("'", "''");
-                Dt = NPMultiSGBD.Motor.BuscarTabela_com_Criterio(DiaSemanaCentral.Tabela, DiaSemanaCentral.Campos.DayOfWeak + " like'" + diaSeguro + "'");
+                Dt = Motor.BuscarTabela_com_Criterio(DiaSemanaCentral.Tabela, DiaSemanaCentral.Campos.DayOfWeak + " like'" + diaSeguro + "'");
                 if (Dt.Rows.Count > 0)
                 {
                     result = Dt.Rows[0][DiaSemanaCentral.Campos.Descricao].ToString();
@@ -220,7 +220,7 @@ namespace SyneVo
             {
                 DataTable Dt = new DataTable();
                 string diaSeguro = DayOfWeak == null ? null : DayOfWeak.Replace("'", "''");
-                Dt = NPMultiSGBD.Motor.BuscarTabela_com_Criterio(DiaSemanaCentral.Tabela, DiaSemanaCentral.Campos.DayOfWeak + " like'" + diaSeguro + "'");
+                Dt = Motor.BuscarTabela_com_Criterio(DiaSemanaCentral.Tabela, DiaSemanaCentral.Campos.DayOfWeak + " like'" + diaSeguro + "'");
                 if (Dt.Rows.Count > 0)
                 {
                     if (domingo == false)

@@ -3139,7 +3139,7 @@ namespace SyneVo
                 string sql = string.Format(@"select compromisso.Codigo, compromisso.Descricao, compromisso.Data, compromisso.Hora from CompromissoNotificacao
                                 join compromisso on compromisso.Codigo =CompromissoNotificacao.CodCompromisso
                                 where CompromissoNotificacao.Hora <= '{0}' and CompromissoNotificacao.status = 1 and compromisso.Data >= '{1}';",
-                             MySQL.GetDataTimeMysql(Motor.getDataActual()), Motor.GetDataMysql(Motor.getDataActual()));
+                             Motor.GetDataTimeMysql(Motor.getDataActual()), Motor.GetDataMysql(Motor.getDataActual()));
 
                 dt = (DataTable)Motor.Conexao.Select(sql);
             }

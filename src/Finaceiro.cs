@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using GarnoVex;
+using NPSolucoes;
 
 namespace SyneVo
 {
@@ -299,7 +299,7 @@ namespace SyneVo
             try
             {
                 string sql = "select valor from pagamentos where coddocumento="+CodDocumento.ToString()+" order by codigo desc limit 1";
-                if (GarnoVexSGBD.Definicoes.SGBD==Constante.SGBD.SQlServer)
+                if (NPSolucoesSGBD.Definicoes.SGBD==Constante.SGBD.SQlServer)
 	            {
                   sql = "select top(1) valor from pagamentos where coddocumento="+CodDocumento.ToString()+" order by codigo desc"; 
 	            }

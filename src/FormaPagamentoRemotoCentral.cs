@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NPSolucoes;
 using NPMultiSGBD;
-using Guna.UI2.WinForms;
+
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using NPSolucoesSGBD;

@@ -5,10 +5,10 @@ using System.Data;
 using System.Net.Http;
 using Newtonsoft.Json;
 using System.Text.Json.Serialization;
-using GarnoVex;
-using GarnoVexSGBD;
-using GarnoVexSGBD.Model;
-using SydaTra;
+using NPSolucoes;
+using NPSolucoesSGBD;
+
+
 using System.Linq;
 
 namespace SyneVo

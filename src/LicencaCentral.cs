@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using NPSolucoes.Constante;
 using NPSolucoes;
 using System.Data;
-using SyneVo.Site;
+
 using System.Net.Mail;
 
 namespace SyneVo

@@ -1,5 +1,5 @@
 using Newtonsoft.Json.Linq;
-using SyneVo.Sockets;
+
 using NPSolucoes;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using NPSolucoes;
 using NPMultiSGBD;
-using Guna.UI2.WinForms;
+
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using NPSolucoesSGBD;

@@ -3,8 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using GarnoVex;
-using GarnoVexSGBD;
+using NPSolucoes;
+using NPSolucoesSGBD;
 
 namespace SyneVo
 {

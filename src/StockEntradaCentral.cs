@@ -2,8 +2,8 @@ using NPMultiSGBD;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using GarnoVex;
-using GarnoVexSGBD;
+using NPSolucoes;
+using NPSolucoesSGBD;
 using System.Windows.Forms;
 
 namespace SyneVo

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using NPSolucoes;
-using static NPSolucoes.Constante;
+using NPSolucoes.Constante;
 
 namespace SyneVo
 {

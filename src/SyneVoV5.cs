@@ -1,11 +1,11 @@
-using Guna.UI2.WinForms;
+
 using Microsoft.SqlServer.Server;
 using NPSolucoes;
 using NPSolucoes.Constante;
 using NPSolucoes.Licenca;
-using NPSolucoes.Stocks;
+
 using NPSolucoesSGBD;
-using NPSolucoesSGBD.Modelos;
+
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -91,7 +91,7 @@ namespace SyneVo
         [System.Runtime.Serialization.DataMemberAttribute(Order = 13)]
         public string TaxEntity = "Global";
         [System.Runtime.Serialization.DataMemberAttribute(Order = 14)]
-        public string ProductCompanyTaxID = Motor.NIFNPSoftware;
+        public string ProductCompanyTaxID = Motor.NIFObleTec;
         [System.Runtime.Serialization.DataMemberAttribute(Order = 15)]
         public string SoftwareValidationNumber = Motor.CodigoValidacaoSoftwarefaturaElectronica;
         [System.Runtime.Serialization.DataMemberAttribute(Order = 16)]

@@ -1,5 +1,5 @@
-using GarnoVex;
-using GarnoVexSGBD;
+using NPSolucoes;
+using NPSolucoesSGBD;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,5 +1,5 @@
 using SyneVo.Funcionarios;
-using GarnoVex;
+using NPSolucoes;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-using SyneVo.Sockets;
+
 using NPSolucoes;
 using System;
 using System.Collections.Generic;

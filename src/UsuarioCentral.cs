@@ -1,5 +1,5 @@
-using Guna.UI2.WinForms;
-using NPChaveamento;
+
+
 using NPSolucoes;
 using System;
 using System.Collections.Generic;

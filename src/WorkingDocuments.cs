@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using GarnoVex;
+using NPSolucoes;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using GarnoVex;
-using GarnoVex.Constante;
+using NPSolucoes;
+using NPSolucoes.Constante;
 
 namespace SyneVo.Armazem
 {
@@ -21,7 +21,7 @@ namespace SyneVo.Armazem
         public ProdutoUnidadeCentral ProdutoUnidade = new ProdutoUnidadeCentral();
         public double Qtdade { get; set; }
 
-        public static string Tabela = GarnoVex.Constante.Tabela.TransferenciaProdutoArmazem;
+        public static string Tabela = NPSolucoes.Constante.Tabela.TransferenciaProdutoArmazem;
 
         public class Campos
         {

@@ -1,5 +1,5 @@
-using GarnoVex;
-using GarnoVex.Constante;
+using NPSolucoes;
+using NPSolucoes.Constante;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -16,7 +16,7 @@ namespace SyneVo.Contabilidade
         public string Descricao { get; set; }
         public string Conta { get; set; }
         public int Parente { get; set; }
-        public static string Tabela = GarnoVex.Constante.Tabela.PlanoConta;
+        public static string Tabela = NPSolucoes.Constante.Tabela.PlanoConta;
 
         public class Campos
         {

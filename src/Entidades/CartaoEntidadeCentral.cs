@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
-using static NPSolucoes.Constante;
+using NPSolucoes.Constante;
 
 namespace SyneVo.Entidades
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using static NPSolucoes.Constante;
+using NPSolucoes.Constante;
 
 namespace SyneVo.Entidades
 {

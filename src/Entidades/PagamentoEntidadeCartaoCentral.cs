@@ -1,5 +1,5 @@
-using GarnoVex;
-using GarnoVex.Constante;
+using NPSolucoes;
+using NPSolucoes.Constante;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -15,13 +15,13 @@ namespace SyneVo.Entidades
         public int Codigo { get; set; }
         public PagamentoCentral Pagamento = new PagamentoCentral();
         public CartaoEntidadeCentral CartaoEntidade = new CartaoEntidadeCentral();
-        public static string Tabela = GarnoVex.Constante.Tabela.PagamentoEntidadeCartao;
+        public static string Tabela = NPSolucoes.Constante.Tabela.PagamentoEntidadeCartao;
 
         public static class Campos
         {
-            public static string Codigo = GarnoVex.Constante.Campo.Codigo;
-            public static string CodPagamento = GarnoVex.Constante.Campo.CodPagamento;
-            public static string CodEntidadeCartao = GarnoVex.Constante.Campo.CodEntidadeCartao;
+            public static string Codigo = NPSolucoes.Constante.Campo.Codigo;
+            public static string CodPagamento = NPSolucoes.Constante.Campo.CodPagamento;
+            public static string CodEntidadeCartao = NPSolucoes.Constante.Campo.CodEntidadeCartao;
         }
         public PagamentoEntidadeCartaoCentral() { }
 

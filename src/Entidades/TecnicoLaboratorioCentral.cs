@@ -1,8 +1,8 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using GarnoVex;
-using GarnoVex.Constante;
+using NPSolucoes;
+using NPSolucoes.Constante;
 
 namespace SyneVo.Entidades
 {
@@ -17,16 +17,16 @@ namespace SyneVo.Entidades
         public FuncionarioCentral Funcionario = new FuncionarioCentral();
         public EspecialidadeCentral Especialidade = new EspecialidadeCentral();
         public TituloCentral Titulo = new TituloCentral();
-        public static string Tabela = GarnoVex.Constante.Tabela.TecnicoLaboratorio;
+        public static string Tabela = NPSolucoes.Constante.Tabela.TecnicoLaboratorio;
         public int status;
         public static class Campos
         {
-            public static string Codigo = GarnoVex.Constante.Campo.Codigo;
-            public static string Numero = GarnoVex.Constante.Campo.Numero;
-            public static string CodFuncionario = GarnoVex.Constante.Campo.CodFuncionario;
-            public static string CodEspecialidade = GarnoVex.Constante.Campo.CodEspecialidade;
-            public static string CodTitulo = GarnoVex.Constante.Campo.CodTitulo;
-            public static string status = GarnoVex.Constante.Campo.status;
+            public static string Codigo = NPSolucoes.Constante.Campo.Codigo;
+            public static string Numero = NPSolucoes.Constante.Campo.Numero;
+            public static string CodFuncionario = NPSolucoes.Constante.Campo.CodFuncionario;
+            public static string CodEspecialidade = NPSolucoes.Constante.Campo.CodEspecialidade;
+            public static string CodTitulo = NPSolucoes.Constante.Campo.CodTitulo;
+            public static string status = NPSolucoes.Constante.Campo.status;
         }
 
         public TecnicoLaboratorioCentral() { }

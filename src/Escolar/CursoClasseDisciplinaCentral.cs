@@ -141,7 +141,7 @@ namespace SyneVo.Escolar
 
             try
             {
-                Object codcursoclasse = SyneVo.Escolar.CursoClasseCentral.GetCodigoPorCursoClasse(CodCurso, CodClasse);
+                Object codcursoclasse = SyneVo.CursoClasseCentral.GetCodigoPorCursoClasse(CodCurso, CodClasse);
 
                 String sql = string.Format(@"SELECT * FROM cursosclassedisciplinas
                             inner join cursoclasses on cursoclasses.Codigo=cursosclassedisciplinas.CodCursoClasse
@@ -173,7 +173,7 @@ namespace SyneVo.Escolar
 
             try
             {
-                Object codcursoclasse = SyneVo.Escolar.CursoClasseCentral.GetCodigoPorCursoClasse(CodCurso, CodClasse);
+                Object codcursoclasse = SyneVo.CursoClasseCentral.GetCodigoPorCursoClasse(CodCurso, CodClasse);
 
                 ok = Motor.Conexao.Delete(Tabela, "CodCursoClasse=" + codcursoclasse);
             }

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using SyneVo.Academico;
-using static SyneVo.CONSTANTES;
+
+
 using QRCoder;
-using NPSolucoes.Conexao;
+
 using SyneVo.Oficina;
 using NPSolucoesSGBD;
 

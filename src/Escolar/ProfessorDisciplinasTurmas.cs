@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using SyneVo.Academico;
-using static SyneVo.CONSTANTES;
+
+
 
 namespace SyneVo.Escolar
 {

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using SyneVo.SENDS;
-using NPSolucoes.Conexao;
-using SyneVo.Secretaria;
+
+
+
 using QRCoder;
-using SyneVo.Academico;
-using SyneVo.ENVIO_MENSAGEM;
-using static SyneVo.CONSTANTES;
+
+
+
 
 namespace SyneVo.Escolar
 {

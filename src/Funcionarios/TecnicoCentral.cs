@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using NPSolucoes.Conexao;
-using SyneVo.Secretaria;
-using static SyneVo.CONSTANTES;
+
+
+
 using SyneVo.Oficina;
 using QRCoder;
-using SyneVo.Comercial;
+
 
 namespace SyneVo.Funcionarios
 {

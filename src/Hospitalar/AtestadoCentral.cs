@@ -1,5 +1,5 @@
-using GarnoVex;
-using GarnoVex.Constante;
+using NPSolucoes;
+using NPSolucoes.Constante;
 using System;
 using System.Collections.Generic;
 using SyneVo;
@@ -8,15 +8,15 @@ namespace SyneVo.Hospitalar
 {
     public class AtestadoCentral
     {
-        public static string Tabela = GarnoVex.Constante.Tabela.Atestado;
+        public static string Tabela = NPSolucoes.Constante.Tabela.Atestado;
 
         public class Campos
         {
-            public static string Codigo = GarnoVex.Constante.Campo.Codigo;
-            public static string CID = GarnoVex.Constante.Campo.CID;
-            public static string DataInicio = GarnoVex.Constante.Campo.DataInicio;
-            public static string DataTermino = GarnoVex.Constante.Campo.DataTermino;
-            public static string CodConsulta = GarnoVex.Constante.Campo.CodConsulta;
+            public static string Codigo = NPSolucoes.Constante.Campo.Codigo;
+            public static string CID = NPSolucoes.Constante.Campo.CID;
+            public static string DataInicio = NPSolucoes.Constante.Campo.DataInicio;
+            public static string DataTermino = NPSolucoes.Constante.Campo.DataTermino;
+            public static string CodConsulta = NPSolucoes.Constante.Campo.CodConsulta;
         }
 
 
@@ -28,7 +28,7 @@ namespace SyneVo.Hospitalar
 
         public AtestadoCentral(object Codigo)
         {
-            this.Codigo = GarnoVex.Conversor.GetNumero(Codigo);
+            this.Codigo = NPSolucoes.Conversor.GetNumero(Codigo);
         }
         public AtestadoCentral()
         {
@@ -40,7 +40,7 @@ namespace SyneVo.Hospitalar
             {
                 if (Codigo == 0) { return new AtestadoCentral(); };
 
-                var Where = GarnoVex.Constante.Campo.Codigo + " =" + Codigo;
+                var Where = NPSolucoes.Constante.Campo.Codigo + " =" + Codigo;
                 var oDt = Motor.BuscarTabela_com_Criterio(Tabela, Where);
                 if (oDt.Rows.Count <= 0) { return new AtestadoCentral(); };
 

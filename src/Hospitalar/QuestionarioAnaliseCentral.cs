@@ -1,5 +1,5 @@
 using SyneVo;
-using SyneVo.NPSolucoes.Constante;
+
 using NPSolucoes;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using SyneVo.NPSolucoes.Constante;
+
 using NPSolucoes;
 
 namespace SyneVo.Hospitalar

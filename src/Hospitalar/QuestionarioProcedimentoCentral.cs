@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using SyneVo.NPSolucoes.Constante;
+
 using NPSolucoes;
 
 namespace SyneVo.Hospitalar

@@ -1,5 +1,5 @@
-using GarnoVex;
-using GarnoVex.Constante;
+using NPSolucoes;
+using NPSolucoes.Constante;
 using System;
 using System.Collections.Generic;
 
@@ -9,7 +9,7 @@ namespace SyneVo.Lavandaria
     {
         public AcessorioCentral Acessorio = new AcessorioCentral();
         public ObraCentral Obra = new ObraCentral();
-        public static string Tabela = GarnoVex.Constante.Tabela.ObraAcessorio;
+        public static string Tabela = NPSolucoes.Constante.Tabela.ObraAcessorio;
 
         public static class Campos
         {

@@ -1,9 +1,9 @@
 namespace SyneVo.LorbeRia
 {
     using SyneVo;
-    using SyneVo.Dranetro;
-    using SyneVo.Operador;
-    using SyneVo.T3.Operador;
+
+
+
     using NPSolucoes;
     using NPSolucoes.Constante;
     using System;

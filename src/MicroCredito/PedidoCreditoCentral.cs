@@ -1,5 +1,5 @@
-using GarnoVex;
-using GarnoVex.Constante;
+using NPSolucoes;
+using NPSolucoes.Constante;
 
 using System;
 using System.Collections.Generic;

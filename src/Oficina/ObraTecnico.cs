@@ -2,7 +2,7 @@ namespace SyneVo.Oficina
 {
     using SyneVo.Financeiro;
     using SyneVo.Funcionarios;
-    using SyneVo.Oficina.Estruturas;
+
     using NPSolucoes;
     using NPSolucoes.Constante;
     using System;

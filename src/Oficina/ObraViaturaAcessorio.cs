@@ -2,8 +2,8 @@ namespace SyneVo.Oficina
 {
     using SyneVo;
     using SyneVo.Financeiro;
-    using SyneVo.Oficina.Estruturas;
-    using SyneVo.Operador;
+
+
     using NPSolucoes;
     using NPSolucoes.Constante;
     using System;

@@ -1,8 +1,8 @@
 namespace SyneVo.Oficina
 {
     using SyneVo.Financeiro;
-    using SyneVo.Oficina.Estruturas;
-    using SyneVo.Operador;
+
+
     using NPSolucoes;
     using NPSolucoes.Constante;
     using System;

@@ -1,9 +1,9 @@
 namespace SyneVo.Oficina
 {
-    using SyneVo.BaseDados.Comunicacao.Estrutura;
+
     using SyneVo.Financeiro;
-    using SyneVo.Oficina.Estruturas;
-    using SyneVo.Operador;
+
+
     using NPSolucoes;
     using NPSolucoes.Constante;
     using System;

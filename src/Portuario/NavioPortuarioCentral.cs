@@ -1,8 +1,8 @@
 namespace SyneVo.Portuario
 {
     using SyneVo;
-    using SyneVo.Operador;
-    using SyneVo.VisitaPortuaria;
+
+
     using NPSolucoes;
     using NPSolucoes.Constante;
     using System;

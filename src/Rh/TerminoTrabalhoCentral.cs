@@ -1,4 +1,4 @@
-using NPSolucoes.Constante;
+using NPSolucoes.Constante; using NPSolucoes;
 using System;
 using System.Collections.Generic;
 using System.Data;
