@@ -7,7 +7,7 @@ namespace NPSolucoesSGBD
     /// </summary>
     public static class Definicoes
     {
-        public static string SGBD = "";
+        public static string SGBD = NPSolucoes.Constante.SGBD.MySQL;
         public static string SGBDREMOTO = "";
         public static string ServidorBD = "";
         public static string UsuarioBdSincronizacao = "";
