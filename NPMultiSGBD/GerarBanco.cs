@@ -1,5 +1,6 @@
 using System.IO;
 using System.Reflection;
+using NPSolucoes.Constante;
 
 namespace NPMultiSGBD
 {
@@ -12,7 +13,23 @@ namespace NPMultiSGBD
     {
         public void CriarTabelas(string bancoDados)
         {
-            Executar(new ConexaoSQLB(), bancoDados, "Local.sql");
+            ConexaoSQLB conexao = new ConexaoSQLB();
+            Executar(conexao, bancoDados, "Local.sql");
+            CriarAdministrador(conexao);
+        }
+
+        /// <summary>
+        /// Com a tabela Usuarios vazia, grava a entidade ADMINISTRADOR e o utilizador admin (senha
+        /// admin) com o perfil 1, que Local.sql semeia, como BdGeradorRemoto faz na central.
+        /// </summary>
+        private static void CriarAdministrador(ConexaoSQLB conexao)
+        {
+            if (conexao.Select("SELECT codigo FROM " + Tabela.Usuarios + " LIMIT 1").Rows.Count > 0)
+                return;
+            string entidade = conexao.InsertGetCodigo(Tabela.Entidades, new[] { Campo.Nome, Campo.Contribuinte }, new object[] { "ADMINISTRADOR", "ADMINISTRADOR" });
+            string[] campos = { Campo.CodEntidade, Campo.Nome, Campo.Utilizador, Campo.Senha, Campo.CodPerfil, Campo.status };
+            object[] valores = { int.Parse(entidade), "ADMINISTRADOR", "admin", NPSolucoes.Criptografia.criptografar("admin", true), 1, 1 };
+            conexao.Insert(Tabela.Usuarios, campos, valores);
         }
 
         internal static void Executar(ConexaoSQLB conexao, string bancoDados, string recurso)

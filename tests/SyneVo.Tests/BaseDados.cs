@@ -62,14 +62,20 @@ namespace SyneVo.Tests
             Motor.Conexao.ConfigurarStringConexao();
             Definicoes.BancoDadosNomeRemotoSQL = nome + "_remoto";
             Motor.ServidorBDRemoto(NPSolucoes.Constante.SGBD.MySQL);
-            Motor.Conexao.Update("DROP DATABASE IF EXISTS " + nome);
             Motor.Conexao.Update("DROP DATABASE IF EXISTS " + Definicoes.BancoDadosNomeRemotoSQL);
+            Motor.Conexao.Update("DROP DATABASE IF EXISTS " + nome);
             Assert.True(Motor.Conecta());
             Controller.CriarTabelas();
             Motor.conexaoRemota.DATABASE_EXISTS();
             Controller.CriarTabelasRemota();
             var entrada = (KeyValuePair<bool, string>)UsuarioCentral.login()("admin", "admin");
             Assert.True(entrada.Key, entrada.Value);
+            // O código tira das suas listas as entidades 1 a 3 (entidades.codigo > 3): a 1 é o
+            // administrador; as outras duas ficam ocupadas aqui, para nenhum teste depender da ordem.
+            for (int i = 0; i < 2; i++) Assert.True(new EntidadeCentral { Nome = "ENTIDADE DO SISTEMA" }.Inserir() > 0);
+            var empresa = new EmpresaCentral { Descricao = "EMPRESA TESTE", NomeComercial = "EMPRESA TESTE", Nif = "5000000000", Regime = NPSolucoes.Constante.Regime.RegimeGeral, status = 1 };
+            Assert.True(empresa.Inserir());
+            Motor.CarregarEmpresa(NPSolucoes.Conversor.GetNumero(Motor.BuscarTabela_com_Criterio(EmpresaCentral.Tabela, "nif='5000000000'").Rows[0][0]));
         }
     }
 
