@@ -49,12 +49,7 @@ namespace NPMultiSGBD
         /// <summary>Cria a base de dados quando ainda não existe.</summary>
         public void DATABASE_EXISTS()
         {
-            CriarBancoDados(BancoDados);
-        }
-
-        protected void CriarBancoDados(string nome)
-        {
-            string sql = "CREATE DATABASE IF NOT EXISTS `" + nome.Replace("`", "``") + "` CHARACTER SET utf8mb4";
+            string sql = "CREATE DATABASE IF NOT EXISTS `" + BancoDados.Replace("`", "``") + "` CHARACTER SET utf8mb4";
             try
             {
                 using (var con = new MySqlConnection(StringConexao("")))

@@ -66,7 +66,6 @@ namespace SyneVo.Tests
             Motor.Conexao.Update("DROP DATABASE IF EXISTS " + nome);
             Assert.True(Motor.Conecta());
             Controller.CriarTabelas();
-            Motor.conexaoRemota.DATABASE_EXISTS();
             Controller.CriarTabelasRemota();
             var entrada = (KeyValuePair<bool, string>)UsuarioCentral.login()("admin", "admin");
             Assert.True(entrada.Key, entrada.Value);
