@@ -56,7 +56,7 @@ CREATE TABLE IF NOT EXISTS AtendimentoBiblioteca (
   `Saida` DATETIME, `Titulo` TEXT
 );
 CREATE TABLE IF NOT EXISTS AtendimentoQuarto (
-  codigo INT AUTO_INCREMENT PRIMARY KEY, `Area` TEXT, `CodDocumento` INT, `CodQuarto` INT, `CodTarifa` INT,
+  codigo INT AUTO_INCREMENT PRIMARY KEY, `CodDocumento` INT, `CodQuarto` INT, `CodTarifa` INT,
   `Desconto` DOUBLE, `Entrada` DATETIME, `Migrado` INT, `Preco` DOUBLE, `Qtdade` DOUBLE, `Quarto` TEXT,
   `Retencao` DOUBLE, `Saida` DATETIME, `Tarifa` TEXT, `Taxa` DOUBLE, `TaxaSelo` DOUBLE, `Total` DOUBLE
 );
@@ -798,12 +798,12 @@ CREATE TABLE IF NOT EXISTS RequisitosCursoClasse (
 );
 CREATE TABLE IF NOT EXISTS ReservaArea (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `Area` TEXT, `CodArea` INT, `CodDocumento` INT, `CodEstado` INT,
-  `CodTarifa` INT, `Data` DATETIME, `Desconto` DOUBLE, `Entrada` DATETIME, `Preco` DOUBLE, `Qtdade` DOUBLE,
+  `CodTarifa` INT, `Data` DATE, `Desconto` DOUBLE, `Entrada` DATETIME, `Preco` DOUBLE, `Qtdade` DOUBLE,
   `Saida` DATETIME, `Tarifa` TEXT, `Taxa` DOUBLE, `Total` DOUBLE
 );
 CREATE TABLE IF NOT EXISTS ReservaQuarto (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `CodDocumento` INT, `CodEstado` INT, `CodQuarto` INT, `CodTarifa` INT,
-  `CodTarifaProduto` INT, `Data` DATETIME, `DataInicio` DATETIME, `Entrada` DATETIME, `Preco` DOUBLE,
+  `CodTarifaProduto` INT, `Data` DATE, `DataInicio` DATE, `Entrada` DATETIME, `Preco` DOUBLE,
   `Qtdade` DOUBLE, `Quarto` TEXT, `Saida` DATETIME, `Tarifa` TEXT, `Taxa` DOUBLE, `Total` DOUBLE
 );
 CREATE TABLE IF NOT EXISTS ReservaStock (
