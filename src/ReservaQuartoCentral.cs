@@ -327,14 +327,14 @@ namespace SyneVo
                 // The cancelled state code is looked up by its description on each call, not fixed
                 // in code.
                 string SQLQuery = "select * from reservaquarto where codestado<>" + Motor.BuscarCodigoPelaDescricao(EstadoReservaCentral.Tabela, NPSolucoes.Constante.Reserva.Cancelada).ToString();
-                SQLQuery +=" and saida>= " + Motor.GetDataMysql(checkin.ToString()) + " and codquarto=" + codQuarto.ToString();
+                SQLQuery +=" and saida>= '" + Motor.GetDataMysql(checkin.ToString()) + "' and codquarto=" + codQuarto.ToString();
                 SQLQuery += " order by codigo desc limit 1";
 
                 // SQL Server takes top(1) instead of limit 1. The rest of the query is the same.
                 if (NPSolucoesSGBD.Definicoes.SGBD == NPSolucoes.Constante.SGBD.SQlServer)
                 {
                     SQLQuery = "select top(1) * from reservaquarto where codestado<>" + Motor.BuscarCodigoPelaDescricao(EstadoReservaCentral.Tabela, NPSolucoes.Constante.Reserva.Cancelada).ToString();
-                    SQLQuery += " and saida>= " + Motor.GetDataMysql(checkin.ToString()) + " and codquarto=" + codQuarto.ToString();
+                    SQLQuery += " and saida>= '" + Motor.GetDataMysql(checkin.ToString()) + "' and codquarto=" + codQuarto.ToString();
                     SQLQuery += " order by codigo desc";
                 }
 

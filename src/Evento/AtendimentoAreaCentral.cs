@@ -210,7 +210,7 @@ namespace SyneVo.Evento
             try
             {
                 var Sql = "select area as Quarto,entrada, saida, Tarifa, preco, Total, sum(preco*desconto/100) as descontoTotal, sum((preco - (preco * desconto / 100)) * 1 * Taxa / 100) as ImpostoTotal, taxa," +
-                                " sum((preco - (preco * 1 * desconto / 100)) * 1 * Retencao / 100) as Retencao from AtendimentoQuarto where coddocumento=" + CodDocumento.ToString() + " group by area,tarifa, qtdade, preco, taxa,desconto, Total,entrada, saida";
+                                " sum((preco - (preco * 1 * desconto / 100)) * 1 * Retencao / 100) as Retencao from AtendimentoArea where coddocumento=" + CodDocumento.ToString() + " group by area,tarifa, qtdade, preco, taxa,desconto, Total,entrada, saida";
 
                 result = Motor.Conexao.Select(Sql);
             }

@@ -217,10 +217,10 @@ namespace SyneVo.Evento
             bool result = false;
             try
             {
-                String sql = "select * from ReservaArea where codestado<>" + Motor.BuscarCodigoPelaDescricao(EstadoReservaCentral.Tabela, Constante.Reserva.Cancelada) + " and saida>= " + Motor.GetDataMysql(checkin.ToString()) + " and CodArea=" + codArea + " order by codigo desc limit 1";
+                String sql = "select * from ReservaArea where codestado<>" + Motor.BuscarCodigoPelaDescricao(EstadoReservaCentral.Tabela, Constante.Reserva.Cancelada) + " and saida>= '" + Motor.GetDataMysql(checkin.ToString()) + "' and CodArea=" + codArea + " order by codigo desc limit 1";
                 // SQL Server has no LIMIT, so the same query is built with TOP(1).
                 if (Definicoes.SGBD == Constante.SGBD.SQlServer)
-                    sql = "select top(1) * from ReservaArea where codestado<>" + Motor.BuscarCodigoPelaDescricao(EstadoReservaCentral.Tabela, Constante.Reserva.Cancelada) + " and saida>= " + Motor.GetDataMysql(checkin.ToString()) + " and CodArea=" + codArea + " order by codigo desc";
+                    sql = "select top(1) * from ReservaArea where codestado<>" + Motor.BuscarCodigoPelaDescricao(EstadoReservaCentral.Tabela, Constante.Reserva.Cancelada) + " and saida>= '" + Motor.GetDataMysql(checkin.ToString()) + "' and CodArea=" + codArea + " order by codigo desc";
                 DataTable dadosReservaQuarto = (DataTable)Motor.Conexao.Select(sql);
                 if (dadosReservaQuarto.Rows.Count > 0)
                 {
