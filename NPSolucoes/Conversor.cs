@@ -90,7 +90,7 @@ namespace NPSolucoes
                 if (Vazio(valor)) return DateTime.MinValue;
                 string s = valor.ToString().Trim();
                 DateTime r;
-                if (s.Length > 4 && char.IsDigit(s[0]) && char.IsDigit(s[3]) && !char.IsDigit(s[4]))
+                if (s.Length > 4 && char.IsDigit(s[0]) && char.IsDigit(s[1]) && char.IsDigit(s[2]) && char.IsDigit(s[3]) && !char.IsDigit(s[4]))
                 {
                     if (DateTime.TryParse(s.Replace('/', '-').Replace('.', '-'), CultureInfo.InvariantCulture, DateTimeStyles.None, out r)) return r;
                 }

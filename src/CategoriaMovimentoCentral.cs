@@ -121,7 +121,7 @@ namespace SyneVo
             {
                 // The insert result is converted to a number and stored as Codigo; when the
                 // conversion gives 0, the object still counts as unsaved.
-                result = Conversor.GetNumero(Motor.Conexao.Insert(Tabela,
+                result = Conversor.GetNumero(Motor.Conexao.InsertGetCodigo(Tabela,
                     GetCampos(), GetValores()));
 
                 Codigo = result;

@@ -129,7 +129,7 @@ namespace SyneVo
 
             try
             {
-                result = Conversor.GetNumero(Motor.Conexao.Insert(Tabela,
+                result = Conversor.GetNumero(Motor.Conexao.InsertGetCodigo(Tabela,
                     GetCampos(), GetValores()));
 
                 // After an insert, the returned code becomes the object's Codigo so that the next

@@ -91,6 +91,7 @@ namespace SyneVo
                 DiasAntecipados = NPSolucoes.Conversor.GetNumero(dt.Rows[0][Campos.DiasAntecipados]);
                 Faltas = NPSolucoes.Conversor.GetNumero(dt.Rows[0][Campos.Faltas]);
                 Dias = NPSolucoes.Conversor.GetNumero(dt.Rows[0][Campos.Dias]);
+                TotalDias = NPSolucoes.Conversor.GetNumero(dt.Rows[0][Campos.TotalDias]);
                 Gozados = NPSolucoes.Conversor.GetNumero(dt.Rows[0][Campos.Gozados]);
                 PorGozar = NPSolucoes.Conversor.GetNumero(dt.Rows[0][Campos.PorGozar]);
                 PorMarcar = NPSolucoes.Conversor.GetNumero(dt.Rows[0][Campos.PorMarcar]);

@@ -421,9 +421,7 @@ namespace SyneVo
             {
             }
 
-            // Reads the first row outside the try, so an entity with no matching employee throws
-            // here instead of returning 0.
-            return Conversor.GetNumero(Dt2.Rows[0][Campos.Codigo]);
+            return Dt2.Rows.Count > 0 ? Conversor.GetNumero(Dt2.Rows[0][Campos.Codigo]) : 0;
         }
         /// <summary>
         /// True when the employee has at least one contract with status 1; query errors give false.

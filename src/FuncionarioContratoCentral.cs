@@ -133,9 +133,7 @@ namespace SyneVo
                 DataTable t = Motor.BuscarTabela_com_Criterio(Tabela, Constante.Campo.CodFuncionario + " =" + CodFuncionario + " and " + Constante.Campo.status + "=1");
                 if (t.Rows.Count > 0)
                 {
-                    // The contract's own Codigo is never copied from the row, so the object
-                    // returned has Codigo 0, and Inserir would then add a new row instead of
-                    // updating.
+                    o.Codigo = Conversor.GetNumero(t.Rows[0][Campos.Codigo]);
                     o.Funcionario.Codigo = Conversor.GetNumero(t.Rows[0][Campos.CodFuncionario].ToString());
                     o.Contrato.Codigo = Conversor.GetNumero(t.Rows[0][Campos.CodContrato].ToString());
                     o.Cargo.Codigo = Conversor.GetNumero(t.Rows[0][Campos.CodCargo].ToString());

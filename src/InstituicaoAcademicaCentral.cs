@@ -34,7 +34,7 @@ namespace SyneVo
 
         /// <summary>
         /// Returns a fresh empty instance when Codigo is zero or negative, when the row is not
-        /// found, or on error. Otherwise only the company code is read from the row, and the
+        /// found, or on error. Otherwise the description and company code are read from the row, and the
         /// company itself is loaded only when ciclos is above zero.
         /// </summary>
         public InstituicaoAcademicaCentral Get(int ciclos)
@@ -52,6 +52,7 @@ namespace SyneVo
                     return new InstituicaoAcademicaCentral();
                 }
 
+                Descricao = Dados.Rows[0][Campos.Descricao].ToString();
                 Empresa.Codigo = Conversor.GetNumero(Dados.Rows[0][Campos.CodEmpresa]);
 
                 if (ciclos <= 0)
@@ -70,7 +71,7 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Only Descricao is listed as a column. GetValores must keep the same condition so the two
+        /// Descricao and the company are listed as columns. GetValores must keep the same condition so the two
         /// lists stay aligned.
         /// </summary>
         private List<string> GetCampos()
@@ -82,6 +83,10 @@ namespace SyneVo
                 if (!string.IsNullOrEmpty(Descricao))
                 {
                     Campos.Add(InstituicaoAcademicaCentral.Campos.Descricao);
+                }
+                if (Empresa.Codigo > 0)
+                {
+                    Campos.Add(InstituicaoAcademicaCentral.Campos.CodEmpresa);
                 }
 
             }
@@ -100,6 +105,10 @@ namespace SyneVo
                 if (!string.IsNullOrEmpty(Descricao))
                 {
                     Valores.Add(Descricao);
+                }
+                if (Empresa.Codigo > 0)
+                {
+                    Valores.Add(Empresa.Codigo);
                 }
             }
             catch (Exception)

@@ -745,7 +745,7 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Holidays are stored as month name plus day. Each one is rebuilt as a date in the
+        /// Holidays are stored as month code (CodMes, 1-12) plus day. Each one is rebuilt as a date in the
         /// machine's current year, so a Data in any other year never matches. A failure while
         /// building a date counts as not a holiday.
         /// </summary>
@@ -759,7 +759,7 @@ namespace SyneVo
                 for(int i = 0; i < dt.Rows.Count; i++)
                 {
                     
-                    if(NPSolucoes.Conversor.GetDateTime(DateTime.Now.Year.ToString()+"-"+NPSolucoes.Conversor.GetMesNumerico(dt.Rows[i]["Mes"].ToString()).ToString()+"-"+NPSolucoes.Conversor.GetNumero(dt.Rows[i]["Dia"]).ToString()).ToShortDateString() ==  NPSolucoes.Conversor.GetDateTime(Data).ToShortDateString())
+                    if(NPSolucoes.Conversor.GetDateTime(DateTime.Now.Year.ToString()+"-"+NPSolucoes.Conversor.GetMesNumerico(dt.Rows[i]["CodMes"].ToString()).ToString()+"-"+NPSolucoes.Conversor.GetNumero(dt.Rows[i]["Dia"]).ToString()).ToShortDateString() ==  NPSolucoes.Conversor.GetDateTime(Data).ToShortDateString())
                     {
                       return true;
                     }
@@ -831,8 +831,10 @@ namespace SyneVo
                     // 25/3.
                     if (ConfiguracoesEmpresa.UltimoDia > 0)
                     {
-                        DataInicio = ((ConfiguracoesEmpresa.Dia + 1)).ToString() + "/" + (i - 1).ToString() + "/" + Ano.ToString();
-                        DataFim = ConfiguracoesEmpresa.Dia.ToString() + "/" + i.ToString() + "/" + Ano.ToString();
+                        DateTime Anterior = new DateTime(Ano, i, 1).AddMonths(-1);
+                        Anterior = Anterior.AddDays(Math.Min(ConfiguracoesEmpresa.Dia, calendario.GetDaysInMonth(Anterior.Year, Anterior.Month)));
+                        DataInicio = Anterior.Day.ToString() + "/" + Anterior.Month.ToString() + "/" + Anterior.Year.ToString();
+                        DataFim = Math.Min(ConfiguracoesEmpresa.Dia, total).ToString() + "/" + i.ToString() + "/" + Ano.ToString();
                     }
 
                     new FolhaCentral()

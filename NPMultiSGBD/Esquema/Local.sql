@@ -1088,6 +1088,11 @@ INSERT IGNORE INTO DiasSemana (codigo, Descricao, DayOfWeak) VALUES
   (7, 'SÁBADO', 'Saturday');
 INSERT IGNORE INTO Paises (codigo, Descricao) VALUES
   (1, 'ANGOLA');
+INSERT IGNORE INTO Mes (codigo, Descricao, NameOfMonth, Limite) VALUES
+  (1, 'JANEIRO', 'JANUARY', 31), (2, 'FEVEREIRO', 'FEBRUARY', 29), (3, 'MARÇO', 'MARCH', 31),
+  (4, 'ABRIL', 'APRIL', 30), (5, 'MAIO', 'MAY', 31), (6, 'JUNHO', 'JUNE', 30), (7, 'JULHO', 'JULY', 31),
+  (8, 'AGOSTO', 'AUGUST', 31), (9, 'SETEMBRO', 'SEPTEMBER', 30), (10, 'OUTUBRO', 'OCTOBER', 31),
+  (11, 'NOVEMBRO', 'NOVEMBER', 30), (12, 'DEZEMBRO', 'DECEMBER', 31);
 INSERT IGNORE INTO unidades (codigo, Descricao, Abreviatura) VALUES
   (1, 'UNIDADE', 'UN');
 INSERT IGNORE INTO FormaPagamento (codigo, Descricao) VALUES
