@@ -162,8 +162,8 @@ namespace SyneVo
 
 
         /// <summary>
-        /// Queries the DocumentoObra table by literal name, not Tabela; returns the first CodObra
-        /// found, or 0 on no row or failure.
+        /// Returns the first CodObra linked to the document, or 0 when no row exists or the query
+        /// fails.
         /// </summary>
         public static int BuscarCodObraPorCodDoc(int CodDocumento)
         {
@@ -172,7 +172,7 @@ namespace SyneVo
 
             try
             {
-                String sql = "select CodObra from DocumentoObra where CodDocumento = " + CodDocumento;
+                String sql = "select CodObra from DocumentoObraGrafica where CodDocumento = " + CodDocumento;
                 table = Motor.Conexao.Select(sql);
 
                 if (table.Rows.Count != 0)

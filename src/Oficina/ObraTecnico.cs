@@ -32,7 +32,7 @@ namespace SyneVo.Oficina
         }
 
         /// <summary>
-        /// Only rejects a non-positive Codigo. No fields are loaded, and ciclos is ignored.
+        /// Loads the technician and stock line codes; ciclos is ignored.
         /// </summary>
         public ObraTecnico Get(int ciclos)
         {
@@ -42,7 +42,11 @@ namespace SyneVo.Oficina
                 {
                     return new ObraTecnico();
                 }
-
+                var Query = Motor.BuscarTabela_com_Criterio(Tabela, Campo.Codigo + " = " + Codigo.ToString());
+                if (Query.Rows.Count <= 0)
+                    return new ObraTecnico();
+                Tecnico.Codigo = Conversor.GetNumero(Query.Rows[0][Campos.CodTecnico]);
+                stockSaida.Codigo = Conversor.GetNumero(Query.Rows[0][Campos.CodStockSaida]);
 
                 return this;
             }
@@ -134,8 +138,7 @@ namespace SyneVo.Oficina
         }
 
         /// <summary>
-        /// Deletes by CodTecnico, not by Codigo, so every link row for this technician is removed,
-        /// across all stock lines.
+        /// Deletes this technician's link to this stock line.
         /// </summary>
         public bool Eliminar()
         {
@@ -143,7 +146,7 @@ namespace SyneVo.Oficina
             try
             {
 
-                s = Motor.Conexao.Delete(Tabela, string.Format(" {0}={1}", Campos.CodTecnico, Tecnico.Codigo));
+                s = Motor.Conexao.Delete(Tabela, string.Format(" {0}={1} and {2}={3}", Campos.CodTecnico, Tecnico.Codigo, Campos.CodStockSaida, stockSaida.Codigo));
             }
             catch (Exception)
             {

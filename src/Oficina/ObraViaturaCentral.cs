@@ -37,8 +37,7 @@ namespace SyneVo.Oficina
             this.Codigo = Conversor.GetNumero(Codigo);
         }
         /// <summary>
-        /// Checks for existence by looking up Codigo in the Acessorios table, not in Tabela. No
-        /// fields are loaded, and ciclos is ignored.
+        /// Loads the row's plate, mileage and the work order and vehicle codes; ciclos is ignored.
         /// </summary>
         public ObraViaturaCentral Get(int ciclos)
         {
@@ -49,9 +48,13 @@ namespace SyneVo.Oficina
                     return new ObraViaturaCentral();
                 }
 
-                var Query = Motor.BuscarTabela_com_Criterio(NPSolucoes.Constante.Tabela.Acessorios, Campo.Codigo + " = " + Codigo.ToString());
+                var Query = Motor.BuscarTabela_com_Criterio(Tabela, Campo.Codigo + " = " + Codigo.ToString());
                 if (Query.Rows.Count <= 0)
                     return new ObraViaturaCentral();
+                Obra.Codigo = Conversor.GetNumero(Query.Rows[0][Campos.CodObra]);
+                Viatura.Codigo = Conversor.GetNumero(Query.Rows[0][Campos.CodViatura]);
+                Matricula = Query.Rows[0][Campos.Matricula].ToString();
+                Kilometragem = Query.Rows[0][Campos.Kilometragem].ToString();
 
                 return this;
             }

@@ -43,8 +43,8 @@ namespace SyneVo.Oficina
         }
 
         /// <summary>
-        /// Loads only Foto, the owner entity and Ano. Matricula, Chassi and Modelo stay unchanged.
-        /// ciclos at 0 or below stops before the owner entity is loaded.
+        /// Loads the row's columns and the owner and model codes. ciclos at 0 or below stops before
+        /// the owner entity is loaded.
         /// </summary>
         public ViaturaCentral Get(int ciclos)
         {
@@ -64,6 +64,9 @@ namespace SyneVo.Oficina
                 Foto = NPSolucoes.Conversor.ImageFromBytes(Query.Rows[0][ProdutoCentral.Campos.Foto]);
                 Entidade.Codigo = Conversor.GetNumero(Query.Rows[0][ViaturaCentral.Campos.CodEntidade]);
                 Ano = Conversor.GetNumero(Query.Rows[0][ViaturaCentral.Campos.Ano]);
+                Modelo.Codigo = Conversor.GetNumero(Query.Rows[0][ViaturaCentral.Campos.CodModelo]);
+                Matricula = Query.Rows[0][ViaturaCentral.Campos.Matricula].ToString();
+                Chassi = Query.Rows[0][ViaturaCentral.Campos.Chassi].ToString();
 
                 if (ciclos <= 0)
                     return this;
