@@ -547,15 +547,12 @@ namespace SyneVo
 
                 string empNif = Motor.Empresa.Nif;
                 string numDocumento = doc.NumDocumento;
-                // Only the copy sent as the document parameter has its spaces encoded as %20. The
-                // copy appended right after the "?" keeps its raw spaces.
+                // The document parameter has its spaces encoded as %20.
                 string numDocumentoEscapado = numDocumento.Replace(" ", "%20");
                 string baseURL = "https://quiosqueagt.minfin.gov.ao/facturacao-eletronica/consultar-fe";
 
-                // The document number is placed straight after the base address, and the emissor
-                // and document parameters are added after a second "?". The resulting layout is
-                // the exact text that gets encoded.
-                string URLQRCode = baseURL + "?" + numDocumento;
+                // The emissor and document parameters follow the base address after one "?".
+                string URLQRCode = baseURL;
                 string dadosQR = URLQRCode + "?emissor=" + empNif + "&document=" + numDocumentoEscapado;
 
                 Bitmap qrbitmap = GerarQRCodeComLogoAsync(dadosQR);

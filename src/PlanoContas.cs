@@ -246,7 +246,7 @@ namespace SyneVo
                 sele = PlanoContaCentral.Gravar("32.8", pc.Codigo, "Fornecdores - facturas em recepção e conferência");
 
                 sele = PlanoContaCentral.Gravar("32.9", pc.Codigo, "Fornecedores - saldos devedores");
-                pcAux = PlanoContaCentral.Gravar("32.2.1.1", sele.Codigo, "Subsidiárias");
+                pcAux = PlanoContaCentral.Gravar("32.2.1.1", PlanoContaCentral.Get("Conta = '32.2'").Codigo, "Subsidiárias");
                 pcAux = PlanoContaCentral.Gravar("32.9.1", sele.Codigo, "Adiantamentos");
                 pcAux = PlanoContaCentral.Gravar("32.9.2", sele.Codigo, "Embalagens");
                 pcAux = PlanoContaCentral.Gravar("32.9.3", sele.Codigo, "Material à consignação");
@@ -276,7 +276,7 @@ namespace SyneVo
 
 
                 pc = PlanoContaCentral.Gravar("33", 0, "EMPRÉSTIMOS");
-                sele = PlanoContaCentral.Gravar("33.1", sele.Codigo, "Empréstimos bancários");
+                sele = PlanoContaCentral.Gravar("33.1", pc.Codigo, "Empréstimos bancários");
                 pcAux = PlanoContaCentral.Gravar("33.1.2.1", sele.Codigo, "Banco");
                 pcAux = PlanoContaCentral.Gravar("33.1.2.1.1", sele.Codigo, "Banco BIC");
                 pcAux = PlanoContaCentral.Gravar("33.1.2.1.2", sele.Codigo, "Banco de Fomento Angola - BFA");
@@ -325,7 +325,7 @@ namespace SyneVo
                 sele = PlanoContaCentral.Gravar("34.2", pc.Codigo, "Imposto de produção e consumo (IPC)");
                 sele = PlanoContaCentral.Gravar("34.3", pc.Codigo, "Imposto de rendimento");
                 pcAux = PlanoContaCentral.Gravar("34.3.1", sele.Codigo, "Imposto Industrial A28 - Retenção na Fonte");
-                sele = PlanoContaCentral.Gravar("34.3.1.1", pc.Codigo, "Autofacturação  - n.º 1 do artigo 7 da DP 194/20 de 24 de Julho 2%");
+                pcAux = PlanoContaCentral.Gravar("34.3.1.1", sele.Codigo, "Autofacturação  - n.º 1 do artigo 7 da DP 194/20 de 24 de Julho 2%");
                 pcAux = PlanoContaCentral.Gravar("34.3.1.2", sele.Codigo, "Entidade");
                 pcAux = PlanoContaCentral.Gravar("34.3.1.3", sele.Codigo, "Autofacturação  - n.º 2 do artigo 7 da DP 194/20 de 24 de Julho 6,5%");
                 pcAux = PlanoContaCentral.Gravar("34.3.2", sele.Codigo, "Imposto sobre o Rendimento de Trabalho IRT-A12 Conta de outrem");
@@ -341,12 +341,12 @@ namespace SyneVo
                 pcAux = PlanoContaCentral.Gravar("34.5.1.3", sele.Codigo, "Outros bens e serviços");
                 pcAux = PlanoContaCentral.Gravar("34.5.2", sele.Codigo, "IVA Dedutível");
                 pcAux = PlanoContaCentral.Gravar("34.5.2.1", sele.Codigo, "Existências");
-                sele = PlanoContaCentral.Gravar("34.5.3", pc.Codigo, "IVA Liquidado");
+                pcAux = PlanoContaCentral.Gravar("34.5.3", sele.Codigo, "IVA Liquidado");
                 pcAux = PlanoContaCentral.Gravar("34.5.3.1", sele.Codigo, "Operações gerais");
                 pcAux = PlanoContaCentral.Gravar("34.5.3.2", sele.Codigo, "Operações abrangidas pelo regime de IVA de caixa");
                 pcAux = PlanoContaCentral.Gravar("34.5.3.3", sele.Codigo, "Autoconsumo e operações gratuítas");
                 pcAux = PlanoContaCentral.Gravar("34.5.3.4", sele.Codigo, "Operações especiais");
-                sele = PlanoContaCentral.Gravar("34.5.4", pc.Codigo, "IVA Regularizações");
+                pcAux = PlanoContaCentral.Gravar("34.5.4", sele.Codigo, "IVA Regularizações");
                 pcAux = PlanoContaCentral.Gravar("34.5.4.1", sele.Codigo, "Mensais a favor do sujeito passivo");
                 pcAux = PlanoContaCentral.Gravar("34.5.4.2", sele.Codigo, "Mensais a favor do Estado");
                 pcAux = PlanoContaCentral.Gravar("34.5.4.3", sele.Codigo, "Anual por cálculo do pró rata definitivo");
@@ -379,9 +379,9 @@ namespace SyneVo
                 pcAux = PlanoContaCentral.Gravar("34.9.1.2", sele.Codigo, "segurança social 8%");
                 pcAux = PlanoContaCentral.Gravar("34.9.2", sele.Codigo, "Imposto de Selo");
                 pcAux = PlanoContaCentral.Gravar("34.9.2.1", sele.Codigo, "Imposto de Selo Vendas");
-                sele = PlanoContaCentral.Gravar("34.9.2.2", pc.Codigo, "Imposto de Selo Serviços");
+                pcAux = PlanoContaCentral.Gravar("34.9.2.2", sele.Codigo, "Imposto de Selo Serviços");
                 pcAux = PlanoContaCentral.Gravar("34.9.2.3", sele.Codigo, "Imposto de Selo outros");
-                sele = PlanoContaCentral.Gravar("34.9.3", pc.Codigo, "Imposto Predial");
+                pcAux = PlanoContaCentral.Gravar("34.9.3", sele.Codigo, "Imposto Predial");
                 pcAux = PlanoContaCentral.Gravar("34.9.4", sele.Codigo, "Impostos retidos a fornecedores de serviços a taxa de 6,5%");
 
 
@@ -396,7 +396,7 @@ namespace SyneVo
                 pcAux = PlanoContaCentral.Gravar("35.1.1.4", sele.Codigo, "Empréstimos");
 
                 pcAux = PlanoContaCentral.Gravar("35.1.2", sele.Codigo, "Empresas do grupo - subsidiárias");
-                sele = PlanoContaCentral.Gravar("35.1.2.1", pc.Codigo, "c/subscrição");
+                pcAux = PlanoContaCentral.Gravar("35.1.2.1", sele.Codigo, "c/subscrição");
                 pcAux = PlanoContaCentral.Gravar("35.1.2.2", sele.Codigo, "c/adiantamentos sobre lucros");
                 pcAux = PlanoContaCentral.Gravar("35.1.2.3", sele.Codigo, "c/lucros");
                 pcAux = PlanoContaCentral.Gravar("35.1.2.4", sele.Codigo, "Empréstimos");
@@ -413,7 +413,7 @@ namespace SyneVo
                 pcAux = PlanoContaCentral.Gravar("35.1.4.3", sele.Codigo, "c/lucros");
                 pcAux = PlanoContaCentral.Gravar("35.1.4.4", sele.Codigo, "Empréstimos");
 
-                pcAux = PlanoContaCentral.Gravar("35.2", sele.Codigo, "Entidades participadas");
+                sele = PlanoContaCentral.Gravar("35.2", pc.Codigo, "Entidades participadas");
                 pcAux = PlanoContaCentral.Gravar("35.2.1", sele.Codigo, "Estado");
                 pcAux = PlanoContaCentral.Gravar("35.2.1.1", sele.Codigo, "c/subscrição");
                 pcAux = PlanoContaCentral.Gravar("35.2.1.2", sele.Codigo, "c/adiantamentos sobre lucros");
@@ -466,13 +466,13 @@ namespace SyneVo
                 pcAux = PlanoContaCentral.Gravar("37.2.2", sele.Codigo, "Incorpóreo");
                 pcAux = PlanoContaCentral.Gravar("37.2.3", sele.Codigo, "Financeiro");
 
-                sele = PlanoContaCentral.Gravar("37.3", sele.Codigo, "Proveitos a facturar");
+                sele = PlanoContaCentral.Gravar("37.3", pc.Codigo, "Proveitos a facturar");
                 pcAux = PlanoContaCentral.Gravar("37.3.1", sele.Codigo, "Vendas");
                 pcAux = PlanoContaCentral.Gravar("37.3.2", sele.Codigo, "Prestação de serviços");
                 pcAux = PlanoContaCentral.Gravar("37.3.3", sele.Codigo, "Juros");
 
                 sele = PlanoContaCentral.Gravar("37.4", pc.Codigo, "Encargos a repartir por períodos futuros");
-                pcAux = PlanoContaCentral.Gravar("37.3.3", sele.Codigo, "Descontos de emissão de obrigações");
+                pcAux = PlanoContaCentral.Gravar("37.4.1", sele.Codigo, "Descontos de emissão de obrigações");
                 pcAux = PlanoContaCentral.Gravar("37.4.2", sele.Codigo, "Descontos de emissão de títulos de participação");
 
                 sele = PlanoContaCentral.Gravar("37.5", pc.Codigo, "Encargos a pagar");
@@ -486,7 +486,7 @@ namespace SyneVo
                 pcAux = PlanoContaCentral.Gravar("37.6.1", sele.Codigo, "Prémios de emissão de obrigações");
                 pcAux = PlanoContaCentral.Gravar("37.6.2", sele.Codigo, "Prémios de emissão de títulos de participação");
                 pcAux = PlanoContaCentral.Gravar("37.6.3", sele.Codigo, "Subsídios para investimentos");
-                pcAux = PlanoContaCentral.Gravar("37.6.3", sele.Codigo, "Diferenças de câmbio favoráveis reversíveis");
+                pcAux = PlanoContaCentral.Gravar("37.6.4", sele.Codigo, "Diferenças de câmbio favoráveis reversíveis");
 
                 sele = PlanoContaCentral.Gravar("37.7", pc.Codigo, "Transações entre sede e as depedências da empresa");
 
@@ -559,7 +559,7 @@ namespace SyneVo
                 pcAux = PlanoContaCentral.Gravar("42.1.1.14", sele.Codigo, "Banco BCI - Banco de Negócios e Industria");
 
                 sele = PlanoContaCentral.Gravar("42.2", pc.Codigo, "Moeda estrangeira");
-                pcAux = PlanoContaCentral.Gravar("42.2.1", pc.Codigo, "Banco");
+                pcAux = PlanoContaCentral.Gravar("42.2.1", sele.Codigo, "Banco");
                 pcAux = PlanoContaCentral.Gravar("42.2.1.1", sele.Codigo, "Banco BIC");
                 pcAux = PlanoContaCentral.Gravar("42.2.1.2", sele.Codigo, "Banco de Fomento Angola - BFA");
                 pcAux = PlanoContaCentral.Gravar("42.2.1.3", sele.Codigo, "Banco Africano de Investimentos - BAI");
@@ -598,7 +598,7 @@ namespace SyneVo
                 pcAux = PlanoContaCentral.Gravar("43.1.1.14", sele.Codigo, "Banco BCI - Banco de Negócios e Industria");
 
                 sele = PlanoContaCentral.Gravar("43.2", pc.Codigo, "Moeda estrangeira");
-                pcAux = PlanoContaCentral.Gravar("43.2.1", pc.Codigo, "Banco");
+                pcAux = PlanoContaCentral.Gravar("43.2.1", sele.Codigo, "Banco");
                 pcAux = PlanoContaCentral.Gravar("43.2.1.1", sele.Codigo, "Banco BIC");
                 pcAux = PlanoContaCentral.Gravar("43.2.1.2", sele.Codigo, "Banco de Fomento Angola - BFA");
                 pcAux = PlanoContaCentral.Gravar("43.2.1.3", sele.Codigo, "Banco Africano de Investimentos - BAI");
@@ -634,7 +634,7 @@ namespace SyneVo
                 pcAux = PlanoContaCentral.Gravar("44.1.1.14", sele.Codigo, "Banco BCI - Banco de Negócios e Industria");
 
                 sele = PlanoContaCentral.Gravar("44.2", pc.Codigo, "Moeda estrangeira");
-                pcAux = PlanoContaCentral.Gravar("44.2.1", pc.Codigo, "Banco");
+                pcAux = PlanoContaCentral.Gravar("44.2.1", sele.Codigo, "Banco");
                 pcAux = PlanoContaCentral.Gravar("44.2.1.1", sele.Codigo, "Banco BIC");
                 pcAux = PlanoContaCentral.Gravar("44.2.1.2", sele.Codigo, "Banco de Fomento Angola - BFA");
                 pcAux = PlanoContaCentral.Gravar("44.2.1.3", sele.Codigo, "Banco Africano de Investimentos - BAI");
@@ -664,20 +664,20 @@ namespace SyneVo
                 // account 48.1 as its parent.
                 pc = PlanoContaCentral.Gravar("48", 0, "CONTA TRANSITÓRIA");
                 sele = PlanoContaCentral.Gravar("48.1", pc.Codigo, "Banco");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.1", sele.Codigo, "Banco BIC");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.2", sele.Codigo, "Banco de Fomento Angola - BFA");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.3", sele.Codigo, "Banco Africano de Investimentos - BAI");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.4", sele.Codigo, "Banco - KEVE");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.5", sele.Codigo, "FINE BANC");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.6", sele.Codigo, "BANC");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.7", sele.Codigo, "Banco Económico");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.8", sele.Codigo, "Banco Caixa Angola");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.9", sele.Codigo, "Banco Atlantico");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.10", sele.Codigo, "Banco BNI - Banco de Negócios Internacional");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.11", sele.Codigo, "Banco BPC - Banco de Poupança e Crédito");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.12", sele.Codigo, "Banco Sol");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.13", sele.Codigo, "Standard Bank");
-                pcAux = PlanoContaCentral.Gravar("48.2.1.14", sele.Codigo, "Banco BCI - Banco de Negócios e Industria");
+                pcAux = PlanoContaCentral.Gravar("48.1.1", sele.Codigo, "Banco BIC");
+                pcAux = PlanoContaCentral.Gravar("48.1.2", sele.Codigo, "Banco de Fomento Angola - BFA");
+                pcAux = PlanoContaCentral.Gravar("48.1.3", sele.Codigo, "Banco Africano de Investimentos - BAI");
+                pcAux = PlanoContaCentral.Gravar("48.1.4", sele.Codigo, "Banco - KEVE");
+                pcAux = PlanoContaCentral.Gravar("48.1.5", sele.Codigo, "FINE BANC");
+                pcAux = PlanoContaCentral.Gravar("48.1.6", sele.Codigo, "BANC");
+                pcAux = PlanoContaCentral.Gravar("48.1.7", sele.Codigo, "Banco Económico");
+                pcAux = PlanoContaCentral.Gravar("48.1.8", sele.Codigo, "Banco Caixa Angola");
+                pcAux = PlanoContaCentral.Gravar("48.1.9", sele.Codigo, "Banco Atlantico");
+                pcAux = PlanoContaCentral.Gravar("48.1.10", sele.Codigo, "Banco BNI - Banco de Negócios Internacional");
+                pcAux = PlanoContaCentral.Gravar("48.1.11", sele.Codigo, "Banco BPC - Banco de Poupança e Crédito");
+                pcAux = PlanoContaCentral.Gravar("48.1.12", sele.Codigo, "Banco Sol");
+                pcAux = PlanoContaCentral.Gravar("48.1.13", sele.Codigo, "Standard Bank");
+                pcAux = PlanoContaCentral.Gravar("48.1.14", sele.Codigo, "Banco BCI - Banco de Negócios e Industria");
 
 
                 // The treasury provisions mirror the securities in group 41: shares, bonds and
@@ -721,8 +721,8 @@ namespace SyneVo
 
 
                 sele = PlanoContaCentral.Gravar("56.2", pc.Codigo, "Autónomas");
-                pcAux = PlanoContaCentral.Gravar("52.2.1", sele.Codigo, "Avaliação");
-                pcAux = PlanoContaCentral.Gravar("52.2.2", sele.Codigo, "Reavaliação");
+                pcAux = PlanoContaCentral.Gravar("56.2.1", sele.Codigo, "Avaliação");
+                pcAux = PlanoContaCentral.Gravar("56.2.2", sele.Codigo, "Reavaliação");
 
 
                 pc = PlanoContaCentral.Gravar("57", 0, "RESERVAS COM FINS ESPECIAIS");
@@ -780,7 +780,8 @@ namespace SyneVo
                 pcAux = PlanoContaCentral.Gravar("62.2.1", sele.Codigo, "Mercado nacional");
                 pcAux = PlanoContaCentral.Gravar("62.2.2", sele.Codigo, "Mercado estrangeiro");
 
-                sele = PlanoContaCentral.Gravar("62.8", pc.Codigo, "Mercadorias");
+                pc = PlanoContaCentral.Gravar("61", 0, "VENDAS");
+                sele = PlanoContaCentral.Gravar("61.3", pc.Codigo, "Mercadorias");
                 pcAux = PlanoContaCentral.Gravar("61.3.1", sele.Codigo, "Mercado nacional");
                 pcAux = PlanoContaCentral.Gravar("61.3.2", sele.Codigo, "Mercado estrangeiro");
 
@@ -934,8 +935,8 @@ namespace SyneVo
                 pcAux = PlanoContaCentral.Gravar("68.2.2", sele.Codigo, "Imobilzações incorpóreas");
 
                 sele = PlanoContaCentral.Gravar("68.3", pc.Codigo, "Ganhos em imoblizações");
-                pcAux = PlanoContaCentral.Gravar("68.2.1", sele.Codigo, "Vendas de imobilizações corpóreas");
-                pcAux = PlanoContaCentral.Gravar("68.2.2", sele.Codigo, "Vendas de imobilizações incorpóreas");
+                pcAux = PlanoContaCentral.Gravar("68.3.1", sele.Codigo, "Vendas de imobilizações corpóreas");
+                pcAux = PlanoContaCentral.Gravar("68.3.2", sele.Codigo, "Vendas de imobilizações incorpóreas");
 
                 sele = PlanoContaCentral.Gravar("68.4", pc.Codigo, "Ganhos em existências");
                 pcAux = PlanoContaCentral.Gravar("68.4.1", sele.Codigo, "Sobras");
@@ -998,11 +999,11 @@ namespace SyneVo
                 sele = PlanoContaCentral.Gravar("72.1", pc.Codigo, "Remunerações - Órgãos sociais");
 
                 sele = PlanoContaCentral.Gravar("72.2", pc.Codigo, "Remunerações - Pessoal");
-                pcAux = PlanoContaCentral.Gravar("71.2.1", sele.Codigo, "Pessoal Nacionais efectivos");
+                pcAux = PlanoContaCentral.Gravar("72.2.1", sele.Codigo, "Pessoal Nacionais efectivos");
                 pcAux = PlanoContaCentral.Gravar("72.2.2", sele.Codigo, "Pessoal Expatriados");
                 pcAux = PlanoContaCentral.Gravar("72.2.3", sele.Codigo, "Pessoal eventuais");
 
-                pc = PlanoContaCentral.Gravar("72.3", 0, "Pensões");
+                sele = PlanoContaCentral.Gravar("72.3", pc.Codigo, "Pensões");
                 pcAux = PlanoContaCentral.Gravar("72.3.1", sele.Codigo, "Órgãos - sociais");
                 pcAux = PlanoContaCentral.Gravar("72.3.2", sele.Codigo, "Pessoal");
 
@@ -1012,7 +1013,7 @@ namespace SyneVo
 
                 sele = PlanoContaCentral.Gravar("72.5", pc.Codigo, "Encargos  sobre remunerações");
                 pcAux = PlanoContaCentral.Gravar("72.5.1", sele.Codigo, "Órgãos - sociais");
-                pcAux = PlanoContaCentral.Gravar("71.5.2", sele.Codigo, "Pessoal");
+                pcAux = PlanoContaCentral.Gravar("72.5.2", sele.Codigo, "Pessoal");
 
                 sele = PlanoContaCentral.Gravar("72.6", pc.Codigo, "Seguros de acidentes de trabalhos e doenças profissionais");
                 pcAux = PlanoContaCentral.Gravar("72.6.1", sele.Codigo, "Órgãos - sociais");
@@ -1034,8 +1035,8 @@ namespace SyneVo
                 // given.
                 pc = PlanoContaCentral.Gravar("73", 0, "AMORTIZAÇÕES DO EXERCÍCIOS   ");
                 sele = PlanoContaCentral.Gravar("73.1", pc.Codigo, "Imobilizações corpóreas");
-                pcAux = PlanoContaCentral.Gravar("73.1.3", sele.Codigo, "Terrenos e recursos naturais");
-                pcAux = PlanoContaCentral.Gravar("73.1.3", sele.Codigo, "Edifícios e outras construções");
+                pcAux = PlanoContaCentral.Gravar("73.1.1", sele.Codigo, "Terrenos e recursos naturais");
+                pcAux = PlanoContaCentral.Gravar("73.1.2", sele.Codigo, "Edifícios e outras construções");
                 pcAux = PlanoContaCentral.Gravar("73.1.3", sele.Codigo, "Equipamento básico");
                 pcAux = PlanoContaCentral.Gravar("73.1.4", sele.Codigo, "Equipamento de carga e transporte");
                 pcAux = PlanoContaCentral.Gravar("73.1.5", sele.Codigo, "Equipamento administrativo");
@@ -1155,9 +1156,9 @@ namespace SyneVo
                 pcAux = PlanoContaCentral.Gravar("76.6.1.4", sele.Codigo, "Fundos");
                 pcAux = PlanoContaCentral.Gravar("76.6.1.9", sele.Codigo, "Outros investimentos financeiros");
 
-                sele = PlanoContaCentral.Gravar("76.7", sele.Codigo, "Serviços bancários");
+                sele = PlanoContaCentral.Gravar("76.7", pc.Codigo, "Serviços bancários");
 
-                sele = PlanoContaCentral.Gravar("76.9", sele.Codigo, "Tranfência para resultados operacionais");
+                sele = PlanoContaCentral.Gravar("76.9", pc.Codigo, "Tranfência para resultados operacionais");
 
 
 
@@ -1172,7 +1173,7 @@ namespace SyneVo
                 // losses, bad debts and penalties.
                 pc = PlanoContaCentral.Gravar("78", 0, "OUTROS CUSTOS E PERDAS NÃO OPERACIONAIS");
                 sele = PlanoContaCentral.Gravar("78.1", pc.Codigo, "Provisões do exercício");
-                sele = PlanoContaCentral.Gravar("78.1.1", pc.Codigo, "Existências");
+                pcAux = PlanoContaCentral.Gravar("78.1.1", sele.Codigo, "Existências");
                 pcAux = PlanoContaCentral.Gravar("78.1.1.1", sele.Codigo, "Matérias-primas, subsidiárias e de consumo");
                 pcAux = PlanoContaCentral.Gravar("78.1.1.2", sele.Codigo, "Produtos e trabalhos em curso");
                 pcAux = PlanoContaCentral.Gravar("78.1.1.3", sele.Codigo, "Produtos acabados e intermédios");
@@ -1289,12 +1290,11 @@ namespace SyneVo
                 sele = PlanoContaCentral.Gravar("85.2", pc.Codigo, "Custos e perdas não operacionais");
 
 
-                // The accounts recorded after this group take pc.Codigo from this call, since pc
-                // is not reassigned until group 88.
                 pc = PlanoContaCentral.Gravar("86", 0, "RESULTADOS EXTRAORDINÁRIOS");
-                sele = PlanoContaCentral.Gravar("85.1", pc.Codigo, "Proveitos e ganhos extraordinários");
-                sele = PlanoContaCentral.Gravar("85.2", pc.Codigo, "Custos e perdas extraordinários");
+                sele = PlanoContaCentral.Gravar("86.1", pc.Codigo, "Proveitos e ganhos extraordinários");
+                sele = PlanoContaCentral.Gravar("86.2", pc.Codigo, "Custos e perdas extraordinários");
 
+                pc = PlanoContaCentral.Gravar("87", 0, "IMPOSTOS SOBRE OS LUCROS");
                 sele = PlanoContaCentral.Gravar("87.1", pc.Codigo, "IMPOSTO SOBRE OS RESULTADOS CORRENTES");
                 sele = PlanoContaCentral.Gravar("87.2", pc.Codigo, "IMPOSTO SOBRE OS RESULTADOS EXTRAORDINÁRIOS");
                 sele = PlanoContaCentral.Gravar("87.9", pc.Codigo, "Transferência para resultados líquidos");
