@@ -1154,6 +1154,7 @@ namespace SyneVo
                     Facturado = Conversor.GetNumero(dt.Rows[0][DocumentoCentral.Campos.Facturado]);
                     CodFilial = Conversor.GetNumero(dt.Rows[0][DocumentoCentral.Campos.CodFilial]);
                     Sincronizado = Conversor.GetNumero(dt.Rows[0][DocumentoCentral.Campos.Sincronizado]);
+                    Pendente = Conversor.GetNumero(dt.Rows[0][DocumentoCentral.Campos.Pendente]);
 
                     Foto = Conversor.ImageFromBytes(dt.Rows[0][DocumentoCentral.Campos.Foto]);
                     Observacao = dt.Rows[0][DocumentoCentral.Campos.Observacao].ToString();
@@ -1853,9 +1854,7 @@ namespace SyneVo
             double taxa = 0;
             try
             {
-                // Total is turned into text by plain concatenation, so its decimal separator
-                // follows the machine culture.
-                string sql = "select promocao.descricao, promocao.qtdade, promocao.taxa from promocao where codtipopromocao=2 and qtdade<=" + Total + " and promocao.datatermino >= now()";
+                string sql = "select promocao.descricao, promocao.qtdade, promocao.taxa from promocao where codtipopromocao=2 and qtdade<=" + Total.ToString(System.Globalization.CultureInfo.InvariantCulture) + " and promocao.datatermino >= now()";
                 if (Definicoes.SGBD == NPSolucoes.Constante.SGBD.SQlServer)
                 {
                     sql = "select promocao.descricao, promocao.qtdade, promocao.taxa from promocao where codtipopromocao=2 and qtdade<=" + Total + " and promocao.datatermino >= GETDATE()";
@@ -1896,7 +1895,7 @@ namespace SyneVo
                 }
                 if (Definicoes.SGBD == NPSolucoes.Constante.SGBD.MySQL)
                 {
-                    sql = "select promocao.descricao, promocao.qtdade, promocao.taxa from promocao where codtipopromocao=2 and qtdade<=" + Total + " and promocao.status=1 and promocao.datatermino >= current_date()";
+                    sql = "select promocao.descricao, promocao.qtdade, promocao.taxa from promocao where codtipopromocao=2 and qtdade<=" + Total.ToString(System.Globalization.CultureInfo.InvariantCulture) + " and promocao.status=1 and promocao.datatermino >= current_date()";
                 }
                 if (((DataTable)Motor.Conexao.Select(sql)).Rows.Count > 0)
                 {
@@ -1987,7 +1986,7 @@ namespace SyneVo
                 stockSaida.TaxaSelo = Motor.ConfiguracaoFinanceira.TaxaSelo;
                 // The exemption reason and code are read from columns 1 and 2 of the IsencaoIva
                 // row. A missing row throws and ends up in the catch.
-                if (stockSaida.Entrada.Stock.Produto.CodIsencaoIva > 0)
+                if (stockSaidaNota.Entrada.Stock.Produto.CodIsencaoIva > 0)
                 {
                     DataTable dtIsencao = Motor.BuscarTabela_com_Criterio(NPSolucoes.Constante.Tabela.IsencaoIva, "codigo=" + stockSaidaNota.Entrada.Stock.Produto.CodIsencaoIva);
                     stockSaida.MotivoIsencao = dtIsencao.Rows[0][1].ToString();
@@ -2504,7 +2503,7 @@ namespace SyneVo
                     }
                     else
                     {
-                        Qtdade = entrada.Actual;
+                        Qtdade = entrada.Actual + qtdadeSaida;
                     }
                 }
                 Desconto = GetDesconto(stock, Qtdade);
@@ -2605,8 +2604,8 @@ namespace SyneVo
         }
         /// <summary>
         /// In this version the stock check happens before the quantity already on the document is
-        /// added, and kits are not excluded. When stock is booked, the full merged quantity is
-        /// taken off the entry without first returning the earlier amount.
+        /// added, and kits are not excluded. When stock is booked, only the quantity added now is
+        /// taken off the entry.
         /// </summary>
         public bool LancarSaidaStock(StockCentral stock, ProdutoUnidadeCentral produtoUnidade, double Qtdade, double Desconto, bool StockIsento, bool TemRetencao, double Preco, bool Pedido, string Observacao, double Percentual, int Servico)
         {
@@ -2709,7 +2708,7 @@ namespace SyneVo
                     // This call's result is not used. Only the second call's converted quantity
                     // reduces stock.
                     Motor.AdicionarQuantidadeUnidadeSaida(produtoUnidade.Codigo, Qtdade);
-                    StockSaidaCentral.ReduzirStock(entrada.Codigo, Motor.AdicionarQuantidadeUnidadeSaida(produtoUnidade.Codigo, Qtdade));
+                    StockSaidaCentral.ReduzirStock(entrada.Codigo, Motor.AdicionarQuantidadeUnidadeSaida(produtoUnidade.Codigo, Qtdade - qtdadeSaida));
                 }
             }
             catch (Exception ex)
@@ -2903,7 +2902,7 @@ namespace SyneVo
                 saida.Servico = stock.Servico;
                 saida.Tarifa = 0;
 
-                if (saida.Inserir(Conversor.GetBooleano(saida.Entrada.Stock.Produto.Cozinha)) && !Isento)
+                if (saida.Inserir(Conversor.GetBooleano(entrada.Stock.Produto.Cozinha)) && !Isento)
                 {
                     StockSaidaCentral.ReduzirStock(entrada.Codigo, Motor.AdicionarQuantidadeUnidadeSaida(stock.ProdutoUnidade.Codigo, stock.Qtdade));
                 }
@@ -3146,8 +3145,8 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Customer lifetime value = average purchase value × purchase frequency × average customer
-        /// duration in years. For example, 2 × 3 × 1.5 = 9. These are double divisions, so a zero
+        /// Customer lifetime value = average purchase value (this year's sales over their count) ×
+        /// purchase frequency × average customer duration in years. For example, 2 × 3 × 1.5 = 9. These are double divisions, so a zero
         /// customer count gives Infinity or NaN here rather than an exception.
         /// </summary>
         public static double GetLTV()
@@ -3155,7 +3154,7 @@ namespace SyneVo
             double retorno = 0;
             try
             {
-                retorno = GetValorMedioCompra() * GetFrequenciaCompra() * DuracaoMediaCliente();
+                retorno = GetValorMedioCompra() / GetNumeroVenda() * GetFrequenciaCompra() * DuracaoMediaCliente();
             }
             catch (Exception)
             {
@@ -3172,9 +3171,9 @@ namespace SyneVo
                 string DataInicio = "01-01-" + dtInicio.Year;
                 string DataTermino = "31-12-" + dtInicio.Year;
                 double Duracao = 0;
-                // Grouped by registration date. Each group adds the years since that date once,
-                // however many customers share it, before the total is divided by the number of
-                // distinct customers.
+                // Grouped by registration date. Each group adds the years since that date once per
+                // customer that shares it, before the total is divided by the number of distinct
+                // customers.
                 string sql = "select COUNT (distinct codentidade) as total, Entidades.DataRegisto from Documentos join Entidades on Entidades.Codigo=Documentos.CodEntidade join TipoDocumento on TipoDocumento.Codigo=Documentos.CodTipoDocumento where Entidades.Codigo>3 and Entidades.Cliente=1 and TipoDocumento.Financeiro like 'CREDITO'";
                 sql += " and Documentos.Data between '" + Motor.GetDataMysql(DataInicio) + "' and '" + Motor.GetDataMysql(DataTermino) + "'";
                 sql += " group by Entidades.DataRegisto";
@@ -3186,7 +3185,7 @@ namespace SyneVo
                          TimeSpan diferenca = dtInicio.Subtract(Conversor.GetDate(dt.Rows[i]["DataRegisto"]));
                          // Days are turned into years with 365 per year. For example, 730 days
                          // gives 2.
-                         Duracao += (double)diferenca.TotalDays/365;
+                         Duracao += Conversor.GetDouble(dt.Rows[i]["total"]) * diferenca.TotalDays/365;
                     }
                 }
                 retorno = Duracao / GetNumeroDistintoCliente();
@@ -3207,7 +3206,7 @@ namespace SyneVo
             {
                 string sql = "select SUM(Documentos.Total) as Total from Documentos join TipoDocumento on TipoDocumento.Codigo=Documentos.CodTipoDocumento";
                 // Despite the name this returns this year's total sales, not an average.
-                sql += " where Documentos.CodEmpresa=1 and TipoDocumento.Financeiro='CREDITO' and Documentos.Estado like 'FECHADO' and Documentos.Data between '" + Motor.GetDataMysql(DataInicio) + "' and '" + Motor.GetDataMysql(DataTermino) + "' and Documentos.codempresa=" + Motor.Empresa.Codigo;
+                sql += " where TipoDocumento.Financeiro='CREDITO' and Documentos.Estado like 'FECHADO' and Documentos.Data between '" + Motor.GetDataMysql(DataInicio) + "' and '" + Motor.GetDataMysql(DataTermino) + "' and Documentos.codempresa=" + Motor.Empresa.Codigo;
                 DataTable dt = (DataTable)Motor.Conexao.Select(sql);
                 if (dt.Rows.Count > 0)
                 {
@@ -3230,7 +3229,7 @@ namespace SyneVo
             try
             {
                 string sql = "select count(Documentos.Total) as Total from Documentos join TipoDocumento on TipoDocumento.Codigo=Documentos.CodTipoDocumento";
-                sql += " where Documentos.CodEmpresa=1 and TipoDocumento.Financeiro='CREDITO' and Documentos.Estado like 'FECHADO' and Documentos.Data between '" + Motor.GetDataMysql(DataInicio) + "' and '" + Motor.GetDataMysql(DataTermino) + "' and Documentos.codempresa=" + Motor.Empresa.Codigo;
+                sql += " where TipoDocumento.Financeiro='CREDITO' and Documentos.Estado like 'FECHADO' and Documentos.Data between '" + Motor.GetDataMysql(DataInicio) + "' and '" + Motor.GetDataMysql(DataTermino) + "' and Documentos.codempresa=" + Motor.Empresa.Codigo;
                 DataTable dt = (DataTable)Motor.Conexao.Select(sql);
                 if (dt.Rows.Count > 0)
                 {

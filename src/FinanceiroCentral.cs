@@ -569,9 +569,7 @@ namespace SyneVo
             {
                 string cmdText = "select sum((ProdutoUnidade.Preco * StockEntrada.Qtdade)-(StockEntrada.custo * stockentrada.qtdade)) as total";
                 cmdText = cmdText + "  from StockEntrada";
-                // A product with several ProdutoUnidade rows matches each entry once per unit, so
-                // that entry is counted more than once.
-                cmdText += " join Stock on Stock.Codigo=StockEntrada.CodStock join Produtos on Produtos.Codigo=Stock.CodProduto join ProdutoUnidade on ProdutoUnidade.CodProduto=Produtos.Codigo";
+                cmdText += " join Stock on Stock.Codigo=StockEntrada.CodStock join Produtos on Produtos.Codigo=Stock.CodProduto join ProdutoUnidade on ProdutoUnidade.Codigo=StockEntrada.CodProdutoUnidade";
                 cmdText = cmdText + " join armazem on armazem.codigo=stock.codarmazem where armazem.codempresa=" + Motor.Empresa.Codigo.ToString();
                 var Table = (DataTable) Motor.Conexao.Select(cmdText);
                 if (Table.Rows.Count > 0)
@@ -604,15 +602,15 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Multiplies total sales by total profit, with each scaled down by 100. For example, sales
-        /// of 1000 and profit of 200 give 1000 × 2 / 100 = 20.
+        /// Total profit as a percentage of total sales. For example, sales of 1000 and profit of 200
+        /// give 20.
         /// </summary>
         public static double GetMargemLucroLiquido()
         {
             double result = 0;
             try
             {
-                string cmdText = "select sum (StockSaida.Preco*StockSaida.Qtdade) * sum((StockSaida.Preco - StockSaida.Custo)*StockSaida.Qtdade/100) /100 as Total from StockSaida";
+                string cmdText = "select sum((StockSaida.Preco - StockSaida.Custo)*StockSaida.Qtdade) * 100 / sum(StockSaida.Preco*StockSaida.Qtdade) as Total from StockSaida";
                 cmdText = cmdText + " join documentos on documentos.codigo=stocksaida.coddocumento where documentos.codempresa=" + Motor.Empresa.Codigo.ToString();
                 var Table = (DataTable) Motor.Conexao.Select(cmdText);
                 if (Table.Rows.Count > 0)

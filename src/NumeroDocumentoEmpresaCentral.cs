@@ -40,9 +40,7 @@ namespace SyneVo
         {
             try
             {
-                // Filters on the current company only, so with several types or years the first
-                // returned row is taken.
-                var Tabela = Motor.BuscarTabela_com_Criterio(NumeroDocumentoEmpresaCentral.Tabela, NumeroDocumentoEmpresaCentral.Campos.CodEmpresa + "=" + Motor.Empresa.Codigo);
+                var Tabela = Motor.BuscarTabela_com_Criterio(NumeroDocumentoEmpresaCentral.Tabela, NumeroDocumentoEmpresaCentral.Campos.Codigo + "=" + Codigo + " and " + NumeroDocumentoEmpresaCentral.Campos.CodEmpresa + "=" + Motor.Empresa.Codigo);
 
                 if (Tabela.Rows.Count > 0)
                 {

@@ -474,7 +474,7 @@ CREATE TABLE IF NOT EXISTS InstituicaoAcademica (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `CodEmpresa` INT, `Descricao` TEXT
 );
 CREATE TABLE IF NOT EXISTS IsencaoIva (
-  codigo INT AUTO_INCREMENT PRIMARY KEY
+  codigo INT AUTO_INCREMENT PRIMARY KEY, `Abreviatura` TEXT, `Descricao` TEXT
 );
 CREATE TABLE IF NOT EXISTS JurosMora (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `CodDocumento` INT, `CodOperacao` INT, `Data` DATETIME, `Retido` DOUBLE,

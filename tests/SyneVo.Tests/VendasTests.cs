@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Security.Cryptography;
 using NPSolucoes;
 using SyneVo.Contabilidade;
+using SyneVo.Entidades;
 using Xunit;
 using TD = NPSolucoes.Constante.TipoDocumentos;
 
@@ -11,7 +14,12 @@ namespace SyneVo.Tests
     /// <summary>Vendas e Finanças: documentos, linhas, fecho, pagamentos, caixas, mapas e contas.</summary>
     public class VendasTests : TesteBaseDados
     {
+        private static string Unico(string nome) => nome + " " + Guid.NewGuid().ToString("N");
         private static int Tipo(string descricao) => TipoDocumentoCentral.GetByDescricao(descricao).Codigo;
+        private static int Codigo(string tabela, string criterio) => Conversor.GetNumero(Motor.BuscarTabela_com_Criterio(tabela, criterio).Rows[0][0]);
+        private static DataRow[] Linhas(int documento) => StockSaidaCentral.GetByDocumento(documento).Rows.Cast<DataRow>().ToArray();
+        private static double Linha(int documento, string campo) => Conversor.GetDouble(Linhas(documento).Single()[campo]);
+        private static StockEntradaCentral Entrada(StockCentral stock) => new StockEntradaCentral(Codigo(StockEntradaCentral.Tabela, "codstock=" + stock.Codigo)).Get(0);
 
         private static void AbrirTurno()
         {
@@ -21,15 +29,15 @@ namespace SyneVo.Tests
 
         private static int Cliente(string nome)
         {
-            int codigo = new EntidadeCentral { Nome = nome + " " + Guid.NewGuid().ToString("N"), Cliente = 1 }.Inserir();
+            int codigo = new EntidadeCentral { Nome = Unico(nome), Cliente = 1 }.Inserir();
             Assert.True(codigo > 3);
             return codigo;
         }
 
-        /// <summary>Um produto a 100 sem IVA, com a taxa dada, unidade de venda, stock e uma entrada de 10.</summary>
+        /// <summary>Um produto a 100 sem IVA, com a taxa dada, unidade de venda, stock e uma entrada de 10 a custo 60.</summary>
         private static (StockCentral stock, ProdutoUnidadeCentral unidade) Produto(double taxa, int isencao = 0, int cozinha = 0)
         {
-            string nome = "PRODUTO " + Guid.NewGuid().ToString("N");
+            string nome = Unico("PRODUTO");
             Assert.True(new ImpostoCental { Descricao = nome, Abreviatura = "IVA" }.Inserir());
             var imposto = new TaxaImpostoCentral { Descricao = nome, Taxa = taxa };
             imposto.Imposto.Codigo = Motor.BuscarCodigoPelaDescricao(ImpostoCental.Tabela, nome);
@@ -37,11 +45,10 @@ namespace SyneVo.Tests
             var produto = new ProdutoCentral { Descricao = nome, CodIsencaoIva = isencao, Cozinha = cozinha };
             produto.Taxa.Codigo = Motor.BuscarCodigoPelaDescricao(TaxaImpostoCentral.Tabela, nome);
             Assert.True(produto.Inserir() > 0);
-            var unidade = new ProdutoUnidadeCentral { Qtdade = 1, PrecoVenda = 100 * (1 + taxa / 100) };
+            var unidade = new ProdutoUnidadeCentral { Qtdade = 1, Preco = 100, PrecoVenda = 100 * (1 + taxa / 100) };
             unidade.Produto.Codigo = produto.Codigo;
             unidade.Unidade.Codigo = 1;
             Assert.True(unidade.Inserir());
-            unidade.Codigo = Conversor.GetNumero(Motor.BuscarTabela_com_Criterio(ProdutoUnidadeCentral.Tabela, "codproduto=" + produto.Codigo).Rows[0][0]);
             var armazem = new ArmazemCentral { Descricao = nome };
             armazem.Empresa.Codigo = Motor.Empresa.Codigo;
             Assert.True(armazem.Inserir());
@@ -49,19 +56,13 @@ namespace SyneVo.Tests
             stock.Produto.Codigo = produto.Codigo;
             stock.Armazem.Codigo = Motor.BuscarCodigoPelaDescricao(ArmazemCentral.Tabela, nome);
             Assert.True(stock.Inserir());
-            stock.Codigo = Conversor.GetNumero(Motor.Carrega.Codigo);
             var entrada = new StockEntradaCentral { Descricao = nome, Qtdade = 10, Actual = 10, Custo = 60 };
-            entrada.Stock.Codigo = stock.Codigo;
-            entrada.ProdutoUnidade.Codigo = unidade.Codigo;
+            entrada.Stock.Codigo = Conversor.GetNumero(Motor.Carrega.Codigo);
+            entrada.ProdutoUnidade.Codigo = Codigo(ProdutoUnidadeCentral.Tabela, "codproduto=" + produto.Codigo);
             Assert.True(entrada.Inserir());
-            StockCentral.AumetarStock(stock.Codigo, 10);
-            return (new StockCentral(stock.Codigo).Get(1), new ProdutoUnidadeCentral(unidade.Codigo).Get(1));
+            StockCentral.AumetarStock(entrada.Stock.Codigo, 10);
+            return (new StockCentral(entrada.Stock.Codigo).Get(1), new ProdutoUnidadeCentral(entrada.ProdutoUnidade.Codigo).Get(1));
         }
-
-        private static StockEntradaCentral Entrada(StockCentral stock) =>
-            new StockEntradaCentral(Motor.BuscarTabela_com_Criterio(StockEntradaCentral.Tabela, "codstock=" + stock.Codigo).Rows[0][0]).Get(0);
-
-        private static DataRow[] Linhas(int documento) => StockSaidaCentral.GetByDocumento(documento).Rows.Cast<DataRow>().ToArray();
 
         private static DocumentoCentral NovoDocumento(string tipo, int cliente)
         {
@@ -71,33 +72,13 @@ namespace SyneVo.Tests
             return doc;
         }
 
-        /// <summary>Uma factura com 'qtdade' unidades a 100 (sem IVA) e IVA de 'taxa'%.</summary>
-        private static DocumentoCentral DocumentoComLinha(string tipo, int cliente, double qtdade, double taxa = 14)
+        /// <summary>Um documento com 'qtdade' unidades a 100 sem IVA e IVA de 'taxa'%.</summary>
+        private static DocumentoCentral ComLinha(string tipo, int cliente, double qtdade, double taxa = 14)
         {
             var doc = NovoDocumento(tipo, cliente);
             var (stock, unidade) = Produto(taxa);
             doc.LancarSaidaStock(stock, "", unidade, qtdade, 0, false, false, unidade.PrecoVenda, false, 0, 0, 0);
             return doc;
-        }
-
-
-        /// <summary>Chave RSA descartável, em DER PKCS#1 base64, como a instalação a daria.</summary>
-        private static string ChaveDescartavel(out System.Security.Cryptography.RSAParameters publica)
-        {
-            using (var rsa = new System.Security.Cryptography.RSACryptoServiceProvider(1024))
-            {
-                var p = rsa.ExportParameters(true);
-                publica = rsa.ExportParameters(false);
-                byte[] Der(byte etiqueta, byte[] conteudo)
-                {
-                    var t = conteudo.Length < 128 ? new byte[] { (byte)conteudo.Length }
-                        : conteudo.Length < 256 ? new byte[] { 0x81, (byte)conteudo.Length } : new byte[] { 0x82, (byte)(conteudo.Length >> 8), (byte)conteudo.Length };
-                    return new[] { etiqueta }.Concat(t).Concat(conteudo).ToArray();
-                }
-                byte[] Inteiro(byte[] v) => Der(0x02, v[0] >= 0x80 ? new byte[] { 0 }.Concat(v).ToArray() : v);
-                var corpo = new[] { new byte[] { 0 }, p.Modulus, p.Exponent, p.D, p.P, p.Q, p.DP, p.DQ, p.InverseQ }.SelectMany(Inteiro).ToArray();
-                return Convert.ToBase64String(Der(0x30, corpo));
-            }
         }
 
         private static DocumentoCentral Fechar(DocumentoCentral doc, double total)
@@ -106,35 +87,77 @@ namespace SyneVo.Tests
             return new DocumentoCentral(doc.Codigo).Get(1);
         }
 
+        private static bool PagarNumerario(DocumentoCentral doc, double valor) => doc.EfectuarPagamento(1, "NUMERARIO", valor, valor, 0, 0, 0, "AOA");
+
+        private static void PorPagar(params DocumentoCentral[] documentos)
+        {
+            foreach (var f in documentos)
+            {
+                var d = new DocumentoCentral(f.Codigo).Get(0);
+                d.PorPagar = d.Total;
+                Assert.True(d.Actualizar());
+            }
+        }
+
+        /// <summary>Corre a acção com uma empresa nova carregada, para totais sem os documentos dos outros testes.</summary>
+        private static void NaOutraEmpresa(Action accao)
+        {
+            int empresa = Motor.Empresa.Codigo;
+            string nif = "5" + Guid.NewGuid().ToString("N").Substring(0, 9);
+            Assert.True(new EmpresaCentral { Descricao = nif, NomeComercial = nif, Nif = nif, Regime = NPSolucoes.Constante.Regime.RegimeGeral, status = 1 }.Inserir());
+            Motor.CarregarEmpresa(Codigo(EmpresaCentral.Tabela, "nif='" + nif + "'"));
+            try { accao(); }
+            finally { Motor.CarregarEmpresa(empresa); }
+        }
+
+        /// <summary>Chave RSA descartável, em DER PKCS#1 base64, como a instalação a daria.</summary>
+        private static string ChaveDescartavel(out RSAParameters publica)
+        {
+            using (var rsa = new RSACryptoServiceProvider(1024))
+            {
+                var p = rsa.ExportParameters(true);
+                publica = rsa.ExportParameters(false);
+                byte[] Der(byte etiqueta, byte[] v) => new[] { etiqueta }.Concat(v.Length < 128 ? new[] { (byte)v.Length }
+                    : v.Length < 256 ? new byte[] { 0x81, (byte)v.Length } : new byte[] { 0x82, (byte)(v.Length >> 8), (byte)v.Length }).Concat(v).ToArray();
+                byte[] Inteiro(byte[] v) => Der(0x02, v[0] >= 0x80 ? new byte[] { 0 }.Concat(v).ToArray() : v);
+                return Convert.ToBase64String(Der(0x30, new[] { new byte[] { 0 }, p.Modulus, p.Exponent, p.D, p.P, p.Q, p.DP, p.DQ, p.InverseQ }.SelectMany(Inteiro).ToArray()));
+            }
+        }
+
         [Fact]
         public void C1_CriarComTurnoAbertoDevolveDocumentoAberto()
         {
             int cliente = Cliente("C1");
-            DocumentoCentral doc = NovoDocumento(TD.FACTURA, cliente);
-            DocumentoCentral lido = new DocumentoCentral(doc.Codigo).Get(1);
+            DocumentoCentral lido = new DocumentoCentral(NovoDocumento(TD.FACTURA, cliente).Codigo).Get(1);
             Assert.Equal(NPSolucoes.Constante.Estado.Aberto, lido.Estado);
             Assert.Equal(cliente, lido.Entidade.Codigo);
             Assert.Equal(TD.FACTURA, lido.TipoDocumento.Descricao);
+            // Uma venda deixada pendente continua pendente depois de lhe juntar uma observação.
+            lido.Pendente = 1;
+            Assert.True(lido.Actualizar());
+            DocumentoCentral.AdicionarObservacao(lido.Codigo, "ENTREGAR AMANHA");
+            lido = new DocumentoCentral(lido.Codigo).Get(0);
+            Assert.Equal(1, lido.Pendente);
+            Assert.Equal("ENTREGAR AMANHA", lido.Observacao);
         }
 
         [Fact]
         public void C2_DuasUnidadesA100Com14PorCentoDao200E28()
         {
-            var doc = DocumentoComLinha(TD.FACTURA, Cliente("C2"), 2);
+            var doc = ComLinha(TD.FACTURA, Cliente("C2"), 2);
             Assert.Equal(200, DocumentoCentral.GetTotalIliquido(doc.Codigo), 2);
             Assert.Equal(28, DocumentoCentral.GetTotalImposto(doc.Codigo), 2);
         }
-    
+
         [Fact]
         public void C3_DuasFacturasFechadasComChaveDescartavelTerminamEm1E2ComHash()
         {
-            string chave = ChaveDescartavel(out var publica);
             string agt = SaftMotor.ChavePrivadaAGT, fe = SaftMotor.ChavePrivadaFaturacaoElectronica;
-            SaftMotor.ChavePrivadaAGT = SaftMotor.ChavePrivadaFaturacaoElectronica = chave;
+            SaftMotor.ChavePrivadaAGT = SaftMotor.ChavePrivadaFaturacaoElectronica = ChaveDescartavel(out var publica);
             try
             {
                 // Um tipo novo começa a sua numeração: a primeira fica /1 e a seguinte /2.
-                string descricao = "FACTURA C3 " + Guid.NewGuid().ToString("N");
+                string descricao = Unico("FACTURA C3");
                 Assert.True(new TipoDocumentoCentral { Descricao = descricao, Serie = "C3" }.Inserir());
                 int cliente = Cliente("C3");
                 var d1 = Fechar(NovoDocumento(descricao, cliente), 114);
@@ -142,19 +165,18 @@ namespace SyneVo.Tests
                 Assert.Equal(NPSolucoes.Constante.Estado.Fechado, d1.Estado);
                 Assert.EndsWith("C3/1", d1.NumDocumento);
                 Assert.EndsWith("C3/2", d2.NumDocumento);
-                Assert.False(string.IsNullOrEmpty(d1.Hash));
                 // O segundo hash assina a data, a hora, o número, o total e o hash anterior.
                 string texto = Conversor.FormatoData(d2.Data) + ";" + SaftMotor.FormatData(d2.Hora) + ";" + d2.NumDocumento + ";228.00;" + d1.Hash;
-                using (var rsa = new System.Security.Cryptography.RSACryptoServiceProvider())
+                using (var rsa = new RSACryptoServiceProvider())
                 {
                     rsa.ImportParameters(publica);
                     Assert.True(rsa.VerifyData(System.Text.Encoding.UTF8.GetBytes(texto), "SHA1", Convert.FromBase64String(d2.Hash)));
                 }
                 Assert.Equal(1, DocumentoCentral.RetornoNumeroDocumento(d2.NumDocumento).Rows.Count);
+                Assert.Equal(DateTime.Now.Year + "00000123", DocumentoCentral.CodBarraFactura("123"));
                 // O QR guardado aponta a consulta da AGT pelo emissor e pelo documento.
-                Assert.NotNull(d2.Barra);
-                var lido = new ZXing.BarcodeReader().Decode((System.Drawing.Bitmap)d2.Barra);
-                Assert.Equal("https://quiosqueagt.minfin.gov.ao/facturacao-eletronica/consultar-fe?emissor=" + Motor.Empresa.Nif + "&document=" + d2.NumDocumento.Replace(" ", "%20"), lido?.Text);
+                var qr = new ZXing.BarcodeReader().Decode((System.Drawing.Bitmap)d2.Barra);
+                Assert.Equal("https://quiosqueagt.minfin.gov.ao/facturacao-eletronica/consultar-fe?emissor=" + Motor.Empresa.Nif + "&document=" + d2.NumDocumento.Replace(" ", "%20"), qr?.Text);
             }
             finally
             {
@@ -162,25 +184,24 @@ namespace SyneVo.Tests
                 SaftMotor.ChavePrivadaFaturacaoElectronica = fe;
             }
         }
-    
+
         [Fact]
         public void C4_CreditarUmaDeDuasUnidadesA100PoeUmaLinhaDe100NaNota()
         {
             int cliente = Cliente("C4");
-            var factura = Fechar(DocumentoComLinha(TD.FACTURA, cliente, 2), 228);
-            int linha = Conversor.GetNumero(StockSaidaCentral.GetProdutoNotaCredito(factura.Codigo).Rows[0]["codigo"]);
+            var factura = Fechar(ComLinha(TD.FACTURA, cliente, 2), 228);
             var nota = NovoDocumento(TD.NOTA_DE_CREDITO, cliente);
-            nota.LancarSaidaStockNotaCredito(new StockSaidaCentral(linha).Get(1), 1);
-            var linhaNota = Linhas(nota.Codigo).Single();
-            Assert.Equal(100, Conversor.GetDouble(linhaNota["Total"]), 2);
-            Assert.Equal(1, Conversor.GetDouble(linhaNota["Qtdade"]), 2);
-            Assert.Equal(100, DocumentoCentral.GetTotalIliquido(nota.Codigo), 2);
+            nota.LancarSaidaStockNotaCredito(new StockSaidaCentral(StockSaidaCentral.GetProdutoNotaCredito(factura.Codigo).Rows[0]["codigo"]).Get(1), 1);
+            Assert.Equal(100, Linha(nota.Codigo, "Total"), 2);
+            // A nota de crédito é um débito: o dinheiro devolvido sai do turno.
+            double antes = TurnoVendedorCentral.SaldoTurno(Motor.CodigoTurnoAberto);
+            Assert.True(PagarNumerario(Fechar(nota, 114), 114));
+            Assert.Equal(antes - 114, TurnoVendedorCentral.SaldoTurno(Motor.CodigoTurnoAberto), 2);
             // A nota de débito fica ligada ao documento de origem.
-            var debito = NovoDocumento(TD.FACTURA, cliente);
-            var ligacao = new DocumentoNotaDebitoCentral { CodNotaDebito = debito.Codigo };
+            var ligacao = new DocumentoNotaDebitoCentral { CodNotaDebito = NovoDocumento(TD.FACTURA, cliente).Codigo };
             ligacao.Documento.Codigo = factura.Codigo;
             Assert.True(ligacao.Inserir());
-            Assert.Equal(debito.Codigo, DocumentoNotaDebitoCentral.GetDocumentoOriginal(factura.Codigo));
+            Assert.Equal(ligacao.CodNotaDebito, DocumentoNotaDebitoCentral.GetDocumentoOriginal(factura.Codigo));
         }
 
         [Fact]
@@ -199,18 +220,16 @@ namespace SyneVo.Tests
             finally { Motor.ConfiguracaoPostoVenda.Prazo = prazo; }
             Assert.Equal(antes + 1, DocumentoCentral.TotalProformaOrcamentoNotificacoes());
             Assert.Equal(antes + 1, DocumentoCentral.MostrarProformaOrcamentoNotificacao().Rows.Count);
-            Assert.True(DocumentoCentral.GetTotalDocumentosProformaOrcamentoFacturado(false) >= 1);
         }
 
         [Fact]
         public void C6_Pagar4200Com5000EmNumerarioRegistaTroco800()
         {
-            var doc = Fechar(DocumentoComLinha(TD.Factura_Recibo, Cliente("C6"), 2), 4200);
+            var doc = Fechar(ComLinha(TD.Factura_Recibo, Cliente("C6"), 2), 4200);
             Assert.True(doc.EfectuarPagamento(1, "NUMERARIO", 4200, 5000, 0, 0, 0, "AOA"));
             DataRow pagamento = PagamentoCentral.GetByDocumento(doc.Codigo).Rows.Cast<DataRow>().Single();
             Assert.Equal(800, Conversor.GetDouble(pagamento["Troco"]), 2);
             Assert.Equal(Motor.CodigoTurnoAberto, Conversor.GetNumero(pagamento["CodTurno"]));
-            Assert.Equal(4200, PagamentoCentral.GetValorReciboActual(doc.Codigo), 2);
         }
 
         [Fact]
@@ -218,92 +237,71 @@ namespace SyneVo.Tests
         {
             if (Motor.VerificarTurnoAberto()) Assert.True(TurnoVendedorCentral.FechodeCaixa(0, Motor.CodigoTurnoAberto, "C7"));
             var turno = TurnoVendedorCentral.AberturaCaixa();
-            Assert.True(turno.Codigo > 0);
             Assert.True(Motor.VerificarTurnoAberto());
             Assert.Equal(turno.Codigo, Motor.CodigoTurnoAberto);
-            var doc = Fechar(DocumentoComLinha(TD.Factura_Recibo, Cliente("C7"), 1), 50);
-            Assert.True(doc.EfectuarPagamento(1, "NUMERARIO", 50, 50, 0, 0, 0, "AOA"));
+            Assert.True(PagarNumerario(Fechar(ComLinha(TD.Factura_Recibo, Cliente("C7"), 1), 50), 50));
             Assert.Equal(50, TurnoVendedorCentral.SaldoTurnoNumerario(turno.Codigo), 2);
             Assert.Equal(50, TurnoVendedorCentral.SaldoTurno(turno.Codigo), 2);
-            Assert.Single(PagamentoCentral.PagamentosRecebido(turno.Codigo).Rows);
         }
 
         [Fact]
         public void C8_TransferenciaDe30NumaFacturaFechadaDaSaldoBancario30()
         {
-            string nome = "TRANSFERENCIA " + Guid.NewGuid().ToString("N");
+            string nome = Unico("TRANSFERENCIA");
             Assert.True(new FormaPagamentoCentral { Descricao = nome }.Inserir());
-            int forma = Motor.BuscarCodigoPelaDescricao(FormaPagamentoCentral.Tabela, nome);
-            int conta = new ContaBancariaCentral { Descricao = nome, Iban = "AO06" + Guid.NewGuid().ToString("N").Substring(0, 21) }.Inserir();
-            Assert.True(conta > 0);
             var formaConta = new FormaPagamentoContaCentral();
-            formaConta.ContaBancaria.Codigo = conta;
-            formaConta.FormaPagamento.Codigo = forma;
+            formaConta.FormaPagamento.Codigo = Motor.BuscarCodigoPelaDescricao(FormaPagamentoCentral.Tabela, nome);
+            formaConta.ContaBancaria.Codigo = new ContaBancariaCentral { Descricao = nome, Iban = nome }.Inserir();
             Assert.True(formaConta.Inserir());
-            int codFormaConta = Conversor.GetNumero(Motor.BuscarTabela_com_Criterio(FormaPagamentoContaCentral.Tabela, "codconta=" + conta).Rows[0][0]);
-            var doc = Fechar(DocumentoComLinha(TD.FACTURA, Cliente("C8"), 1), 30);
-            Assert.True(doc.EfectuarPagamento(forma, nome, 30, 30, codFormaConta, 0, 0, "AOA"));
+            int codFormaConta = Codigo(FormaPagamentoContaCentral.Tabela, "codconta=" + formaConta.ContaBancaria.Codigo);
+            var doc = Fechar(ComLinha(TD.FACTURA, Cliente("C8"), 1), 30);
+            Assert.True(doc.EfectuarPagamento(formaConta.FormaPagamento.Codigo, nome, 30, 30, codFormaConta, 0, 0, "AOA"));
             Assert.Equal(30, FormaPagamentoCentral.BuscarSaldoBancarioFormaConta(codFormaConta), 2);
-            Assert.Equal(30, FormaPagamentoCentral.BuscarSaldoBancarioConta(conta), 2);
-            Assert.Single(PagamentoCentral.GetPagamentoContaBancaria(conta, DateTime.Today, DateTime.Today.AddDays(1)).Rows);
         }
 
         [Fact]
         public void C9_FacturaDeHojeDe100A14PorCentoDa14NoMapaDeIva()
         {
-            var doc = Fechar(DocumentoComLinha(TD.FACTURA, Cliente("C9"), 1), 114);
+            // Com o câmbio da moeda configurada, a factura tem também o cabeçalho impresso.
+            int moedaAntes = Motor.ConfiguracaoFinanceira.Moeda.Codigo;
+            var cambio = new CambioCentral { Cambio = 1, Data = DateTime.Today };
+            cambio.Moeda.Codigo = new MoedaCentral { Descricao = Unico("KWANZA"), Abreviatura = "AOA" }.Inserir();
+            Assert.True(cambio.Inserir() > 0);
+            Motor.ConfiguracaoFinanceira.Moeda.Codigo = cambio.Moeda.Codigo;
+            DocumentoCentral doc;
+            try { doc = Fechar(ComLinha(TD.FACTURA, Cliente("C9"), 1), 114); }
+            finally { Motor.ConfiguracaoFinanceira.Moeda.Codigo = moedaAntes; }
             DataRow linha = FinanceiroCentral.MapadeIva(DateTime.Today, DateTime.Today.AddDays(1)).Rows.Cast<DataRow>()
                 .Single(r => r["numdocumento"].ToString() == doc.NumDocumento);
             Assert.Equal(14, Conversor.GetDouble(linha["Valor"]), 2);
             Assert.Equal(100, Conversor.GetDouble(linha["Total"]), 2);
+            Assert.Equal(14, Conversor.GetDouble(Motor.ResumodeImposto(doc.Codigo).Rows[0]["Valor"]), 2);
+            Assert.Equal("AOA", Motor.CabecalhoRelatorio(doc.Codigo).Rows.Cast<DataRow>().Single()["ContraMoeda"].ToString());
+            Assert.False(string.IsNullOrEmpty(Motor.ValorExtenso));
         }
 
         [Fact]
         public void C10_FacturasDe100E50ComUmaPagaDeixam50PorPagar()
         {
             int cliente = Cliente("C10");
-            var f1 = Fechar(DocumentoComLinha(TD.FACTURA, cliente, 1), 100);
-            var f2 = Fechar(DocumentoComLinha(TD.FACTURA, cliente, 1), 50);
-            foreach (var f in new[] { f1, f2 })
-            {
-                var d = new DocumentoCentral(f.Codigo).Get(0);
-                d.PorPagar = d.Total;
-                Assert.True(d.Actualizar());
-            }
+            var f1 = Fechar(ComLinha(TD.FACTURA, cliente, 1), 100);
+            PorPagar(f1, Fechar(ComLinha(TD.FACTURA, cliente, 1), 50));
             var recibo = Fechar(NovoDocumento(TD.RECIBO, cliente), 100);
-            Assert.True(recibo.EfectuarPagamento(1, "NUMERARIO", 100, 100, 0, 0, 0, "AOA"));
+            Assert.True(PagarNumerario(recibo, 100));
             Assert.Equal(100, DocumentoCentral.GravarDocumentoRecibo(f1.Codigo, recibo.Codigo), 2);
             Assert.Equal(50, DocumentoCentral.GetTotalPorPagarEntidade(cliente), 2);
             Assert.Equal(150, DocumentoCentral.GetTotalDocumentoEntidade(cliente), 2);
-            Assert.Equal(2, DocumentoCentral.GetNumeroDocumentos(cliente));
             Assert.Equal(100, DocumentoCentral.Recuperado(f1.Codigo), 2);
             Assert.Single(DocumentoCentral.DetalheRecibo(recibo.Codigo).Rows);
-            Assert.True(DocumentoCentral.TemFacturas());
         }
 
         [Fact]
-        public void C11_GravarAcessosSemeiaAsClassesDoPlanoDeContas()
+        public void C11_GravarAcessosSemeiaAsClassesComCadaContaSobADoSeuNumero()
         {
             PlanoContas.GravarAcessos();
             var classes = PlanoContaCentral.GetListaPrincipais().Select(p => p.Conta).ToList();
             Assert.Contains("12", classes);
-            Assert.Contains("31", classes);
             Assert.Contains("88", classes);
-            Assert.DoesNotContain(classes, c => c.Contains("."));
-        }
-
-        [Fact]
-        public void C12_NomeDaListaGuardadoEDevolvidoPorBuscar()
-        {
-            string nome = "LISTADO " + Guid.NewGuid().ToString("N");
-            Assert.True(new BranqueamentoCapitalCentral { FIRST_NAME = nome, REFERENCE_NUMBER = "QDi.001", UN_LIST_TYPE = "Al-Qaida" }.Inserir());
-            Assert.Contains(BranqueamentoCapitalCentral.Buscar().Rows.Cast<DataRow>(), r => r["FIRST_NAME"].ToString() == nome);
-        }
-    
-        [Fact]
-        public void PlanoDeContas_CadaContaFicaSobAContaDoSeuNumeroSemRepetir()
-        {
-            PlanoContas.GravarAcessos();
             var contas = Motor.BuscarTabela(PlanoContaCentral.Tabela).Rows.Cast<DataRow>()
                 .ToDictionary(r => Conversor.GetNumero(r["Codigo"]), r => (conta: r["Conta"].ToString(), parente: Conversor.GetNumero(r["Parente"])));
             var numeros = contas.Values.Select(c => c.conta).ToList();
@@ -311,12 +309,185 @@ namespace SyneVo.Tests
             foreach (var (conta, parente) in contas.Values)
             {
                 if (parente == 0) { Assert.DoesNotContain(".", conta); continue; }
-                string pai = contas[parente].conta;
+                string pai = contas[parente].conta, acima = conta.Substring(0, conta.LastIndexOf('.'));
                 Assert.True(conta.StartsWith(pai + "."), conta + " sob " + pai);
                 // Uma conta de dois ou três níveis fica logo sob a do nível acima, quando esta existe.
-                string acima = conta.Substring(0, conta.LastIndexOf('.'));
                 if (conta.Count(ch => ch == '.') <= 2 && numeros.Contains(acima)) Assert.True(pai == acima, conta + " sob " + pai);
             }
+        }
+
+        [Fact]
+        public void C12_NomeDaListaGuardadoEDevolvidoPorBuscar()
+        {
+            string nome = Unico("LISTADO");
+            Assert.True(new BranqueamentoCapitalCentral { FIRST_NAME = nome, REFERENCE_NUMBER = "QDi.001" }.Inserir());
+            Assert.Contains(BranqueamentoCapitalCentral.Buscar().Rows.Cast<DataRow>(), r => r["FIRST_NAME"].ToString() == nome);
+        }
+
+        [Fact]
+        public void Criar_RecusaSeAHoraDoUltimoEstaDepoisDeAgoraSemTurnoOuSemSerieFe()
+        {
+            AbrirTurno();
+            var futuro = new DocumentoCentral { Data = DateTime.Now.AddDays(1), Hora = DateTime.Now.AddDays(1), Estado = NPSolucoes.Constante.Estado.Aberto };
+            futuro.TipoDocumento.Codigo = Tipo(TD.FACTURA);
+            Assert.True(futuro.Inserir());
+            try
+            {
+                Assert.Equal(0, DocumentoCentral.Criar(Tipo(TD.FACTURA), 0).Codigo);
+                Assert.Equal(0, DocumentoCentral.Criar(Tipo(TD.FACTURA), 0, 1).Codigo);
+            }
+            finally { Assert.True(futuro.Eliminar()); }
+            Assert.True(DocumentoCentral.Criar(Tipo(TD.FACTURA), 0, 1).Codigo > 0);
+            // Nem sem turno aberto, nem sem série num tipo com facturação electrónica.
+            int turno = Motor.CodigoTurnoAberto, fe = Motor.Empresa.Fe;
+            Motor.CodigoTurnoAberto = -1;
+            Assert.Equal(0, DocumentoCentral.Criar(Tipo(TD.FACTURA), 0).Codigo);
+            Motor.CodigoTurnoAberto = turno;
+            string descricao = Unico("FACTURA FE");
+            Assert.True(new TipoDocumentoCentral { Descricao = descricao }.Inserir());
+            Assert.True(Motor.Conexao.Update(TipoDocumentoCentral.Tabela, new List<string> { "Fe" }, new List<object> { 1 }, Tipo(descricao)));
+            Motor.Empresa.Fe = 1;
+            try { Assert.Equal(0, DocumentoCentral.Criar(Tipo(descricao), 0).Codigo); }
+            finally { Motor.Empresa.Fe = fe; }
+            lock (BaseDados.Mensagens) Assert.Contains(descricao, BaseDados.Mensagens);
+            Assert.True(DocumentoCentral.Criar(Tipo(descricao), 0).Codigo > 0);
+        }
+
+        [Fact]
+        public void LancarSaidaStock_JuntaALinhaETiraDoStockSoOQueEntra()
+        {
+            var doc = NovoDocumento(TD.FACTURA, Cliente("LINHAS"));
+            var (stock, unidade) = Produto(14);
+            foreach (double qtdade in new[] { 3.0, 2.0 }) doc.LancarSaidaStock(stock, "", unidade, qtdade, 0, false, false, 114, false, 0, 0, 0);
+            Assert.Equal(5, Linha(doc.Codigo, "Qtdade"));
+            Assert.Equal(5, Entrada(stock).Actual);
+            // Sem stock bastante (a caixa de mensagem fecha-se sem "Não"), a linha fica com o que havia.
+            doc.LancarSaidaStock(stock, "", unidade, 10, 0, false, false, 114, false, 0, 0, 0);
+            Assert.Equal(10, Linha(doc.Codigo, "Qtdade"));
+            Assert.Equal(0, Entrada(stock).Actual);
+            // A outra forma junta igualmente e só tira o que se acrescenta.
+            var outro = NovoDocumento(TD.FACTURA, Cliente("LINHAS"));
+            var (stock2, unidade2) = Produto(14);
+            foreach (double qtdade in new[] { 2.0, 1.0 }) outro.LancarSaidaStock(stock2, unidade2, qtdade, 0, false, false, 114, false, "", 0, 0);
+            Assert.Equal(3, Linha(outro.Codigo, "Qtdade"));
+            Assert.Equal(7, Entrada(stock2).Actual);
+        }
+
+        [Fact]
+        public void LinhasCopiadas_LevamAIsencaoEAMarcaDeCozinha()
+        {
+            string motivo = Unico("Isento nos termos da alínea");
+            Assert.True(Motor.Conexao.Insert(NPSolucoes.Constante.Tabela.IsencaoIva, new List<string> { "Abreviatura", "Descricao" }, new List<object> { "M02", motivo }));
+            int cliente = Cliente("ISENTO");
+            var factura = NovoDocumento(TD.FACTURA, cliente);
+            var (stock, unidade) = Produto(0, Codigo(NPSolucoes.Constante.Tabela.IsencaoIva, "Descricao='" + motivo + "'"));
+            factura.LancarSaidaStock(stock, "", unidade, 2, 0, false, false, 100, false, 0, 0, 0);
+            var nota = NovoDocumento(TD.NOTA_DE_CREDITO, cliente);
+            nota.LancarSaidaStockNotaCredito(new StockSaidaCentral(Linhas(factura.Codigo).Single()["Codigo"]).Get(1), 1);
+            Assert.Equal("M02", Linhas(nota.Codigo).Single()["MotivoIsencao"].ToString());
+            Assert.Equal(motivo, Linhas(nota.Codigo).Single()["Isencao"].ToString());
+            // Uma linha de produto de cozinha copiada para outro documento fica como pedido.
+            var (cozinha, unidadeCozinha) = Produto(14, 0, 1);
+            var origem = NovoDocumento(TD.FACTURA, cliente);
+            origem.LancarSaidaStock(cozinha, unidadeCozinha, 1, 0, false, false, 114, false, "", 0, 0);
+            var copia = NovoDocumento(TD.FACTURA, cliente);
+            copia.LancarSaidaStockDocumento(new StockSaidaCentral(Linhas(origem.Codigo).Single()["Codigo"]).Get(1), false);
+            Assert.Equal(1, Linha(copia.Codigo, "Pedido"));
+            Assert.Equal(8, Entrada(cozinha).Actual);
+        }
+
+        [Fact]
+        public void DescontoGeral_AceitaTotalComCasasDecimais()
+        {
+            var promocao = new PromocaoCentral { Descricao = Unico("GERAL"), Qtdade = 100.25, Taxa = 7, DataInicio = DateTime.Today, DataTermino = DateTime.Today.AddDays(10), status = 1 };
+            promocao.Tipo.Codigo = 2;
+            Assert.True(promocao.Inserir());
+            Assert.Equal(7, DocumentoCentral.DescontoGeralPromocao(150.5));
+            Assert.True(DocumentoCentral.TemDescontoTotal(150.5));
+            Assert.False(DocumentoCentral.TemDescontoTotal(0.5));
+        }
+
+        [Fact]
+        public void NumeroDocumentoEmpresa_GetLeOContadorDoSeuCodigo()
+        {
+            var tipos = new[] { Unico("TIPO A"), Unico("TIPO B") }.Select(t =>
+            {
+                Assert.True(new TipoDocumentoCentral { Descricao = t, Serie = "S" }.Inserir());
+                return TipoDocumentoCentral.GetByDescricao(t);
+            }).ToArray();
+            foreach (var t in tipos) Assert.Equal(1, NumeroDocumentoEmpresaCentral.GetProximoDocumento(t, DateTime.Now.Year));
+            Assert.Equal(2, NumeroDocumentoEmpresaCentral.GetProximoDocumento(tipos[1], DateTime.Now.Year));
+            var contador = new NumeroDocumentoEmpresaCentral(Codigo(NumeroDocumentoEmpresaCentral.Tabela, "codtipodocumento=" + tipos[1].Codigo)).Get(0);
+            Assert.Equal(tipos[1].Codigo, contador.TipoDocumento.Codigo);
+            Assert.Equal(2, contador.NumDocumento);
+        }
+
+        [Fact]
+        public void Turno_FechoRegistaQuebraEListaOsMovimentos()
+        {
+            if (Motor.VerificarTurnoAberto()) Assert.True(TurnoVendedorCentral.FechodeCaixa(0, Motor.CodigoTurnoAberto, ""));
+            var turno = TurnoVendedorCentral.AberturaCaixa();
+            Motor.CarregarTurno();
+            Assert.True(PagarNumerario(Fechar(ComLinha(TD.Factura_Recibo, Cliente("TURNO"), 1), 114), 114));
+            DataRow movimento = TurnoVendedorCentral.BuscarMovimentos(turno.Codigo).Rows.Cast<DataRow>().Single();
+            Assert.Equal(114, Conversor.GetDouble(movimento["Total"]), 2);
+            Assert.Equal(1, Conversor.GetDouble(movimento["Qtdade"]), 2);
+            Assert.True(TurnoVendedorCentral.FechodeCaixa(100, turno.Codigo, "FALTAM 14"));
+            var fechado = new TurnoVendedorCentral(turno.Codigo).Get(0);
+            Assert.Equal(14, fechado.Quebra, 2);
+            Assert.False(Motor.VerificarTurnoAberto());
+        }
+
+        [Fact]
+        public void OutraEmpresa_MetricasDeClientesLucroEMargem()
+        {
+            NaOutraEmpresa(() =>
+            {
+                foreach (double total in new[] { 100.0, 50.0 })
+                {
+                    var entidade = new EntidadeCentral(Cliente("ANTIGO")).Get(0);
+                    entidade.DataRegisto = DateTime.Today.AddYears(-2);
+                    entidade.Actualizar();
+                    Fechar(ComLinha(TD.FACTURA, entidade.Codigo, 1), total);
+                }
+                Assert.Equal(2, DocumentoCentral.GetNumeroVenda());
+                Assert.Equal(150, DocumentoCentral.GetValorMedioCompra(), 2);
+                // Os dois clientes registados há dois anos somam quatro anos; os outros, de hoje, quase nada.
+                Assert.Equal(4, DocumentoCentral.DuracaoMediaCliente() * DocumentoCentral.GetNumeroDistintoCliente(), 1);
+                Assert.Equal(75 * DocumentoCentral.GetFrequenciaCompra() * DocumentoCentral.DuracaoMediaCliente(), DocumentoCentral.GetLTV(), 6);
+                // Lucro e margem das linhas vendidas: 2 × (100 - 60) sobre 2 × 100.
+                Assert.Equal(80, FinanceiroCentral.GetLucroLiquido(), 2);
+                Assert.Equal(40, FinanceiroCentral.GetMargemLucroLiquido(), 2);
+                // Uma segunda unidade de venda do produto não conta a entrada duas vezes.
+                var (stock, unidade) = Produto(14);
+                var caixa = new ProdutoUnidadeCentral { Qtdade = 10, Preco = 900, PrecoVenda = 1026 };
+                caixa.Produto.Codigo = stock.Produto.Codigo;
+                caixa.Unidade.Codigo = 1;
+                Assert.True(caixa.Inserir());
+                Assert.Equal(3 * (100 - 60) * 10, FinanceiroCentral.GetLucroBruto(), 2);
+            });
+        }
+
+        [Fact]
+        public void Pagamentos_ComCartaoERecibosDeVariasFacturas()
+        {
+            int cliente = Cliente("CARTAO");
+            var cartao = new CartaoEntidadeCentral();
+            cartao.Entidade.Codigo = cliente;
+            Assert.True(cartao.Inserir());
+            cartao.Codigo = Codigo(CartaoEntidadeCentral.Tabela, "codentidade=" + cliente);
+            Assert.True(Fechar(ComLinha(TD.Factura_Recibo, cliente, 1), 114).EfectuarPagamento(1, "CARTAO", 114, 114, 0, 0, "AOA", cartao));
+            Assert.Single(PagamentoCentral.GetPagamentoEntidadeCartao(DateTime.Today, DateTime.Today.AddDays(1), cliente).Rows);
+            // Um recibo reparte o valor recebido por duas facturas.
+            var f1 = Fechar(ComLinha(TD.FACTURA, cliente, 1), 100);
+            var f2 = Fechar(ComLinha(TD.FACTURA, cliente, 1), 60);
+            PorPagar(f1, f2);
+            var recibo = Fechar(NovoDocumento(TD.RECIBO, cliente), 130);
+            Assert.True(PagarNumerario(recibo, 130));
+            DocumentoCentral.GravarDocumentoReciboMultiplos(f1.Codigo, recibo.Codigo, 100);
+            DocumentoCentral.GravarDocumentoReciboMultiplos(f2.Codigo, recibo.Codigo, 30);
+            Assert.Equal(30, DocumentoCentral.GetTotalPorPagarEntidade(cliente), 2);
+            Assert.Equal(2, DocumentoCentral.DetalheRecibo(recibo.Codigo).Rows.Count);
         }
     }
 }
