@@ -199,7 +199,7 @@ namespace SyneVo
                     // Removes the unit separator control character in both its escaped and raw
                     // form, which would otherwise break the XML output.
                     Descricao = Descricao.Replace("&#x1F;", "");
-                    Descricao = Descricao.Replace("\u001F;", "");
+                    Descricao = Descricao.Replace("\u001F", "");
                     Produto.ProductDescription = Descricao;
                     Produto.ProductGroup = Dt.Rows[i]["familia"].ToString();
                     // A blank barcode falls back to the product code, so ProductNumberCode is

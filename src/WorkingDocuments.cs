@@ -90,9 +90,7 @@ namespace SyneVo
                     {
                         StockSaidaCentral st = new StockSaidaCentral(Conversor.GetNumero(tabela.Rows[j]["Codigo"])).Get(4);
                         DocumentoWorkLine dw = new DocumentoWorkLine();
-                        // Line numbers start at 0 because the post-increment hands out the value
-                        // before raising it.
-                        dw.LineNumber = numeroLinha++;
+                        dw.LineNumber = ++numeroLinha;
 
                         dw.ProductCode = st.Entrada.Stock.Produto.Codigo.ToString();
                         dw.ProductDescription = Motor.RetirarCaracteresEspeciais(st.Descricao);

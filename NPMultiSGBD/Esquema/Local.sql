@@ -272,7 +272,7 @@ CREATE TABLE IF NOT EXISTS DocumentoPortuario (
 CREATE TABLE IF NOT EXISTS Documentos (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `Ano` INT, `Barra` LONGBLOB, `CodCambio` INT, `CodEmpresa` INT,
   `CodEntidade` INT, `CodFilial` INT, `CodModulo` INT, `CodOperacao` INT, `CodTipoDocumento` INT, `CodTurno` INT,
-  `CodUsuario` INT, `ContraMoeda` TEXT, `ContraValor` DOUBLE, `Data` DATETIME, `DataFecho` DATETIME,
+  `CodUsuario` INT, `ContraMoeda` TEXT, `ContraValor` DOUBLE, `Data` DATE, `DataFecho` DATETIME,
   `DataVencimento` DATETIME, `Estado` TEXT, `Facturado` INT, `Foto` LONGBLOB, `Hash` TEXT, `Hora` DATETIME,
   `LocalEntrega` TEXT, `Mesa` TEXT, `Morada` TEXT, `Nome` TEXT, `NumDocumento` TEXT, `NumeroVenda` INT,
   `Observacao` TEXT, `Pendente` INT, `PorPagar` DOUBLE, `Referencia` TEXT, `RequestID` TEXT, `Retido` DOUBLE,
