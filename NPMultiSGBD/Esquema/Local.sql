@@ -309,14 +309,11 @@ CREATE TABLE IF NOT EXISTS Empresas (
   `NomeComercial` TEXT, `Provincia` TEXT, `RazaoSocial` TEXT, `Regime` TEXT, `RegistoComercial` TEXT, `Rua` TEXT,
   `ServidorWeb` INT, `status` INT, `Telefone` TEXT
 );
-CREATE TABLE IF NOT EXISTS Encarregado (
-  codigo INT AUTO_INCREMENT PRIMARY KEY, `NomeDaMae` TEXT, `NomeDoPai` TEXT, `Telefone` TEXT, `Telefone2` TEXT
-);
 CREATE TABLE IF NOT EXISTS EncarregadoAluno (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `CodAluno` INT, `CodEncarregado` INT
 );
 CREATE TABLE IF NOT EXISTS encarregados (
-  codigo INT AUTO_INCREMENT PRIMARY KEY, `NomeDaMae` TEXT, `NomeDoPai` TEXT
+  codigo INT AUTO_INCREMENT PRIMARY KEY, `NomeDaMae` TEXT, `NomeDoPai` TEXT, `Telefone` TEXT, `Telefone2` TEXT
 );
 CREATE TABLE IF NOT EXISTS Encomendas (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `CodDocumento` INT, `CodEstado` INT, `Contacto` TEXT, `Morada` TEXT

@@ -91,7 +91,7 @@ namespace NPSolucoes.Constante
         public const string Editoras = "Editoras";
         public const string EmailConfig = "EmailConfig";
         public const string Empresas = "Empresas";
-        public const string Encarregado = "Encarregado";
+        public const string Encarregado = "encarregados";
         public const string EncarregadoAluno = "EncarregadoAluno";
         public const string Encomendas = "Encomendas";
         public const string EntidadeCartao = "EntidadeCartao";
