@@ -92,10 +92,8 @@ namespace SyneVo
                 TemMulta = Conversor.GetNumero(Tab.Rows[0][Campos.TemMulta]);
                 Mes = Conversor.GetNumero(Tab.Rows[0][Campos.Mes]);
                 Ano = Conversor.GetNumero(Tab.Rows[0][Campos.Ano]);
-                // Total and Desconto are read through GetNumero, not GetDouble, so they come back
-                // as integers while Valor and Multa keep decimals.
-                Total = Conversor.GetNumero(Tab.Rows[0][Campos.Total]);
-                Desconto = Conversor.GetNumero(Tab.Rows[0][Campos.Desconto]);
+                Total = Conversor.GetDouble(Tab.Rows[0][Campos.Total]);
+                Desconto = Conversor.GetDouble(Tab.Rows[0][Campos.Desconto]);
                 Migrado = Conversor.GetNumero(Tab.Rows[0][Campos.Migrado]);
 
 
