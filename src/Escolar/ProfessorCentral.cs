@@ -62,6 +62,7 @@ namespace SyneVo.Escolar
 
                 Funcionario.Codigo = Conversor.GetNumero(dados.Rows[0][Campos.CodFuncionario]);
                 grau.Codigo = Conversor.GetNumero(dados.Rows[0][Campos.CodGrau]);
+                data = Conversor.GetDateTime(dados.Rows[0][Campos.Data]);
                 if (ciclos <= 0)
                 {
                     return this;
@@ -250,7 +251,7 @@ namespace SyneVo.Escolar
             try
             {
                 string sql = string.Format(@"select Periodos.Descricao from Professores
-                                join ProfessorDisciplinas on ProfessorDisciplinas.Codigo = Professores.Codigo
+                                join ProfessorDisciplinas on ProfessorDisciplinas.CodProfessor = Professores.Codigo
                                 join ProfessorDisciplinasTurmas on ProfessorDisciplinasTurmas.CodProfessorDisciplina = ProfessorDisciplinas.Codigo
                                 join Turmas on Turmas.Codigo = ProfessorDisciplinasTurmas.CodTurma
                                 join Periodos on Periodos.Codigo = Turmas.CodPeriodo
@@ -268,21 +269,18 @@ namespace SyneVo.Escolar
             }
             return descricao;
         }
-        /// <summary>
-        /// Runs the same query and formatting as BuscarPeriodo, so it returns period descriptions.
-        /// </summary>
         public static String BuscarAbrevDisciplina(int codigo)
         {
             DataTable dados = new DataTable();
             string descricao = "";
             try
             {
-                string sql = string.Format(@"select Periodos.Descricao from Professores
-                                join ProfessorDisciplinas on ProfessorDisciplinas.Codigo = Professores.Codigo
+                string sql = string.Format(@"select Disciplinas.Abreviatura as Descricao from Professores
+                                join ProfessorDisciplinas on ProfessorDisciplinas.CodProfessor = Professores.Codigo
                                 join ProfessorDisciplinasTurmas on ProfessorDisciplinasTurmas.CodProfessorDisciplina = ProfessorDisciplinas.Codigo
                                 join Turmas on Turmas.Codigo = ProfessorDisciplinasTurmas.CodTurma
-                                join Periodos on Periodos.Codigo = Turmas.CodPeriodo
-                                where Professores.Codigo={0} group by Periodos.Descricao;", codigo);
+                                join Disciplinas on Disciplinas.Codigo = ProfessorDisciplinas.CodDisciplina
+                                where Professores.Codigo={0} group by Disciplinas.Abreviatura;", codigo);
                 dados = (DataTable)Motor.Conexao.Select(sql);
                 for (int i = 0; i < dados.Rows.Count; i++)
                 {
