@@ -363,8 +363,8 @@ namespace SyneVo.Escolar
 	                                join Professores on Professores.Codigo=ProfessorDisciplinas.CodProfessor
 	                                join PeriodoHorarios as p2 on p2.Codigo=h2.CodPeriodoHorarios
 	                                where Professores.Codigo={CodProfessor} and h2.CodDiaSemana=h1.CodDiaSemana and 
-	                                ((FORMAT(p1.Entrada, 'hh:mm') between FORMAT(p2.Entrada, 'hh:mm') and FORMAT(p2.Saida, 'hh:mm')) or
-	                                (FORMAT(p1.Saida, 'hh:mm') between FORMAT(p2.Entrada, 'hh:mm') and FORMAT(p2.Saida, 'hh:mm')))
+	                                ((p1.Entrada between p2.Entrada and p2.Saida) or
+	                                (p1.Saida between p2.Entrada and p2.Saida))
                                    );
                                 ";
 
