@@ -267,12 +267,12 @@ namespace SyneVo
                 else
                 {
                     string formula = CritAvalProva.Formula;
-                    // Every stored grade of the enrolment is read, across all subjects, and each
+                    // Every stored grade of the enrolment in this subject is read, and each
                     // abbreviation in the formula is replaced by its value as text. For example,
                     // "(T1+T2)/2" with T1=12 and T2=14 becomes "(12+14)/2", which gives 13. Rows
                     // are applied in the order returned, so an abbreviation contained in another
                     // is replaced wherever it appears first.
-                    DataTable dadosMProvas = Motor.BuscarTabela_com_Criterio(Tabela, Campos.CodMatricula + "=" + Codmatricula.ToString());
+                    DataTable dadosMProvas = Motor.BuscarTabela_com_Criterio(Tabela, Campos.CodMatricula + "=" + Codmatricula.ToString() + " and " + Campos.CodDisciplina + "=" + CodDisciplina.ToString());
                     for (int i = 0; i < dadosMProvas.Rows.Count; i++)
                     {
                         formula = formula.Replace(dadosMProvas.Rows[i]["Abreviatura"].ToString(), dadosMProvas.Rows[i][Campos.Valor].ToString());
@@ -312,10 +312,10 @@ namespace SyneVo
                     MatriculaProvaCentral MP = new MatriculaProvaCentral(GetCodMatriculoProva(aux.Matricula.Codigo, NPSolucoes.Conversor.GetNumero(Dados.Rows[i][0]), aux.Disciplina.Codigo)).Get(0);
 
                     // When no record exists for the dependent criterion, a new one is prepared
-                    // with this record's abbreviation, enrolment and subject.
+                    // with that criterion's description as abbreviation, and this enrolment and subject.
                     if (MP.Codigo <= 0)
                     {
-                        MP.Abreviatura = aux.Abreviatura;
+                        MP.Abreviatura = Dados.Rows[i][CriterioAvaliacaoProvaCentral.Campos.Descricao].ToString();
                         MP.Matricula.Codigo = aux.Matricula.Codigo;
                         MP.Criterio.Codigo = Conversor.GetNumero(Dados.Rows[i][0]);
                         MP.Disciplina.Codigo = aux.Disciplina.Codigo;
