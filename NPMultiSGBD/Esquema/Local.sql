@@ -1110,3 +1110,33 @@ INSERT IGNORE INTO Subsidios (codigo, Descricao) VALUES
   (11, 'REPRESENTACAO'),
   (12, 'PREMIOS'),
   (13, 'NATAL');
+INSERT IGNORE INTO Impostos (codigo, Abreviatura, Descricao) VALUES (1, 'IVA', 'IMPOSTO SOBRE O VALOR ACRESCENTADO');
+INSERT IGNORE INTO ImpostoTaxa (codigo, CodImposto, Descricao, Taxa) VALUES (1, 1, 'ISENTO', 0);
+INSERT IGNORE INTO IsencaoIva (codigo, Abreviatura, Descricao) VALUES
+  (1, 'M00', 'Regime Transitório'), (2, 'M02', 'Transmissão de bens e serviço não sujeita'),
+  (3, 'M04', 'IVA – Regime de não sujeição'),
+  (4, 'M10', 'Isento nos termos da alínea a) do nº1 do artigo 12.º do CIVA'),
+  (5, 'M11', 'Isento nos termos da alínea b) do nº1 do artigo 12.º do CIVA'),
+  (6, 'M12', 'Isento nos termos da alínea c) do nº1 do artigo 12.º do CIVA'),
+  (7, 'M13', 'Isento nos termos da alínea d) do nº1 do artigo 12.º do CIVA'),
+  (8, 'M14', 'Isento nos termos da alínea e) do nº1 do artigo 12.º do CIVA'),
+  (9, 'M15', 'Isento nos termos da alínea f) do nº1 do artigo 12.º do CIVA'),
+  (10, 'M16', 'Isento nos termos da alínea g) do nº1 do artigo 12.º do CIVA'),
+  (11, 'M17', 'Isento nos termos da alínea h) do nº1 do artigo 12.º do CIVA'),
+  (12, 'M18', 'Isento nos termos da alínea i) do nº1 do artigo 12.º do CIVA'),
+  (13, 'M19', 'Isento nos termos da alínea j) do nº1 do artigo 12.º do CIVA'),
+  (14, 'M20', 'Isento nos termos da alínea k) do nº1 do artigo 12.º do CIVA'),
+  (15, 'M30', 'Isento nos termos da alínea a) do artigo 15.º do CIVA'),
+  (16, 'M31', 'Isento nos termos da alínea b) do artigo 15.º do CIVA'),
+  (17, 'M32', 'Isento nos termos da alínea c) do artigo 15.º do CIVA'),
+  (18, 'M33', 'Isento nos termos da alínea d) do artigo 15.º do CIVA'),
+  (19, 'M34', 'Isento nos termos da alínea e) do artigo 15.º do CIVA'),
+  (20, 'M35', 'Isento nos termos da alínea f) do artigo 15.º do CIVA'),
+  (21, 'M36', 'Isento nos termos da alínea g) do artigo 15.º do CIVA'),
+  (22, 'M37', 'Isento nos termos da alínea h) do artigo 15.º do CIVA'),
+  (23, 'M38', 'Isento nos termos da alínea i) do artigo 15.º do CIVA'),
+  (24, 'M90', 'Isento nos termos da alínea a) do nº1 do artigo 16.º do CIVA'),
+  (25, 'M91', 'Isento nos termos da alínea b) do nº1 do artigo 16.º do CIVA'),
+  (26, 'M92', 'Isento nos termos da alínea c) do nº1 do artigo 16.º do CIVA'),
+  (27, 'M93', 'Isento nos termos da alínea d) do nº1 do artigo 16.º do CIVA'),
+  (28, 'M94', 'Isento nos termos da alínea e) do nº1 do artigo 16.º do CIVA');
