@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
+using System.Threading;
 using SyneVo;
 
 namespace Iniciar
@@ -13,6 +15,8 @@ namespace Iniciar
     {
         private static int Main(string[] args)
         {
+            // O código lê números com vírgula decimal (Motor.calcularExpressao), como nas máquinas angolanas; o Mono não tem pt-AO.
+            CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-PT");
             if (args.Length < 2)
             {
                 Console.Error.WriteLine("Uso: Iniciar.exe <utilizador> <senha>");

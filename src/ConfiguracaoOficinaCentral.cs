@@ -58,15 +58,12 @@ namespace SyneVo
             catch (Exception) { }
             return Valores;
         }
-        /// <summary>
-        /// Codigo is not set from the insert, so after a new insert this still returns 0.
-        /// </summary>
         public int Inserir() {
             if (Codigo > 0)
                 return Conversor.GetNumero(Actualizar());
             try
             {
-                Motor.Conexao.Insert(Tabela, GetCampos(), GetValores());
+                Codigo = Conversor.GetNumero(Motor.Conexao.InsertGetCodigo(Tabela, GetCampos(), GetValores()));
             }
             catch (Exception)
             {

@@ -40,7 +40,7 @@ namespace SyneVo
             {
                 if (this.Codigo <= 0)
                     return new LogUsuarioCentral();
-                DataTable Dt = Motor.BuscarTabela_com_Criterio(Constante.Tabela.TurnoVendedor, Constante.Campo.Codigo + " = " + this.Codigo);
+                DataTable Dt = Motor.BuscarTabela_com_Criterio(Constante.Tabela.LogUsuario, Constante.Campo.Codigo + " = " + this.Codigo);
 
                 if (Dt.Rows.Count <= 0)
                     return new LogUsuarioCentral();

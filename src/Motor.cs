@@ -555,6 +555,7 @@ namespace SyneVo
                 }
 
                 Conexao.RESTAURO(Caminho);
+                Res = true;
 
             }catch (Exception ex)
             {
@@ -1609,7 +1610,7 @@ namespace SyneVo
                     }
                 }
 
-                exp = exp.Replace(lstNum[p].ToString(), resStr.ToString());
+                exp = exp.Replace((p > 0 ? "-" : "") + lstNum[p].ToString(), resStr.ToString());
 
                 // When the text is a single number with no operator after it, this Substring
                 // throws. The catch then returns resStr, and that is what ends the recursion.

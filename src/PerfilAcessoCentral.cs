@@ -221,14 +221,13 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// The profile-1 shortcut looks at the current user's profile, not at codPerfil. A user on
-        /// profile 1 therefore gets true for any profile asked about.
+        /// Profile 1 holds every right without any lookup.
         /// </summary>
         public static bool TemPerfilAcesso(int CodAcesso, int codPerfil)
         {
             try
             {
-                if (Conversor.GetNumero(Motor.UtizadorCodPerfil) == 1)
+                if (codPerfil == 1)
                     return true;
 
                 string Criterio = Campos.CodPerfil + " = " + codPerfil.ToString() + " and " + PerfilAcessoCentral.Campos.CodAcesso + " = " + CodAcesso.ToString();
