@@ -65,6 +65,7 @@ namespace SyneVo.Tests
             Assert.Equal(App.VersaoBD + 6, Motor.VersaoBd);
             Motor.ActualizarVersaoBD();
             Assert.Equal(App.VersaoBD, PrimeiraVersao().Versao);
+            Assert.Equal(Motor.BuscarTabela(VersaoCentral.Tabela).Rows.Count, Controller.ContaRegisto(VersaoCentral.Tabela));
         }
 
         [Fact]
@@ -90,7 +91,7 @@ namespace SyneVo.Tests
         public void A4_LoginDeUmUtilizadorGravadoDefineOUtilizadorDaSessao()
         {
             string nome = Unico("u").Replace(' ', '.');
-            var utilizador = new UsuarioCentral { Utilizador = nome, Nome = "TESTE A4", Senha = Criptografia.criptografar("s3nha", true) };
+            var utilizador = new UsuarioCentral { Utilizador = nome, Nome = "TESTE " + nome, Senha = Criptografia.criptografar("s3nha", true) };
             utilizador.Perfil.Codigo = 1;
             int codigo = utilizador.Inserir();
             Assert.True(codigo > 0);
@@ -102,6 +103,8 @@ namespace SyneVo.Tests
                 Assert.Equal("ADMINISTRADOR", Motor.UtilizadorPerfil);
                 Assert.True(UsuarioCentral.VerificarNome(nome, 0));
                 Assert.False(UsuarioCentral.VerificarNome(nome, codigo));
+                Assert.Single(UsuarioCentral.BuscarListaUtilizadores(nome).Rows);
+                Assert.False(UsuarioCentral.TemDocumentoPendente(codigo));
                 var saida = new DocumentoSaidaCentral();
                 Assert.True(saida.EntrarnoSistema(nome, "s3nha"));
                 Assert.Equal(nome, new DocumentoSaidaCentral(saida.Codigo).Get(0).Utilizador);
