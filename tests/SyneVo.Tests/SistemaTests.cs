@@ -231,7 +231,8 @@ namespace SyneVo.Tests
             });
             int oficina = new ConfiguracaoOficinaCentral { Nota = "NOTA OFICINA" }.Inserir();
             Assert.True(oficina > 0);
-            Assert.True(new EmailConfigCentral { Hostname = "smtp.empresa.ao", Email = "geral@empresa.ao", Porta = 587 }.Inserir() > 0);
+            int email = new EmailConfigCentral { Hostname = "smtp.empresa.ao", Email = "geral@empresa.ao", Porta = 587 }.Inserir();
+            Assert.Equal("geral@empresa.ao", new EmailConfigCentral(email).Get().Email);
             string armazem = Unico("ARMAZEM");
             Assert.True(new ArmazemCentral { Descricao = armazem }.Inserir());
             var regra = new ConfiguracaoArmazemCentral { Alertar = 1, NaoVender = 1 };
