@@ -727,8 +727,8 @@ CREATE TABLE IF NOT EXISTS Produtos (
   `Servico` INT, `ServicoTecnico` INT, `ServicoVariavel` INT, `Tarifa` INT, `TaxaFormacao` INT
 );
 CREATE TABLE IF NOT EXISTS ProdutosNed (
-  codigo INT AUTO_INCREMENT PRIMARY KEY, `Descricao` TEXT, `Imprevidibilidade` DOUBLE,
-  `Imprevisibilidade` DOUBLE, `Juros` DOUBLE, `Processamento` DOUBLE
+  codigo INT AUTO_INCREMENT PRIMARY KEY, `Descricao` TEXT, `Imprevisibilidade` DOUBLE,
+  `Juros` DOUBLE, `Processamento` DOUBLE
 );
 CREATE TABLE IF NOT EXISTS ProdutoUnidade (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `CodProduto` INT, `CodUnidade` INT, `ContraMoeda` DOUBLE,

@@ -615,7 +615,7 @@ namespace NPSolucoes.Constante
         public const string ImagemArtigos = "ImagemArtigos";
         public const string Imposto = "Imposto";
         public const string ImpressoraPadrao = "ImpressoraPadrao";
-        public const string Imprevidibilidade = "Imprevidibilidade";
+        public const string Imprevidibilidade = "Imprevisibilidade";
         public const string ImprimirPadrao = "ImprimirPadrao";
         public const string Indeterminado = "Indeterminado";
         public const string Informado = "Informado";

@@ -32,10 +32,6 @@ namespace SyneVo.Entidades
         {
             this.Codigo = NPSolucoes.Conversor.GetNumero(Codigo);
         }
-        /// <summary>
-        /// The lookup runs against the entities table, not the employer table, and reads the entity
-        /// code and date columns from that row.
-        /// </summary>
         public EntidadeEmpregadoraCentral Get(int ciclos)
         {
             try
@@ -44,7 +40,7 @@ namespace SyneVo.Entidades
                 {
                     return new EntidadeEmpregadoraCentral();
                 }
-                DataTable dt = Motor.BuscarTabela_com_Criterio(NPSolucoes.Constante.Tabela.Entidades, NPSolucoes.Constante.Campo.Codigo + " = " + this.Codigo.ToString());
+                DataTable dt = Motor.BuscarTabela_com_Criterio(Tabela, Campos.Codigo + " = " + this.Codigo.ToString());
                 if (dt.Rows.Count <= 0)
                 {
                     return new EntidadeEmpregadoraCentral();

@@ -68,10 +68,8 @@ namespace SyneVo.LorbeRia
 
                 this.Documento.Codigo = NPSolucoes.Conversor.GetNumero(_Tabela.Rows[0][Campos.CodDocumento]);
                 this.ProdutosNed.Codigo = NPSolucoes.Conversor.GetNumero(_Tabela.Rows[0][Campos.CodProduto]);
-                // Parcela and Esforco are doubles but are read through GetNumero, the same
-                // converter used for integer keys here, not through GetDouble.
-                this.Parcela = NPSolucoes.Conversor.GetNumero(_Tabela.Rows[0][Campos.Parcela]);
-                this.Esforco = NPSolucoes.Conversor.GetNumero(_Tabela.Rows[0][Campos.Esforco]);
+                this.Parcela = NPSolucoes.Conversor.GetDouble(_Tabela.Rows[0][Campos.Parcela]);
+                this.Esforco = NPSolucoes.Conversor.GetDouble(_Tabela.Rows[0][Campos.Esforco]);
 
 
                 if (Ciclos != 0)

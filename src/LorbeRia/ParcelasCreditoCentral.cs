@@ -73,10 +73,8 @@ namespace SyneVo.LorbeRia
                 this.DocumentosParcelas.Codigo = NPSolucoes.Conversor.GetNumero(_Tabela.Rows[0][Campos.CodDocumento]);
                 this.Data = NPSolucoes.Conversor.GetDateTime(_Tabela.Rows[0][Campos.Data]);
                 this.Valor = NPSolucoes.Conversor.GetDouble(_Tabela.Rows[0][Campos.Valor]);
-                // Juros and Total are doubles but are read with GetNumero, while Valor uses
-                // GetDouble.
-                this.Juros = NPSolucoes.Conversor.GetNumero(_Tabela.Rows[0][Campos.Juros]);
-                this.Total = NPSolucoes.Conversor.GetNumero(_Tabela.Rows[0][Campos.Total]);
+                this.Juros = NPSolucoes.Conversor.GetDouble(_Tabela.Rows[0][Campos.Juros]);
+                this.Total = NPSolucoes.Conversor.GetDouble(_Tabela.Rows[0][Campos.Total]);
                 this.status = NPSolucoes.Conversor.GetNumero(_Tabela.Rows[0][Campos.Status]);
                 this.Numero = NPSolucoes.Conversor.GetNumero(_Tabela.Rows[0][Campos.Numero]);
 
