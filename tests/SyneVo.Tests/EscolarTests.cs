@@ -145,12 +145,18 @@ namespace SyneVo.Tests
             Assert.False(TurmaCentral.SalaOcupada(turma.Periodo.Descricao, turma.Sala.Descricao, turma.Descricao));
             Assert.True(TurmaCentral.CursoOcupado(curso));
             Assert.True(new SalaCentral().SalaExistente(turma.Sala.Descricao));
-            var irma = new TurmaCentral { Descricao = Unico("TURMA "), TotalAlunos = 20 };
+            var irma = new TurmaCentral { Descricao = Unico("TURMA "), TotalAlunos = 1 };
             irma.CursoClasse.Codigo = cc;
             irma.AnoLectivo.Codigo = turma.AnoLectivo.Codigo;
             irma.Codigo = irma.Inserir();
             Assert.Equal(irma.Codigo, Conversor.GetNumero(Assert.Single(Linhas(TurmaCentral.BuscarTurmasTransferencia(turma.Codigo)))["Codigo"]));
             Assert.Equal(2, TurmaCentral.BuscarTurmasPorAno(turma.AnoLectivo.Codigo).Rows.Count);
+            // Cheia quando as matrículas chegam ao total de alunos.
+            Assert.False(irma.ContarInscritos());
+            Matricular(CriarAluno(), irma.Codigo);
+            Assert.True(irma.ContarInscritos());
+            int disciplina = CriarDisciplina(cc, "MAT");
+            Assert.Contains(Linhas(TurmaCentral.BuscarTurmasLivres(disciplina)), l => Conversor.GetNumero(l["Codigo"]) == irma.Codigo);
         }
 
         [Fact]
@@ -351,6 +357,7 @@ namespace SyneVo.Tests
             Assert.Equal(new DateTime(2020, 2, 3), new ProfessorCentral(professor.Codigo).Get(1).data);
             Assert.Equal(new[] { outra, disciplina }, ProfessorDisciplinasCentral.DisciplinaProf(professor.Codigo));
             Assert.Equal(ligacao.ProfessorDisciplinas.Codigo, Conversor.GetNumero(Assert.Single(Linhas(ProfessorDisciplinasTurmas.BuscarDisciplinasPorTurma(turma.Codigo)))["Codigo"]));
+            Assert.Equal(new[] { turma.Codigo }, ProfessorDisciplinasTurmas.BuscarTurmas(ligacao.ProfessorDisciplinas.Codigo));
         }
 
         [Fact]
