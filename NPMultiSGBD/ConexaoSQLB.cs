@@ -98,7 +98,7 @@ namespace NPMultiSGBD
             using (var cmd = new MySqlCommand(sql, con))
             {
                 for (int i = 0; valores != null && i < valores.Count; i++)
-                    cmd.Parameters.AddWithValue("@p" + i, valores[i] ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@p" + i, valores[i] is System.Drawing.Image img ? NPSolucoes.Conversor.ImagemParaByte(img) : valores[i] ?? DBNull.Value);
                 con.Open();
                 int linhas = cmd.ExecuteNonQuery();
                 return obterCodigo ? (int)cmd.LastInsertedId : linhas;
