@@ -94,9 +94,6 @@ CREATE TABLE IF NOT EXISTS Cargos (
 CREATE TABLE IF NOT EXISTS CartaoCliente (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `Barra` TEXT, `Descricao` TEXT, `Saldo` DOUBLE
 );
-CREATE TABLE IF NOT EXISTS CartaoEntidadees (
-  codigo INT AUTO_INCREMENT PRIMARY KEY, `CodEntidade` INT
-);
 CREATE TABLE IF NOT EXISTS CategoriaMovimento (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `CodTipo` INT, `Descricao` TEXT
 );

@@ -171,8 +171,8 @@ namespace SyneVo.Entidades
             DataTable dt = new DataTable ();
             try
             {
-                string sql = "select CartaoEntidadees.CodEntidade as Codigo, entidades.nome, entidades.contribuinte, tipoentidades.descricao as tipo  from CartaoEntidadees";
-                sql += " join entidades on entidades.codigo = CartaoEntidadees.codentidade ";
+                string sql = "select EntidadeCartao.CodEntidade as Codigo, entidades.nome, entidades.contribuinte, tipoentidades.descricao as tipo  from EntidadeCartao";
+                sql += " join entidades on entidades.codigo = EntidadeCartao.codentidade ";
                 sql +=  " join tipoentidades on  tipoentidades.codigo = entidades.CodTipoEntidade "+
                         " where entidades.codigo > 3 and entidades.codempresa= " + Motor.Empresa.Codigo.ToString()
                         + " and entidades.status = 1 and entidades.nome like '%" + Descricao.ToUpper().Replace("'", "''") + "%'";
