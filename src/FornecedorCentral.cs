@@ -36,7 +36,7 @@ namespace SyneVo
             {
                 if (this.Codigo <= 0)
                     return new FornecedorCentral();
-                DataTable Dt = Motor.BuscarTabela_com_Criterio(Constante.Tabela.Entidades, Constante.Campo.Codigo + " = " + this.Codigo);
+                DataTable Dt = Motor.BuscarTabela_com_Criterio(Tabela, Campos.Codigo + " = " + this.Codigo);
 
                 if (Dt.Rows.Count <= 0)
                     return new FornecedorCentral();

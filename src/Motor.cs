@@ -1929,7 +1929,7 @@ namespace SyneVo
         {
             return descricao =>
             {
-                return Motor.BuscarTabelaByDescricao(MarcaCentral.Tabela, "descricao", descricao);
+                return Motor.BuscarTabelaByDescricao(FamiliaCentral.Tabela, "descricao", descricao);
             };
         }
 
@@ -1967,7 +1967,7 @@ namespace SyneVo
         {
             return Codigo =>
             {
-                return Motor.Conexao.Delete(MarcaCentral.Tabela, CriterioCodigo(Codigo));
+                return Motor.Conexao.Delete(FamiliaCentral.Tabela, CriterioCodigo(Codigo));
             };
         }
 
@@ -2182,7 +2182,8 @@ namespace SyneVo
                 // produce different barcodes.
                 string Codigo = CodBarraFactura(CodProduto.ToString());
                
-                return new BarcodeLib.Barcode().Encode(BarcodeLib.TYPE.EAN13, Codigo).ToString();
+                new BarcodeLib.Barcode().Encode(BarcodeLib.TYPE.EAN13, Codigo);
+                return Codigo;
             }
             catch (Exception ex)
             {

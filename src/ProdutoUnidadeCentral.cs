@@ -82,16 +82,15 @@ namespace SyneVo
             catch (Exception) { return new ProdutoUnidadeCentral(); }
         }
         /// <summary>
-        /// The filter uses this record's Codigo in the CodProduto column, not the CodProduto
-        /// parameter, and fixes CodUnidade to 1.
+        /// The filter takes the CodProduto parameter and fixes CodUnidade to 1.
         /// </summary>
         public ProdutoUnidadeCentral GetProdutoUnidadePadrao(int ciclos, int CodProduto)
         {
             try
             {
-                if (Codigo == 0) return new ProdutoUnidadeCentral();
+                if (CodProduto == 0) return new ProdutoUnidadeCentral();
 
-                DataTable Tabela = Motor.BuscarTabela_com_Criterio(ProdutoUnidadeCentral.Tabela, Constante.Campo.CodProduto + " =" + Codigo + " and CodUnidade=1");
+                DataTable Tabela = Motor.BuscarTabela_com_Criterio(ProdutoUnidadeCentral.Tabela, Constante.Campo.CodProduto + " =" + CodProduto + " and CodUnidade=1");
 
                 if (Tabela.Rows.Count <= 0) return new ProdutoUnidadeCentral();
 
@@ -153,9 +152,7 @@ namespace SyneVo
 
                 if (t.Rows.Count > 0)
                 {
-                    // GetNumero gives an integer, so a price such as 12.50 comes back as a whole
-                    // number.
-                    Codigo = Conversor.GetNumero(t.Rows[0]["Preco"]);
+                    Codigo = Conversor.GetDouble(t.Rows[0]["Preco"]);
                 }
             }
             catch (Exception)

@@ -209,7 +209,7 @@ namespace SyneVo
             double custo = 0;
             try
             {
-                string sql = "select sum(StockSaida.QtdadeNotaCredito) as Custo from StockSaida join StockEntrada on StockEntrada.Codigo=StockSaida.CodEntrada";
+                string sql = "select sum(StockSaida.QtdadeNotaCredito * StockSaida.Custo) as Custo from StockSaida join StockEntrada on StockEntrada.Codigo=StockSaida.CodEntrada";
                 sql += " join Documentos on Documentos.Codigo=StockSaida.CodDocumento join TipoDocumento on TipoDocumento.Codigo=Documentos.CodTipoDocumento";
                 sql += " join Stock on Stock.Codigo=StockEntrada.CodStock where Stock.CodProduto=" + CodProduto.ToString() +" and TipoDocumento.Financeiro='CREDITO'";
                 sql += " and documentos.data between '" + Motor.GetDataMysql(Inicio.ToShortDateString()) + "' and '" + Motor.GetDataMysql(Termino.ToShortDateString()) + "'";
