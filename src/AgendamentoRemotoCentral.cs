@@ -210,7 +210,7 @@ namespace SyneVo
 
             try
             {
-                codigo = Conversor.GetNumero(Motor.conexaoRemota.Insert(Tabela, GetCampos(), GetValores()));
+                codigo = Conversor.GetNumero(Motor.conexaoRemota.InsertGetCodigo(Tabela, GetCampos(), GetValores()));
             }
             catch
             {

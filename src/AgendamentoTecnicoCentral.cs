@@ -95,7 +95,7 @@ namespace SyneVo
             if (Codigo > 0) { return Actualizar(); }
             try
             {
-                resultado = Conversor.GetNumero(Motor.conexaoRemota.Insert(Tabela, GetCampos(), GetValores()));
+                resultado = Conversor.GetNumero(Motor.conexaoRemota.InsertGetCodigo(Tabela, GetCampos(), GetValores()));
             }
             catch (Exception ex) { return 0; }
             return resultado;

@@ -73,7 +73,7 @@ namespace SyneVo
 
                 if (Controller.ContaRegistoRemoto(Constante.Tabela.Servicos) == 0)
                 {
-                    string[] lista = { "INSTALAÇÃO", "FORMAÇÃO", "FORMAÇÃO", "ASSISTÊNCIA TÉCNICA" };
+                    string[] lista = { "INSTALAÇÃO", "FORMAÇÃO", "ASSISTÊNCIA TÉCNICA" };
                     InserirLista(Constante.Tabela.Servicos, lista);
                 }
                 if (Controller.ContaRegistoRemoto(Constante.Tabela.TipoEntrega) == 0)

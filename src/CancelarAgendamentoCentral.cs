@@ -90,7 +90,7 @@ namespace SyneVo
             Entidade.Codigo = Motor.UtilizadorCodEntidadeRemoto;
             try
             {
-                resultado = Conversor.GetNumero(Motor.conexaoRemota.Insert(Tabela, GetCampos(), GetValores()));
+                resultado = Conversor.GetNumero(Motor.conexaoRemota.InsertGetCodigo(Tabela, GetCampos(), GetValores()));
             }
             catch (Exception ex) { return 0; }
             return resultado;

@@ -6,7 +6,7 @@ using System.Data;
 namespace SyneVo
 {
     /// <summary>
-    /// Remote state record, stored in the table named by Constante.Tabela.Forma on the remote
+    /// Remote state record, stored in the table named by Constante.Tabela.Estado on the remote
     /// connection.
     /// </summary>
     public class EstadoRemotoCentral
@@ -16,7 +16,7 @@ namespace SyneVo
 
         public string Descricao { get; set; }
 
-        public static string Tabela = Constante.Tabela.Forma;
+        public static string Tabela = Constante.Tabela.Estado;
         #endregion
 
         #region Construtor

@@ -1853,7 +1853,7 @@ namespace SyneVo
             if (dt.Rows.Count > 0)
             {
                 
-                VersaoCentral Versao = new VersaoCentral(NPSolucoes.Conversor.GetNumero(dt.Rows[0][0])).Get(false);
+                VersaoCentral Versao = new VersaoCentral(NPSolucoes.Conversor.GetNumero(dt.Rows[0][0])).Get(true);
                 Versao.Versao = NPSolucoes.App.VersaoBDRemoto;
                 Versao.Actulizar(true);
             }

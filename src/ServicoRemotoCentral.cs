@@ -13,11 +13,11 @@ using Newtonsoft.Json;
 namespace SyneVo
 {
     /// <summary>
-    /// Reads and writes the same table as FormaRemotaCentral, Constante.Tabela.Forma.
+    /// A service of the remote table Constante.Tabela.Servicos.
     /// </summary>
     public class ServicoRemotoCentral
     {
-        public static string Tabela = Constante.Tabela.Forma;
+        public static string Tabela = Constante.Tabela.Servicos;
         public int Codigo { get; set; }
         public string Descricao { get; set; }
         public ServicoRemotoCentral() { }

@@ -46,7 +46,7 @@ namespace SyneVo
             try
             {
                 if (Codigo <= 0) { return new TecnicoRemotoCentral(); }
-                DataTable _tabela = Motor.BuscarTabela_com_CriterioRemoto(Constante.Tabela.Entidades, Constante.Campo.Codigo + " = " + Codigo.ToString());
+                DataTable _tabela = Motor.BuscarTabela_com_CriterioRemoto(Tabela, Constante.Campo.Codigo + " = " + Codigo.ToString());
 
                 if (_tabela.Rows.Count <= 0) { return new TecnicoRemotoCentral(); }
 
@@ -106,7 +106,7 @@ namespace SyneVo
             Entidade.Codigo = Motor.UtilizadorCodEntidadeRemoto;
             try
             {
-                _retorno = Conversor.GetNumero(Motor.conexaoRemota.Insert(Tabela, GetCampos(), GetValores()));
+                _retorno = Conversor.GetNumero(Motor.conexaoRemota.InsertGetCodigo(Tabela, GetCampos(), GetValores()));
 
             }
             catch (Exception)

@@ -159,6 +159,7 @@ namespace SyneVo
 
                 this.Senha = retorno.Rows[0][Campos.Senha].ToString();
                 this.Entidade.Codigo = Conversor.GetNumero(retorno.Rows[0][Campos.CodEntidade]);
+                this.entidadeRemota.Codigo = this.Entidade.Codigo;
                 this.Status = Conversor.GetNumero(retorno.Rows[0][Campos.Status]);
 
                 if (ciclos <= 0)

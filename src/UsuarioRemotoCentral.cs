@@ -45,7 +45,7 @@ namespace SyneVo
             try
             {
                 if (Codigo <= 0) { return new UsuarioRemotoCentral(); }
-                DataTable _tabela = Motor.BuscarTabela_com_Criterio(Constante.Tabela.Usuarios, Constante.Campo.Codigo + " = " + Codigo.ToString());
+                DataTable _tabela = Motor.BuscarTabela_com_CriterioRemoto(Constante.Tabela.Usuarios, Constante.Campo.Codigo + " = " + Codigo.ToString());
 
                 if (_tabela.Rows.Count <= 0) { return new UsuarioRemotoCentral(); }
 

@@ -2,18 +2,19 @@
 -- Corre em cada arranque: cria só o que falta; as linhas base são de BdGeradorRemoto.
 CREATE TABLE IF NOT EXISTS Agendamento (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `CodEmpresa` INT, `CodEntidade` INT, `CodEstado` INT, `CodForma` INT,
-  `CodServico` INT, `Contacto` INT, `Data` DATETIME, `DataAgendamento` DATETIME, `Descricao` TEXT, `Hora` TEXT,
-  `Local` TEXT
+  `CodServico` INT, `Contacto` INT, `Data` DATETIME, `DataAgendamento` DATETIME DEFAULT CURRENT_TIMESTAMP,
+  `Descricao` TEXT, `Hora` TEXT, `Local` TEXT
 );
 CREATE TABLE IF NOT EXISTS AgendamentoTecnico (
-  codigo INT AUTO_INCREMENT PRIMARY KEY, `CodAgendamento` INT, `CodTecnico` INT, `Data` DATETIME, `Fim` TEXT,
-  `Inicio` TEXT, `Observacao` TEXT
+  codigo INT AUTO_INCREMENT PRIMARY KEY, `CodAgendamento` INT, `CodTecnico` INT,
+  `Data` DATETIME DEFAULT CURRENT_TIMESTAMP, `Fim` TEXT, `Inicio` TEXT, `Observacao` TEXT
 );
 CREATE TABLE IF NOT EXISTS Anuncios (
-  codigo INT AUTO_INCREMENT PRIMARY KEY, `Data` DATETIME, `Foto` LONGBLOB, `status` INT
+  codigo INT AUTO_INCREMENT PRIMARY KEY, `Data` DATE, `Foto` LONGBLOB, `status` INT
 );
 CREATE TABLE IF NOT EXISTS CancelarAgendamento (
-  codigo INT AUTO_INCREMENT PRIMARY KEY, `CodAgendamento` INT, `CodEntidade` INT, `Data` DATETIME, `Motivo` TEXT
+  codigo INT AUTO_INCREMENT PRIMARY KEY, `CodAgendamento` INT, `CodEntidade` INT,
+  `Data` DATETIME DEFAULT CURRENT_TIMESTAMP, `Motivo` TEXT
 );
 CREATE TABLE IF NOT EXISTS CertificacaoActivas (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `Ano` INT, `Cidade` TEXT, `CodCertificacao` INT, `CodEmpresa` INT,
@@ -32,8 +33,7 @@ CREATE TABLE IF NOT EXISTS Empresas (
 CREATE TABLE IF NOT EXISTS Entidades (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `Bloqueado` INT, `CodEmpresa` INT, `CodProvincia` INT,
   `Contribuinte` TEXT, `Email` TEXT, `Foto` LONGBLOB, `Mensal` INT, `Morada` TEXT, `Nome` TEXT, `Oficial` INT,
-  `Pacote` INT, `Parceiro` INT, `Representante` INT, `status` INT, `Telefone` TEXT, `Telefone1` TEXT,
-  `Telefone2` TEXT
+  `Pacote` INT, `Parceiro` INT, `Representante` INT, `status` INT, `Telefone1` TEXT, `Telefone2` TEXT
 );
 CREATE TABLE IF NOT EXISTS Estado (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `Descricao` TEXT
