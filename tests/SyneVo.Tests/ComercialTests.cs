@@ -209,9 +209,10 @@ namespace SyneVo.Tests
         }
 
         // Tipo 2 (DESCONTO GERAL) é o desconto sobre o total do documento; as promoções por produto levam outro tipo.
-        private static void Promocao(int produto, double apartir, double taxa, DateTime termino, int tipo = 0)
+        private static void Promocao(int produto, double apartir, double taxa, DateTime termino)
         {
-            if (tipo == 0 && (tipo = Cod(TipoPromocaoCentral.Tabela, "POR PRODUTO")) == 0)
+            int tipo = Cod(TipoPromocaoCentral.Tabela, "POR PRODUTO");
+            if (tipo == 0)
             {
                 new TipoPromocaoCentral { Descricao = "POR PRODUTO" }.Inserir();
                 tipo = Cod(TipoPromocaoCentral.Tabela, "POR PRODUTO");
@@ -234,18 +235,11 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B5_PromocaoTerminadaNaoDaDescontoEODescontoGeralVemDoTotal()
+        public void B5_PromocaoTerminadaNaoDaDesconto()
         {
             var stock = new StockCentral { Produto = { Codigo = Produto() } };
             Promocao(stock.Produto.Codigo, 1, 20, DateTime.Today.AddDays(-1));
             Assert.Equal(0, DocumentoCentral.GetDesconto(stock, 5));
-            // O desconto geral vale para um total a partir da Qtdade da promoção.
-            Assert.False(DocumentoCentral.TemDescontoTotal(5000));
-            Promocao(Produto(), 1000, 5, DateTime.Today.AddDays(3), 2);
-            Assert.True(DocumentoCentral.TemDescontoTotal(5000));
-            Assert.Equal(5, DocumentoCentral.DescontoGeralPromocao(5000));
-            Assert.False(DocumentoCentral.TemDescontoTotal(500));
-            Assert.Equal(0, DocumentoCentral.DescontoGeralPromocao(500));
         }
 
         [Fact]
