@@ -772,9 +772,6 @@ CREATE TABLE IF NOT EXISTS Quartos (
 CREATE TABLE IF NOT EXISTS Questionario (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `Descricao` TEXT, `Estado` INT, `TipoResposta` TEXT
 );
-CREATE TABLE IF NOT EXISTS QuestionarioAnalise (
-  codigo INT AUTO_INCREMENT PRIMARY KEY, `Descricao` TEXT, `Estado` INT, `TipoResposta` TEXT
-);
 CREATE TABLE IF NOT EXISTS QuestionarioProcedimento (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `CodProcedimento` INT, `CodQuestionario` INT, `Estado` INT
 );
@@ -961,8 +958,7 @@ CREATE TABLE IF NOT EXISTS TransferenciaProdutoArmazem (
   `CodEntrada` INT, `CodProdutoUnidade` INT, `Descricao` TEXT, `Qtdade` DOUBLE
 );
 CREATE TABLE IF NOT EXISTS Triagem (
-  codigo INT AUTO_INCREMENT PRIMARY KEY, `CodConsulta` INT, `CodEntidade` INT, `CodQuestionarioProcedimento` INT,
-  `Resposta` TEXT
+  codigo INT AUTO_INCREMENT PRIMARY KEY, `CodConsulta` INT, `CodQuestionarioProcedimento` INT, `Resposta` TEXT
 );
 CREATE TABLE IF NOT EXISTS TrunfoClasse (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `TrunfoA` INT, `TrunfoB` TEXT, `TrunfoC` TEXT, `TrunfoD` TEXT,
@@ -1074,6 +1070,11 @@ INSERT IGNORE INTO EstadoConsulta (codigo, Descricao) VALUES
   (3, 'LABORATÓRIO'),
   (4, 'RESULTADO DE LABORATÓRIO'),
   (5, 'EM ANDAMENTO');
+INSERT IGNORE INTO EstadoAgenda (codigo, Descricao) VALUES
+  (3, 'EM ESPERA'),
+  (5, 'FINALIZADA');
+INSERT IGNORE INTO TipoConsulta (codigo, Descricao) VALUES
+  (1, 'CONSULTA');
 INSERT IGNORE INTO Idiomas (codigo, Descricao) VALUES
   (1, 'PORTUGUÊS'),
   (2, 'INGLÊS'),

@@ -227,7 +227,7 @@ namespace NPSolucoes.Constante
         public const string Provincia = "Provincia";
         public const string Quartos = "Quartos";
         public const string Questionario = "Questionario";
-        public const string QuestionarioAnalise = "QuestionarioAnalise";
+        public const string QuestionarioAnalise = "Questionario";
         public const string QuestionarioProcedimento = "QuestionarioProcedimento";
         public const string QuestionarioProduto = "QuestionarioProduto";
         public const string Receitas = "Receitas";
