@@ -392,7 +392,7 @@ namespace SyneVo
 
         /// <summary>
         /// Booking summary for one document: doctor name as Descricao, slot times, patient tax
-        /// number, state and the option joined through CodConfirmarAngenda. Returns an empty table
+        /// number, state and the booking's origin. Returns an empty table
         /// on error.
         /// </summary>
         public static DataTable GetMarcacaoConsulta(int codDocumento)
@@ -410,7 +410,7 @@ namespace SyneVo
                             join Medico on Medico.Codigo = AgendasHorario.CodMedico
                             join Funcionarios on Funcionarios.Codigo = Medico.CodFuncionario
                             join Entidades on Entidades.Codigo = Funcionarios.CodEntidade
-                            join OrigemAgendamento on AgendasHorarioPaciente.CodConfirmarAngenda = OrigemAgendamento.Codigo
+                            join OrigemAgendamento on AgendasHorarioPaciente.CodOrigem = OrigemAgendamento.Codigo
                             join EstadoAgenda on EstadoAgenda.Codigo = AgendasHorarioPaciente.CodEstado
                             where AgendasHorarioPaciente.CodDocumento = {0};",codDocumento);
                 dt = (DataTable)Motor.Conexao.Select(sql);
@@ -444,7 +444,7 @@ namespace SyneVo
                     // The comparison is between object references, and a freshly created instance
                     // is never the same reference as agenda, so the agenda date branch is always
                     // taken.
-                    string data = ((object)agenda == (object)new AgendaHorarioCentral()) ? "current_timestamp()" : Motor.GetDataMysql(agenda.DataInicio);
+                    string data = ((object)agenda == (object)new AgendaHorarioCentral()) ? "current_timestamp()" : "'" + Motor.GetDataMysql(agenda.DataInicio) + "'";
                     // Filters on Consulta.DataInicio, so bookings without a Consulta row do not
                     // count as duplicates.
                     sql += " and DATE(Consulta.DataInicio) = DATE(" + data + ") ";

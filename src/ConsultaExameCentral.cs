@@ -232,9 +232,9 @@ namespace SyneVo
                 string filtro = (text ?? "").Replace("'", "''");
                 string sql = @"select Resultados.Codigo, Resultados.Resposta, Questionario.Descricao, Entidades.Nome as Cliente  from Resultados 
                                 join QuestionarioProduto on QuestionarioProduto.Codigo = Resultados.CodQuestionarioProduto
-                                join Questionario on Questionario.Ciodigo = QuestionarioProduto.CodQuestionario
-                                join Consulta on Condulta.Codigo = Resultados.CodConsulta
-                                join Entidades on Entidades.Codigo = Condulta.CodEntidade
+                                join Questionario on Questionario.Codigo = QuestionarioProduto.CodQuestionario
+                                join Consulta on Consulta.Codigo = Resultados.CodConsulta
+                                join Entidades on Entidades.Codigo = Consulta.CodEntidade
                                 where Entidades.Nome like '%" + filtro +"%';";
                 dt = Motor.Conexao.Select(sql);
             }

@@ -116,9 +116,7 @@ namespace SyneVo
             List<string> Campos = new List<string>();
             try
             {
-                // Nome is included only when Descricao is set. GetValores uses the same test, so
-                // the pairing stays aligned.
-                if (!String.IsNullOrEmpty(Descricao)) { Campos.Add(ProcedimentoCentral.Campos.Nome); }
+                if (!String.IsNullOrEmpty(Nome)) { Campos.Add(ProcedimentoCentral.Campos.Nome); }
                 if (!String.IsNullOrEmpty(Descricao)) { Campos.Add(ProcedimentoCentral.Campos.Descricao); }
                 Campos.Add(ProcedimentoCentral.Campos.CodigoProcedimento);
                 // Category 0 means none is chosen, so the column is left out. On insert it then
@@ -139,7 +137,7 @@ namespace SyneVo
             List<Object> Valores = new List<object>();
             try
             {
-                if (!String.IsNullOrEmpty(Descricao)) { Valores.Add(Nome); }
+                if (!String.IsNullOrEmpty(Nome)) { Valores.Add(Nome); }
                 if (!String.IsNullOrEmpty(Descricao)) { Valores.Add(Descricao); }
                 Valores.Add(CodigoProcedimento);
                 if (Categoria.Codigo > 0) { Valores.Add(Categoria.Codigo); }

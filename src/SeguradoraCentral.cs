@@ -121,7 +121,7 @@ namespace SyneVo
             Boolean Resultado = false;
             try
             {
-                Resultado = Motor.Conexao.Update(Tabela, GetCampos(), GetValores(), this.Codigo);
+                Resultado = Motor.Conexao.Update(Tabela, GetCampos(), GetValores(), Campos.Codigo + "=" + this.Codigo);
             }
             catch (Exception)
             {

@@ -175,7 +175,7 @@ namespace SyneVo.Hospitalar
             System.Data.DataTable oDT = new System.Data.DataTable();
             try
             {
-                var oSql = string.Format(@"select Codigo, CID as Descricao, DataInicio, DataTermino from Atestado where Codigo={0};", Codigo);
+                var oSql = string.Format(@"select Codigo, CID as Descricao, DataInicio, DataTermino from Atestado where CodConsulta={0};", Codigo);
                 oDT = (System.Data.DataTable)Motor.Conexao.Select(oSql);
             }
             catch

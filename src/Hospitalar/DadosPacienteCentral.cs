@@ -97,7 +97,7 @@ namespace SyneVo.Hospitalar
                 }
                 if (Documento != null)
                 {
-                    lista.Add(Documento);
+                    lista.Add(Conversor.ImagemParaByte(Documento));
                 }
                 if (Paciente.Codigo > 0)
                 {

@@ -12,12 +12,7 @@ namespace SyneVo.Hospitalar
     public class MedicoConsultaCentral
     {
         public int Codigo { get; set; }
-        /// <summary>
-        /// This field is the class's own type and is set when the object is built, so building one
-        /// builds another without end and overflows the stack. Any change to how it is created must
-        /// stop that recursion.
-        /// </summary>
-        public MedicoConsultaCentral medico = new MedicoConsultaCentral();
+        public Entidades.MedicoCentral medico = new Entidades.MedicoCentral();
         public ConsultaCentral consulta = new ConsultaCentral();
         public MedicoConsultaCentral()
         {

@@ -146,8 +146,8 @@ namespace SyneVo.Hospitalar
         }
 
         /// <summary>
-        /// Filters on a CodEntidade column of Triagem, which the Campos mapping does not list. If
-        /// several rows match, the last one's Resposta is returned, and "" if none match.
+        /// Answer to one questionnaire item in one consultation. If several rows match, the last
+        /// one's Resposta is returned, and "" if none match.
         /// </summary>
         public static string BuscarResposta(int codigo, int codEntidade)
         {
@@ -156,7 +156,7 @@ namespace SyneVo.Hospitalar
             string resposta = "";
             try
             {
-                string sql = string.Format("select * from Triagem where CodQuestionarioProcedimento = {0} and CodEntidade = {1};", codigo, codEntidade);
+                string sql = string.Format("select * from Triagem where CodQuestionarioProcedimento = {0} and CodConsulta = {1};", codigo, codEntidade);
 
                 tabela = (DataTable)Motor.Conexao.Select(sql);
 
