@@ -97,7 +97,7 @@ namespace SyneVo.Hospitalar
                 }
                 if (Documento != null)
                 {
-                    lista.Add(Conversor.ImagemParaByte(Documento));
+                    lista.Add(Documento);
                 }
                 if (Paciente.Codigo > 0)
                 {

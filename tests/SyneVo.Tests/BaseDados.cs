@@ -87,5 +87,17 @@ namespace SyneVo.Tests
         {
             BaseDados.Preparar();
         }
+
+        /// <summary>Um nome que nenhum outro teste usa.</summary>
+        protected static string Unico(string nome) => nome + " " + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+
+        protected static System.Data.DataRow[] Linhas(System.Data.DataTable dt) => dt.Rows.Cast<System.Data.DataRow>().ToArray();
+
+        /// <summary>Abre o turno do utilizador, se não houver um aberto (AberturaCaixa não o carrega em Motor).</summary>
+        protected static void AbrirTurno()
+        {
+            if (!Motor.VerificarTurnoAberto())
+                Assert.True(TurnoVendedorCentral.AberturaCaixa().Codigo > 0 && Motor.VerificarTurnoAberto());
+        }
     }
 }

@@ -28,11 +28,9 @@ namespace SyneVo.Tests
             Assert.True(UsuarioCentral.loginNP("admin", "admin"));
         }
 
-        private static string Unico(string texto) => texto + " " + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
 
         private static int Codigo(string tabela, string descricao) => Motor.GetCodigoPelaDescricaoRemoto(tabela, descricao);
 
-        private static DataRow[] Linhas(DataTable dt) => dt.Rows.Cast<DataRow>().ToArray();
 
         private static int Ultimo(string tabela, string criterio) =>
             Conversor.GetNumero(Motor.BuscarTabela_com_CriterioRemoto(tabela, criterio + " order by codigo desc").Rows[0]["codigo"]);

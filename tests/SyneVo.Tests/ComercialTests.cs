@@ -11,7 +11,6 @@ namespace SyneVo.Tests
     /// <summary>Módulo B (Comercial): entidades, produtos, armazéns, stocks, encomendas e registos de referência.</summary>
     public class ComercialTests : TesteBaseDados
     {
-        private static string Unico(string nome) => nome + " " + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
 
         private static int Cod(string tabela, string descricao) => Motor.BuscarCodigoPelaDescricao(tabela, descricao);
 

@@ -11,7 +11,6 @@ namespace SyneVo.Tests
     /// <summary>Contratos, oficina, gráficas e lavandaria: contratos e cláusulas, obras, viaturas, técnicos.</summary>
     public class ContratosTests : TesteBaseDados
     {
-        private static string Unico(string nome) => nome + " " + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
 
         private static bool Lista(DataTable dt, int codigo) => dt.Rows.Cast<DataRow>().Any(r => NPSolucoes.Conversor.GetNumero(r[0]) == codigo);
 
@@ -19,8 +18,7 @@ namespace SyneVo.Tests
 
         private static DocumentoCentral Documento(string cliente)
         {
-            if (!Motor.VerificarTurnoAberto())
-                Assert.True(TurnoVendedorCentral.AberturaCaixa().Codigo > 0 && Motor.VerificarTurnoAberto());
+            AbrirTurno();
             int entidade = new EntidadeCentral { Nome = cliente }.Inserir();
             var documento = DocumentoCentral.Criar(TipoDocumentoCentral.GetByDescricao(NPSolucoes.Constante.TipoDocumentos.FACTURA).Codigo, entidade);
             Assert.True(documento.Codigo > 0);

@@ -16,7 +16,6 @@ namespace SyneVo.Tests
     {
         private static int numeroMedico;
 
-        private static string Unico(string nome) => nome + " " + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
 
         private static bool Lista(DataTable dt, int codigo) => dt.Rows.Cast<DataRow>().Any(r => NPSolucoes.Conversor.GetNumero(r[0]) == codigo);
 
@@ -94,8 +93,7 @@ namespace SyneVo.Tests
 
         private static DocumentoCentral Documento(int paciente)
         {
-            if (!Motor.VerificarTurnoAberto())
-                Assert.True(TurnoVendedorCentral.AberturaCaixa().Codigo > 0 && Motor.VerificarTurnoAberto());
+            AbrirTurno();
             var documento = DocumentoCentral.Criar(TipoDocumentoCentral.GetByDescricao(NPSolucoes.Constante.TipoDocumentos.FACTURA).Codigo, paciente);
             Assert.True(documento.Codigo > 0);
             return documento;

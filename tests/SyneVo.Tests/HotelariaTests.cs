@@ -9,7 +9,6 @@ namespace SyneVo.Tests
     /// <summary>Hotelaria, restauração e eventos: quartos, tarifas, reservas, estadias, mesas e áreas.</summary>
     public class HotelariaTests : TesteBaseDados
     {
-        private static string Unico(string nome) => nome + " " + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
 
         private static bool Lista(DataTable dt, int codigo) => dt.Rows.Cast<DataRow>().Any(r => NPSolucoes.Conversor.GetNumero(r[0]) == codigo);
 
@@ -54,12 +53,6 @@ namespace SyneVo.Tests
             if (Sistema.ConfiguracaoEventoCentral.GetCodigoConfiguracaoEnpresa() == 0)
                 new Sistema.ConfiguracaoEventoCentral { Entrada = "08:00", Saida = "18:00", Hora = 0 }.Inserir();
             Motor.ConfiguracaoEvento = new Sistema.ConfiguracaoEventoCentral().Get(1);
-        }
-
-        private static void AbrirTurno()
-        {
-            if (!Motor.VerificarTurnoAberto())
-                Assert.True(TurnoVendedorCentral.AberturaCaixa().Codigo > 0 && Motor.VerificarTurnoAberto());
         }
 
         private static bool Gravou(object par) => ((System.Collections.Generic.KeyValuePair<bool, string>)par).Key;

@@ -12,9 +12,7 @@ namespace SyneVo.Tests
     /// <summary>Biblioteca, portuário, microcrédito, LorbeRia e marketing.</summary>
     public class MicrocreditoTests : TesteBaseDados
     {
-        private static string Unico(string nome) => nome + " " + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
 
-        private static DataRow[] Linhas(DataTable dt) => dt.Rows.Cast<DataRow>().ToArray();
 
         private static int Codigo(string tabela, string descricao) => Motor.BuscarCodigoPelaDescricao(tabela, descricao);
 
@@ -22,8 +20,7 @@ namespace SyneVo.Tests
 
         private static DocumentoCentral Documento(string tipo = TipoDocumentos.FACTURA, int cliente = 0)
         {
-            if (!Motor.VerificarTurnoAberto())
-                Assert.True(TurnoVendedorCentral.AberturaCaixa().Codigo > 0 && Motor.VerificarTurnoAberto());
+            AbrirTurno();
             var documento = DocumentoCentral.Criar(TipoDocumentoCentral.GetByDescricao(tipo).Codigo, cliente > 0 ? cliente : Entidade());
             Assert.True(documento.Codigo > 0);
             return documento;

@@ -12,11 +12,9 @@ namespace SyneVo.Tests
     {
         private static bool tabelaIrt;
 
-        private static string Unico(string texto) => texto + " " + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
 
         private static int CodigoDe(string tabela, string descricao) => Motor.GetCodigoPelaDescricao(tabela, descricao);
 
-        private static DataRow[] Linhas(DataTable dt) => dt.Rows.Cast<DataRow>().ToArray();
 
         private static FuncionarioContratoCentral Contratar(double salario, int codTurno = 0, int codContrato = 0, int codCargo = 0)
         {
