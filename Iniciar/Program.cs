@@ -8,8 +8,8 @@ using SyneVo;
 namespace Iniciar
 {
     /// <summary>
-    /// O arranque: lê as configurações, liga à base de dados, cria as tabelas, acerta a versão,
-    /// entra com o utilizador e a senha dados e carrega a empresa.
+    /// O arranque: lê as configurações, liga à base de dados, cria as tabelas, recusa um relógio
+    /// anterior ao último acesso, acerta a versão e o último acesso, entra com o utilizador e a senha dados e carrega a empresa.
     /// </summary>
     internal static class Program
     {
@@ -29,9 +29,17 @@ namespace Iniciar
                 return 3;
             }
             Controller.CriarTabelas();
+            if (!VersaoCentral.VerificarUltimoAcesso())
+            {
+                Console.Error.WriteLine("A data do computador é anterior ao último acesso: acerte o relógio.");
+                return 4;
+            }
             if (Motor.GetVersaoBD())
             {
                 Motor.ActualizarVersaoBD();
+                VersaoCentral versao = new VersaoCentral(Motor.BuscarTabela(VersaoCentral.Tabela).Rows[0][VersaoCentral.Campos.Codigo]).Get(false);
+                versao.UltimoAcesso = NPSolucoes.Criptografia.criptografar(Motor.GetDataTimeMysql(Motor.getDataActual()), true);
+                versao.Actulizar(false);
             }
 
             var entrada = (KeyValuePair<bool, string>)UsuarioCentral.login()(args[0], args[1]);

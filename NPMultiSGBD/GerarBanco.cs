@@ -16,6 +16,14 @@ namespace NPMultiSGBD
             ConexaoSQLB conexao = new ConexaoSQLB();
             Executar(conexao, bancoDados, "Local.sql");
             CriarAdministrador(conexao);
+            CriarVersao(conexao);
+        }
+
+        /// <summary>Com a tabela VersaoBd vazia, grava a primeira linha na versão desta compilação (NPSolucoes.App.VersaoBD).</summary>
+        private static void CriarVersao(ConexaoSQLB conexao)
+        {
+            if (conexao.Select("SELECT codigo FROM " + Tabela.VersaoBd + " LIMIT 1").Rows.Count == 0)
+                conexao.Insert(Tabela.VersaoBd, new[] { Campo.Versao }, new object[] { NPSolucoes.App.VersaoBD });
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace SyneVo
                 {
                     return new EmailConfigCentral();
                 }
-                DataTable Resultado = (DataTable)Motor.Conexao.Select("SELECT max(codigo) as Codigo, Hostname, Email, Porta, senha, UseSSl, status FROM trunfo.emailconfig group by Codigo");
+                DataTable Resultado = (DataTable)Motor.Conexao.Select("SELECT max(codigo) as Codigo, Hostname, Email, Porta, senha, UseSSl, status FROM emailconfig group by Codigo");
                 if (Resultado.Rows.Count > 0)
                 {
                     this.Hostname = Resultado.Rows[0][Campos.Hostname].ToString();

@@ -309,7 +309,7 @@ namespace SyneVo
             try
             {
                 DataTable tabela = new DataTable();
-                string sql = string.Format(@"SELECT count(CodAluno) as total FROM trunfo.matriculaescolar 
+                string sql = string.Format(@"SELECT count(CodAluno) as total FROM matriculaescolar 
                                 where matriculaescolar.CodTurma={0};", Codigo);
                 int num=NPSolucoes.Conversor.GetNumero(((DataTable)Motor.Conexao.Select(sql)).Rows[0]["total"]);
                 if(num>=TotalAlunos)
@@ -330,7 +330,7 @@ namespace SyneVo
             DataTable tb = new DataTable();
             try
             {
-                string sql = string.Format(@"SELECT t.Codigo, t.Descricao FROM trunfo.turmas as t
+                string sql = string.Format(@"SELECT t.Codigo, t.Descricao FROM turmas as t
                                 inner join cursoclasses on cursoclasses.Codigo=t.CodCursoClasse
                                 inner join cursosclassedisciplinas on cursosclassedisciplinas.CodCursoClasse=cursoclasses.Codigo
                                 where cursosclassedisciplinas.CodDisciplina={0} and 

@@ -141,8 +141,7 @@ namespace SyneVo.Escolar
         }
 
         /// <summary>
-        /// Returns the class codes linked to one teacher-subject row. The query names its schema
-        /// explicitly in "trunfo.turmas", while the other queries do not. On failure it returns an
+        /// Returns the class codes linked to one teacher-subject row. On failure it returns an
         /// empty list.
         /// </summary>
         public static List<int> BuscarTurmas(object value)
@@ -151,7 +150,7 @@ namespace SyneVo.Escolar
             {
                 List<int> Turmas = new List<int>();
                 DataTable dt = new DataTable();
-                string cmd = string.Format("SELECT turmas.Codigo,turmas.Descricao FROM trunfo.turmas " +
+                string cmd = string.Format("SELECT turmas.Codigo,turmas.Descricao FROM turmas " +
                                 "inner join professordisciplinasturmas on professordisciplinasturmas.CodTurma=turmas.Codigo " +
                                 "where professordisciplinasturmas.CodProfessorDisciplina={0}", NPSolucoes.Conversor.GetNumero(value));
                 dt = Motor.Conexao.Select(cmd);

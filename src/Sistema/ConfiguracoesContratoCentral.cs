@@ -182,8 +182,7 @@ namespace SyneVo.Sistema
             }
             try
             {
-                // Unlike the event and school versions, Empresa.Codigo is not set from the session
-                // here, so CodEmpresa is included only if the caller set it.
+                this.Empresa.Codigo = Motor.Empresa.Codigo;
                 string state = Motor.Conexao.InsertGetCodigo(Tabela, GetCampos(), GetValores());
                 this.Codigo =NPSolucoes.Conversor.GetNumero(state);
             }

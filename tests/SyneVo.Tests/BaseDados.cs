@@ -13,8 +13,7 @@ using Xunit;
 namespace SyneVo.Tests
 {
     /// <summary>
-    /// A base de dados dos testes é a trunfo (algum SQL do código escreve "trunfo." à frente da
-    /// tabela), refeita a cada corrida; SYNEVO_BD_TESTES escolhe outra.
+    /// A base de dados dos testes é a synevo_testes, refeita a cada corrida; SYNEVO_BD_TESTES escolhe outra.
     /// Prepara o ambiente dos testes como o programa o prepara: cultura portuguesa (o código lê
     /// números com vírgula decimal), as configurações, a ligação, as tabelas locais e centrais
     /// numa base de dados própria dos testes, e a entrada do administrador. Fecha as caixas de
@@ -58,7 +57,7 @@ namespace SyneVo.Tests
             if (preparada) return;
             preparada = true;
             FecharMensagens();
-            string nome = Environment.GetEnvironmentVariable("SYNEVO_BD_TESTES") ?? "trunfo";
+            string nome = Environment.GetEnvironmentVariable("SYNEVO_BD_TESTES") ?? "synevo_testes";
             ConfiguracoesIniciais.Run();
             Motor.ServidorBDSincronizador("", "", nome);
             Motor.Conexao.ConfigurarStringConexao();

@@ -224,15 +224,16 @@ namespace SyneVo.Tests
                 Assert.Equal(new ConfiguracaoEventoCentral { Hora = 2 }.Inserir(), ConfiguracaoEventoCentral.GetCodigoConfiguracaoEnpresa());
                 Assert.Equal(new ConfiguracoesEscolarCentral { Dias = 5 }.Inserir(), ConfiguracoesEscolarCentral.GetCodigoConfiguracaoEnpresa());
                 var contrato = new ConfiguracoesContratoCentral { Dias = 10 };
-                contrato.Empresa.Codigo = Motor.Empresa.Codigo;
                 Assert.Equal(contrato.Inserir(), ConfiguracoesContratoCentral.GetCodigoConfiguracaoEmpresa());
                 Assert.Equal(14.0, new ConfiguracaoFinanceiraCentral().Get(0).Taxa);
                 Assert.Equal(5, new ConfiguracoesEscolarCentral().Get(0).Dias);
             });
             int oficina = new ConfiguracaoOficinaCentral { Nota = "NOTA OFICINA" }.Inserir();
             Assert.True(oficina > 0);
-            int email = new EmailConfigCentral { Hostname = "smtp.empresa.ao", Email = "geral@empresa.ao", Porta = 587 }.Inserir();
-            Assert.Equal("geral@empresa.ao", new EmailConfigCentral(email).Get().Email);
+            // Numa base de dados que não se chama trunfo.
+            string endereco = Unico("geral").Replace(' ', '.') + "@empresa.ao";
+            int email = new EmailConfigCentral { Hostname = "smtp.empresa.ao", Email = endereco, Porta = 587 }.Inserir();
+            Assert.Equal(endereco, new EmailConfigCentral(email).Get().Email);
             string armazem = Unico("ARMAZEM");
             Assert.True(new ArmazemCentral { Descricao = armazem }.Inserir());
             var regra = new ConfiguracaoArmazemCentral { Alertar = 1, NaoVender = 1 };
@@ -305,8 +306,15 @@ namespace SyneVo.Tests
             Assert.Equal(0, Iniciar(pasta, "admin admin", out string saida));
             Assert.Contains("Utilizador: ADMINISTRADOR (admin)", saida);
             Assert.Contains("Nenhuma empresa registada.", saida);
+            Assert.Equal(0, Iniciar(pasta, "admin admin", out saida));
+            Assert.NotEmpty(Motor.Conexao.Select("SELECT codigo FROM " + banco + "." + NPSolucoes.Constante.Tabela.IsencaoIva).Rows);
             Assert.NotEqual(0, Iniciar(pasta, "admin errada", out saida));
             Assert.Contains("Verifique os dados inseridos", saida);
+            // Um último acesso amanhã: o relógio foi atrasado.
+            string amanha = Criptografia.criptografar(Motor.GetDataTimeMysql(DateTime.Now.AddDays(1)), true);
+            Assert.True(Motor.Conexao.Update(banco + "." + VersaoCentral.Tabela, new[] { VersaoCentral.Campos.UltimoAcesso }, new object[] { amanha }, "codigo>0"));
+            Assert.NotEqual(0, Iniciar(pasta, "admin admin", out saida));
+            Assert.DoesNotContain("Utilizador:", saida);
         }
     }
 }
