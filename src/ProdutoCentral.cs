@@ -395,8 +395,8 @@ namespace SyneVo
 
         }
         /// <summary>
-        /// Returns true only when the barcode image row is saved; encoding or insert errors give
-        /// false.
+        /// Returns true only when the barcode image row is saved and the product's Barra holds the
+        /// 13 digits the label encodes; encoding, insert or update errors give false.
         /// </summary>
         public static bool GerarBarra(int CodProduto)
         {
@@ -408,10 +408,11 @@ namespace SyneVo
                 // CodBarraFactura returns 8 random digits plus a code of at least 4 digits, so any
                 // product code up to 9999 gives 12 digits.
                 string Barra = CodBarraFactura(CodProduto.ToString());
+                Barra += (10 - Barra.Select((c, i) => (c - '0') * (i % 2 == 0 ? 1 : 3)).Sum() % 10) % 10;
                 //Variáveis para fazer a impressao da Barra
                 Barcode bCode = new Barcode();
 
-                // EAN-13 needs 12 data digits (the check digit is added) or 13 digits. A product
+                // EAN-13 takes the 12 data digits and the check digit added above. A product
                 // code of 10000 or more gives a longer string, and the resulting exception makes
                 // this method return false.
                 Image imageBarra = bCode.Encode(TYPE.EAN13, Barra);
@@ -423,7 +424,7 @@ namespace SyneVo
 
                 if (stocka.Inserir())
                 {
-                    return true;
+                    return Motor.Conexao.Update(ProdutoCentral.Tabela, new List<string> { ProdutoCentral.Campos.Barra }, new List<object> { Barra }, CodProduto);
                 }
 
 
@@ -512,8 +513,8 @@ namespace SyneVo
             try
             {
 
-                string sql = "select stock.codigo, armazem.descricao from stock join armazem on armazem.codigo=stock.codarmazem " +
-                                    " where Barra like '" + TextoSql(Barra) + "' and codarmazem = " + ArmazemCentral.GetArmazemPadrao() + " and stock.status=1";
+                string sql = "select stock.codigo, armazem.descricao from stock join armazem on armazem.codigo=stock.codarmazem join produtos on produtos.codigo=stock.codproduto " +
+                                    " where produtos.Barra like '" + TextoSql(Barra) + "' and codarmazem = " + ArmazemCentral.GetArmazemPadrao() + " and stock.status=1";
                 DataTable Dt_Stock = (DataTable)Motor.Conexao.Select(sql);
                 if (Dt_Stock.Rows.Count > 0)
                 {

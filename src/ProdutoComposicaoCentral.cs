@@ -174,9 +174,9 @@ namespace SyneVo
             return RetornarDados;
         }
         /// <summary>
-        /// Sums the unit cost of each component from its stock entry. The cost is divided by the
-        /// unit's quantity when the unit code differs from the entry code. Example: Custo 12 with a
-        /// unit of 6 adds 2. The component quantity in the link is not applied.
+        /// Sums the unit cost of each component from its stock entry times the component quantity
+        /// in the link. The cost is divided by the unit's quantity when the entry's unit is not the
+        /// base unit (code 1). Example: 1 of Custo 12 with a unit of 6 adds 2.
         /// </summary>
         public static double GetTotalCusto(int CodProduto)
         {
@@ -184,7 +184,7 @@ namespace SyneVo
             DataTable Dt_Dados = new DataTable();
             try
             {
-                string sql = "select CodProdutoComposto from ProdutoComposicao where CodProduto="+ CodProduto;
+                string sql = "select CodProdutoComposto, Qtdade from ProdutoComposicao where CodProduto="+ CodProduto;
                 
                 Dt_Dados = (DataTable)Motor.Conexao.Select(sql);
                 for (int i = 0; i < Dt_Dados.Rows.Count; i++)
@@ -192,10 +192,10 @@ namespace SyneVo
                     StockEntradaCentral sentrada = StockEntradaCentral.GetByProduto(NPSolucoes.Conversor.GetNumero(Dt_Dados.Rows[i][0]));
                     // A unit quantity of 0 here gives infinity rather than an exception, since
                     // this is double division.
-                    if (sentrada.ProdutoUnidade.Codigo != sentrada.Codigo)
-                        rs = rs + (sentrada.Custo / sentrada.ProdutoUnidade.Qtdade);
+                    if (sentrada.ProdutoUnidade.Unidade.Codigo != 1)
+                        rs = rs + NPSolucoes.Conversor.GetDouble(Dt_Dados.Rows[i][1]) * (sentrada.Custo / sentrada.ProdutoUnidade.Qtdade);
                     else
-                        rs = rs + (sentrada.Custo);
+                        rs = rs + NPSolucoes.Conversor.GetDouble(Dt_Dados.Rows[i][1]) * (sentrada.Custo);
                 }
               
             }

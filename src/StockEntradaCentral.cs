@@ -241,7 +241,7 @@ namespace SyneVo
             double TotalVenda = 0;
             string sql = "select sum(stockentrada.actual/produtounidade.qtdade) as qtdade, sum((stockentrada.actual/produtounidade.qtdade)*produtounidade.precovenda) as Total from stockentrada";
             sql += " join produtounidade on produtounidade.codigo = stockentrada.codprodutounidade join produtos on produtos.codigo = produtounidade.codproduto";
-            sql += " join documentos on documentos.codigo=stockentrada.coddocumento where produtos.servico = 0 and documentos.codempresa=1 and stockentrada.actual > 0";
+            sql += " join documentos on documentos.codigo=stockentrada.coddocumento where produtos.servico = 0 and documentos.codempresa=" + Motor.Empresa.Codigo.ToString() + " and stockentrada.actual > 0";
             try
             {
                 DataTable dados = (DataTable)Motor.Conexao.Select(sql);

@@ -828,7 +828,7 @@ CREATE TABLE IF NOT EXISTS Situacao (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `Descricao` TEXT
 );
 CREATE TABLE IF NOT EXISTS Stock (
-  codigo INT AUTO_INCREMENT PRIMARY KEY, `Barra` TEXT, `CodArmazem` INT, `CodProduto` INT, `Inventario` INT,
+  codigo INT AUTO_INCREMENT PRIMARY KEY, `CodArmazem` INT, `CodProduto` INT, `Inventario` INT,
   `Qtdade` DOUBLE, `Reserva` INT, `status` INT
 );
 CREATE TABLE IF NOT EXISTS StockEntrada (

@@ -165,6 +165,20 @@ namespace SyneVo.Tests
         }
 
         [Fact]
+        public void B3_CustoDoKitLevaAQuantidadeDeCadaComponente()
+        {
+            int armazem = Armazem(), kit = Produto(), a = Produto(), b = Produto();
+            string caixa = Unico("CAIXA");
+            Assert.True(new UnidadeCentral { Descricao = caixa, Abreviatura = "CX" }.Inserir());
+            Entrada(Stock(a, armazem), Unidade(a), 1, 10);
+            // B entra em caixas de 6 a 24: 4 cada unidade.
+            Entrada(Stock(b, armazem), Unidade(b, 6, 0, Cod(UnidadeCentral.Tabela, caixa)), 1, 24);
+            Assert.True(new ProdutoComposicaoCentral { Produto = { Codigo = kit }, CodProdutoComposto = a, Qtdade = 2 }.Inserir());
+            Assert.True(new ProdutoComposicaoCentral { Produto = { Codigo = kit }, CodProdutoComposto = b, Qtdade = 3 }.Inserir());
+            Assert.Equal(32, ProdutoComposicaoCentral.GetTotalCusto(kit));
+        }
+
+        [Fact]
         public void B3_ImportarCriaProdutoUnidadeStockEEntrada()
         {
             int armazem = Armazem();
@@ -185,6 +199,12 @@ namespace SyneVo.Tests
             var barra = ProdutoBarraCentral.GetCodProduto(0, produto);
             Assert.NotNull(barra.Foto);
             Assert.Equal(300, barra.Foto.Width);
+            // O produto guarda o número que a etiqueta lê, e a leitura encontra o seu stock.
+            string lido = new ZXing.BarcodeReader().Decode((System.Drawing.Bitmap)barra.Foto)?.Text;
+            Assert.Equal(lido, new ProdutoCentral(produto).Get(0).Barra);
+            int stock = Stock(produto, Armazem());
+            Assert.Equal(stock, StockCentral.getCodStockProdutoBarra(lido, Armazem()));
+            Assert.True(ProdutoCentral.VerificarBarraNaEmpresa(lido));
             // Um código com mais de 4 algarismos dá mais de 12 algarismos: EAN-13 recusa-o.
             Assert.False(ProdutoCentral.GerarBarra(123456));
             Assert.Matches("^[0-9]{8}0007$", Motor.GerarBarra(7));
@@ -298,6 +318,22 @@ namespace SyneVo.Tests
             Assert.True(new StockEntradaLoteCentral { Descricao = "L1", Entrada = { Codigo = entrada }, Dias = 5, DataExpiracao = DateTime.Today.AddDays(-1) }.Inserir());
             Assert.Contains(StockEntradaLoteCentral.BuscarProdutosExpirados().Rows.Cast<DataRow>(), r => Conversor.GetNumero(r["Codigo"]) == entrada);
             Assert.True(ProdutoCentral.TotalExpirados() >= 1);
+        }
+
+        [Fact]
+        public void B8_TotalPorVenderEDaEmpresaCarregada()
+        {
+            int empresa = Motor.Empresa.Codigo;
+            string nif = "5" + Guid.NewGuid().ToString("N").Substring(0, 9);
+            Assert.True(new EmpresaCentral { Descricao = nif, NomeComercial = nif, Nif = nif, Regime = NPSolucoes.Constante.Regime.RegimeGeral, status = 1 }.Inserir());
+            Motor.CarregarEmpresa(Conversor.GetNumero(Motor.BuscarTabela_com_Criterio(EmpresaCentral.Tabela, "nif='" + nif + "'").Rows[0][0]));
+            try
+            {
+                int produto = Produto();
+                Entrada(Stock(produto, NovoArmazem()), Unidade(produto, 1, 100), 1);
+                Assert.Equal(100, StockEntradaCentral.GetTotalPorVender());
+            }
+            finally { Motor.CarregarEmpresa(empresa); }
         }
 
         [Fact]
