@@ -226,9 +226,8 @@ namespace SyneVo
             return Total;
         }
         /// <summary>
-        /// Bank balance for one bank account across all of its method links. Unlike the cash and
-        /// per-link queries, this one has no filter on the document state, so documents in any
-        /// state are counted.
+        /// Bank balance for one bank account across all of its method links, counting closed
+        /// documents only, like the cash and per-link queries.
         /// </summary>
         public static double BuscarSaldoBancarioConta(int codConta)
         {
@@ -241,7 +240,7 @@ namespace SyneVo
                 sql += " join formapagamentocontabancaria on formapagamentocontabancaria.codigo = pagamentoconta.codformaconta ";
                 // The account is reached through formapagamentocontabancaria, so every method
                 // linked to the account contributes to its total.
-                sql += " where formapagamentocontabancaria.codconta =" + codConta.ToString() + " and pagamentos.codformapagamento > 1 and documentos.codempresa=" + Motor.Empresa.Codigo.ToString() + " group by tipodocumento.Financeiro";
+                sql += " where documentos.estado like 'FECHADO' and formapagamentocontabancaria.codconta =" + codConta.ToString() + " and pagamentos.codformapagamento > 1 and documentos.codempresa=" + Motor.Empresa.Codigo.ToString() + " group by tipodocumento.Financeiro";
                 DataTable Dados = (DataTable)Motor.Conexao.Select(sql);
                 double Credito = 0;
                 double Debito = 0;
@@ -262,7 +261,7 @@ namespace SyneVo
         }
         /// <summary>
         /// Bank balance for one account limited to payments tied to one till; like
-        /// BuscarSaldoBancarioConta, it does not filter on the document state.
+        /// BuscarSaldoBancarioConta, it counts closed documents only.
         /// </summary>
         public static double BuscarSaldoBancarioContaCaixa(int codConta, int CodCaixa)
         {
@@ -273,7 +272,7 @@ namespace SyneVo
                 sql += " join documentos on documentos.codigo = pagamentos.coddocumento join tipodocumento on tipodocumento.codigo = documentos.codtipodocumento";
                 sql += " join pagamentoconta on pagamentoconta.codpagamento=pagamentos.codigo";
                 sql += " join formapagamentocontabancaria on formapagamentocontabancaria.codigo = pagamentoconta.codformaconta join pagamentocaixa on pagamentocaixa.codpagamento=Pagamentos.Codigo";
-                sql += " where formapagamentocontabancaria.codconta =" + codConta.ToString() + " and pagamentos.codformapagamento > 1 and documentos.codempresa=" + Motor.Empresa.Codigo.ToString() + " and pagamentoCaixa.CodCaixa=" + CodCaixa.ToString() + " group by tipodocumento.Financeiro";
+                sql += " where documentos.estado like 'FECHADO' and formapagamentocontabancaria.codconta =" + codConta.ToString() + " and pagamentos.codformapagamento > 1 and documentos.codempresa=" + Motor.Empresa.Codigo.ToString() + " and pagamentoCaixa.CodCaixa=" + CodCaixa.ToString() + " group by tipodocumento.Financeiro";
                 DataTable Dados = (DataTable)Motor.Conexao.Select(sql);
                 double Credito = 0;
                 double Debito = 0;

@@ -339,6 +339,8 @@ namespace SyneVo
                 this.Documento.Codigo = Conversor.GetNumero(tabela.Rows[0][Campos.CodDocumento]);
                 this.FormaPagamento.Codigo = Conversor.GetNumero(tabela.Rows[0][Campos.CodForma]);
                 this.TurnoVendedor.Codigo = Conversor.GetNumero(tabela.Rows[0][Campos.CodTurno]);
+                this.Data = Conversor.GetDateTime(tabela.Rows[0][Campos.Data]);
+                this.Hora = Conversor.GetDateTime(tabela.Rows[0][Campos.Hora]);
 
 
                 this.Valor = Conversor.GetDouble(tabela.Rows[0][Campos.Valor]);

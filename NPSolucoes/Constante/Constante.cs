@@ -77,6 +77,7 @@ namespace NPSolucoes.Constante
         public const string Disciplinas = "Disciplinas";
         public const string Dispositivo = "Dispositivo";
         public const string DocumentoMarketing = "DocumentoMarketing";
+        public const string DocumentoNotaCredito = "DocumentoNotaCredito";
         public const string DocumentoNotaDebito = "DocumentoNotaDebito";
         public const string DocumentoNotaEntrega = "DocumentoNotaEntrega";
         public const string DocumentoObra = "DocumentoObra";
@@ -446,6 +447,7 @@ namespace NPSolucoes.Constante
         public const string CodMoeda = "CodMoeda";
         public const string CodMunicipio = "CodMunicipio";
         public const string CodNavio = "CodNavio";
+        public const string CodNotaCredito = "CodNotaCredito";
         public const string CodNotaDebito = "CodNotaDebito";
         public const string CodNotaEntrega = "CodNotaEntrega";
         public const string CodNumero = "CodNumero";

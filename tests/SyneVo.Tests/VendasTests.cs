@@ -202,6 +202,12 @@ namespace SyneVo.Tests
             ligacao.Documento.Codigo = factura.Codigo;
             Assert.True(ligacao.Inserir());
             Assert.Equal(ligacao.CodNotaDebito, DocumentoNotaDebitoCentral.GetDocumentoOriginal(factura.Codigo));
+            // A nota de crédito ligada à factura conta no NotaCredito dos seus recibos.
+            var credito = new DocumentoNotaCreditoCentral { CodNotaCredito = nota.Codigo };
+            credito.Documento.Codigo = factura.Codigo;
+            Assert.True(credito.Inserir());
+            Assert.Equal(nota.Codigo, DocumentoNotaCreditoCentral.GetDocumentoOriginal(factura.Codigo));
+            Assert.Equal(114, DocumentoCentral.GetNotaCredito(factura.Codigo), 2);
         }
 
         [Fact]
@@ -230,6 +236,9 @@ namespace SyneVo.Tests
             DataRow pagamento = PagamentoCentral.GetByDocumento(doc.Codigo).Rows.Cast<DataRow>().Single();
             Assert.Equal(800, Conversor.GetDouble(pagamento["Troco"]), 2);
             Assert.Equal(Motor.CodigoTurnoAberto, Conversor.GetNumero(pagamento["CodTurno"]));
+            var lido = new PagamentoCentral(pagamento["codigo"]).Get(0);
+            Assert.Equal(DateTime.Today, lido.Data.Date);
+            Assert.Equal(DateTime.Today, lido.Hora.Date);
         }
 
         [Fact]
@@ -257,6 +266,15 @@ namespace SyneVo.Tests
             var doc = Fechar(ComLinha(TD.FACTURA, Cliente("C8"), 1), 30);
             Assert.True(doc.EfectuarPagamento(formaConta.FormaPagamento.Codigo, nome, 30, 30, codFormaConta, 0, 0, "AOA"));
             Assert.Equal(30, FormaPagamentoCentral.BuscarSaldoBancarioFormaConta(codFormaConta), 2);
+            // Uma transferência de 5 num documento ainda aberto não conta em nenhum saldo da conta.
+            Assert.True(new CaixaCentral { Descricao = nome }.Inserir());
+            int caixa = Motor.BuscarCodigoPelaDescricao(CaixaCentral.Tabela, nome), conta = formaConta.ContaBancaria.Codigo;
+            var aberto = ComLinha(TD.FACTURA, Cliente("C8"), 1);
+            Assert.True(aberto.EfectuarPagamento(formaConta.FormaPagamento.Codigo, nome, 5, 5, codFormaConta, 0, 0, "AOA"));
+            foreach (var d in new[] { doc, aberto })
+                Assert.True(new PagamentoCaixaCentral { Pagamento = { Codigo = Codigo(PagamentoCentral.Tabela, "coddocumento=" + d.Codigo) }, Caixa = { Codigo = caixa } }.Inserir());
+            Assert.Equal(30, FormaPagamentoCentral.BuscarSaldoBancarioConta(conta), 2);
+            Assert.Equal(30, FormaPagamentoCentral.BuscarSaldoBancarioContaCaixa(conta, caixa), 2);
         }
 
         [Fact]
