@@ -1565,6 +1565,8 @@ namespace SyneVo
                 if (parenteses.Length > 1)
                 {
                     string[] calculo = parenteses[parenteses.Length - 1].Split(')');
+                    // A '(' with no ')' after it would never be replaced, so the formula is refused.
+                    if (calculo.Length < 2) return resultado;
 
                     double retorno = (double)calcularExpressao(calculo[0]);
                     formula = formula.Replace("(" + calculo[0] + ")", retorno.ToString());

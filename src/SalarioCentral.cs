@@ -930,6 +930,7 @@ namespace SyneVo
                     {
                         movimentoSalarioCentral.Remuneracoes = 0.0;
                         movimentoSalarioCentral.Desconto = double2;
+                        num10 += double2;
                     }
                     movimentoSalarioCentral.Falta = 0.0;
                     movimentoSalarioCentral.Inserir();
@@ -961,8 +962,8 @@ namespace SyneVo
                 movimentoSalarioCentral.Desconto = num7;
                 movimentoSalarioCentral.Falta = 0.0;
                 movimentoSalarioCentral.Inserir();
-                // num10 is still 0 at this point. Total deductions are the absence deductions plus
-                // social security plus IRT.
+                // num10 holds the deductions of the other movements (such as advances). Total
+                // deductions are the absence deductions plus social security plus IRT plus those.
                 num8 = num13 + num5 + num7 + num10;
                 // Net pay is gross (the sum of the line remunerations) minus the total deductions.
                 // Nothing here prevents it from going negative.

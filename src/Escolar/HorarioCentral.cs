@@ -324,6 +324,22 @@ namespace SyneVo.Escolar
                                 horario.DiaSemana.Codigo,
                                 (horario.PeriodoHorario.Entrada ?? "").Replace("'", "''"), 
                                 (horario.PeriodoHorario.Saida ?? "").Replace("'", "''"));
+                // MariaDB has no CONVERT(time, x), so it compares with TIME(x) instead.
+                if (NPSolucoesSGBD.Definicoes.SGBD == NPSolucoes.Constante.SGBD.MySQL)
+                {
+                    sql = string.Format(@"select * from Horarios
+                                join ProfessorDisciplinas on ProfessorDisciplinas.Codigo=Horarios.CodProfessorDisciplina
+                                join Professores on Professores.Codigo=ProfessorDisciplinas.CodProfessor
+                                join PeriodoHorarios on PeriodoHorarios.Codigo=Horarios.CodPeriodoHorarios
+                                where Professores.Codigo={0} and Horarios.CodDiaSemana={1} and
+                                ((TIME('{2}') between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
+                                 (TIME('{3}') between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)));"
+                                ,
+                                CodProfesosr,
+                                horario.DiaSemana.Codigo,
+                                (horario.PeriodoHorario.Entrada ?? "").Replace("'", "''"),
+                                (horario.PeriodoHorario.Saida ?? "").Replace("'", "''"));
+                }
 
                 //verifica se o número de linhas da tabela é maior do que 0
                 //significa que existe algum horário com a disciplina e professor passados por parâmetros

@@ -208,6 +208,15 @@ namespace SyneVo.Escolar
                                 ('{1}' between Convert(time,PeriodoHorarios.Entrada) and Convert(time,PeriodoHorarios.Saida)))
                                 and PeriodoHorarios.CodPeriodo={2} 
                                 and PeriodoHorarios.Codigo!={3};", (central.Entrada ?? "").Replace("'", "''"), (central.Saida ?? "").Replace("'", "''"), central.periodo.Codigo, central.Codigo);
+                // MariaDB has no CONVERT(time, x), so it compares with TIME(x) instead.
+                if (NPSolucoesSGBD.Definicoes.SGBD == NPSolucoes.Constante.SGBD.MySQL)
+                {
+                    sql = string.Format(@"select * from PeriodoHorarios where
+                                (('{0}' between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
+                                ('{1}' between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)))
+                                and PeriodoHorarios.CodPeriodo={2}
+                                and PeriodoHorarios.Codigo!={3};", (central.Entrada ?? "").Replace("'", "''"), (central.Saida ?? "").Replace("'", "''"), central.periodo.Codigo, central.Codigo);
+                }
 
                 //atribui o resulatdo da consulta à variável que será retornada
                 if (Motor.Conexao.Select(sql).Rows.Count > 0) resultado = true;

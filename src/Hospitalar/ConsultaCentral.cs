@@ -41,6 +41,7 @@ namespace SyneVo.Hospitalar
             public static string Codestado = Constante.Campo.CodEstado;
             public static string CodAgendasHorarioPaciente = Constante.Campo.CodAgendasHorarioPaciente;
             public static string CodDocumento = Constante.Campo.CodDocumento;
+            public static string CodEntidade = Constante.Campo.CodEntidade;
             public static string CodTipoConsulta = Constante.Campo.CodTipoConsulta;
             public static string Observacao = Constante.Campo.Observacao;
             public static string Pontuario = Constante.Campo.Pontuario;
@@ -148,6 +149,7 @@ namespace SyneVo.Hospitalar
                 if (Documento.Codigo > 0)
                 {
                     lista.Add(Campos.CodDocumento);
+                    lista.Add(Campos.CodEntidade);
                 }
                 if (TipoConsulta.Codigo > 0)
                 {
@@ -197,6 +199,8 @@ namespace SyneVo.Hospitalar
                 if (Documento.Codigo > 0)
                 {
                     lista.Add(Documento.Codigo);
+                    // The patient is the document's entity, read from its row.
+                    lista.Add(new DocumentoCentral(Documento.Codigo).Get(0).Entidade.Codigo);
                 }
                 if (TipoConsulta.Codigo > 0)
                 {

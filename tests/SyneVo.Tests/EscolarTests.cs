@@ -371,13 +371,18 @@ namespace SyneVo.Tests
             int manha = CriarTempo(turmaX.Periodo.Codigo, "08:00", "12:00"), meio = CriarTempo(turmaY.Periodo.Codigo, "09:30", "10:30");
             Assert.False(PeriodoHorarioCentral.Verificar(turmaX.Periodo.Codigo));
             CriarHorario(turmaX.Codigo, manha, 2, pdB);
-            CriarHorario(turmaY.Codigo, meio, 2, pdA);
+            int horarioY = CriarHorario(turmaY.Codigo, meio, 2, pdA);
             Assert.True(PeriodoHorarioCentral.VerificarHorario(manha));
+            // Um tempo das 11h30 às 12h30 cai dentro do das 8h às 12h do mesmo período.
+            var sobreposto = new PeriodoHorarioCentral { Entrada = "11:30", Saida = "12:30" };
+            sobreposto.periodo.Codigo = turmaX.Periodo.Codigo;
+            Assert.True(PeriodoHorarioCentral.Verificar(sobreposto));
             Assert.Equal(abreviatura, ProfessorDisciplinasCentral.Buscar(turmaX.Codigo, manha, 2));
             Assert.Equal("-", ProfessorDisciplinasCentral.Buscar(turmaX.Codigo, manha, 3));
             Assert.Equal(abreviatura + " - " + turmaX.Descricao, ProfessorDisciplinasCentral.BuscarProfessor(professorB.Codigo, manha, 2));
             // B já dá aulas das 8h às 12h à segunda: não pode ficar com o tempo das 9h30 da turma Y.
             Assert.True(HorarioCentral.VerificarDisponibilidade(turmaY.Codigo, professorB.Codigo, pdA));
+            Assert.True(HorarioCentral.VerificarDisponibilidade(horarioY, professorB.Codigo));
             Assert.True(new HorarioCentral().DesvincularPorProf(pdB, turmaX.Codigo));
             Assert.False(HorarioCentral.VerificarDisponibilidade(turmaY.Codigo, professorB.Codigo, pdA));
         }
@@ -428,6 +433,7 @@ namespace SyneVo.Tests
             var provas = CriarCriterio("P1*0.4+P2*0.6");
             var descricoes = provas.Select(p => new ProvaCentral(p.Prova.Codigo).Get().Descricao).ToArray();
             Assert.True(Motor.validarFormula(descricoes[0] + " * 0.4 + " + descricoes[1] + " * 0.6"));
+            Assert.False(Motor.validarFormula("(P1+P2"));
             int cc = CriarCursoClasse(out _, out _, 1000, provas[0].CriterioAvaliacao.Codigo);
             int turma = CriarTurma(cc, Inicio, Fim).Codigo;
             var matricula = Matricular(CriarAluno(), turma);

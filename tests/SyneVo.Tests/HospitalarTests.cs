@@ -375,6 +375,18 @@ namespace SyneVo.Tests
         }
 
         [Fact]
+        public void H6_TriagemEQuestionariosPeloPacienteSoDaoAsSuasConsultas()
+        {
+            var (consulta, _, paciente) = Consulta(1);
+            var (outra, _, _) = Consulta(1);
+            var (_, ligacao, triagem) = Triar(consulta.Codigo, "SIM");
+            Triar(outra.Codigo, "NAO");
+            Assert.Equal(triagem.Codigo, NPSolucoes.Conversor.GetNumero(Assert.Single(Linhas(TriagemCentral.BuscarTriagem(Nome(paciente))))[0]));
+            Assert.Equal(ligacao.Questionario.Codigo, NPSolucoes.Conversor.GetNumero(Assert.Single(Linhas(QuestionarioCentral.BuscarQuestionatioTriagem(paciente)))[0]));
+            Assert.Equal(ligacao.Questionario.Codigo, NPSolucoes.Conversor.GetNumero(Assert.Single(Linhas(QuestionarioAnaliseCentral.BuscarQuestionatioTriagem(paciente)))[0]));
+        }
+
+        [Fact]
         public void H7_GetExamesListaOExamePedido()
         {
             var (consulta, _, _) = Consulta(3);

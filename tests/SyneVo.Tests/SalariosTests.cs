@@ -318,6 +318,35 @@ namespace SyneVo.Tests
         }
 
         [Fact]
+        public void J5_AdiantamentoEntraNoTotalDeDescontosENoLiquido()
+        {
+            RegistarTabelaIrt();
+            var contrato = Contratar(104000, NovoTurno());
+            int codFolha = FolhaDoMes();
+            DateTime hoje = Motor.getDataActual().Date;
+            var dia = Escalar(contrato, codFolha, hoje);
+            var salario = new SalarioCentral { SalarioBase = 104000, TotalHora = TurnoTrabalhoDiasCentral.GetTotalHoras(codFolha, contrato.Codigo) };
+            salario.funcionarioContrato.Codigo = contrato.Codigo;
+            salario.Folha.Codigo = codFolha;
+            Assert.True(salario.Inserir());
+            int codSalario = SalarioCentral.GetCodSalario(codFolha, contrato.Codigo);
+            var adiantamento = new CategoriaMovimentoCentral { Descricao = Unico("ADIANTAMENTO") };
+            adiantamento.Tipo.Codigo = TipoMovimento("DEBITO");
+            var movimento = new CategoriaMovimentoSalarioCentral { Valor = 3000 };
+            movimento.Categoria.Codigo = adiantamento.Inserir();
+            movimento.Salario.Codigo = codSalario;
+            movimento.Inserir();
+            SalarioCentral.GravarTurno(hoje.AddHours(8), dia);
+            SalarioCentral.GravarTurno(hoje.AddHours(16), dia);
+
+            // Ilíquido 104000 sem faltas; SS 3% x (104000 - 3000) = 3030;
+            // IRT 10% x (104000 - 3030 - 70000) + 3000 = 6097; descontos 3030 + 6097 + 3000.
+            var s = new SalarioCentral(codSalario).Get(0);
+            Assert.Equal(12127, s.TotalDesconto, 2);
+            Assert.Equal(91873, s.Liquido, 2);
+        }
+
+        [Fact]
         public void J6_FeriadoA11DeNovembroEFeriadoEConta()
         {
             int ano = DateTime.Now.Year;
