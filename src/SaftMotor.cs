@@ -91,6 +91,32 @@ namespace SyneVo
         }
 
         /// <summary>
+        /// InvoiceType of a sales invoice: FT factura, FR factura recibo, NC nota de crédito, ND nota
+        /// de débito (a type the installation adds: the code seeds none); empty for a type that is
+        /// no sales invoice.
+        /// </summary>
+        public static string GetInvoiceType(string tipoDocumento)
+        {
+            if (Igual(tipoDocumento, Constante.TipoDocumentos.FACTURA))
+            {
+                return "FT";
+            }
+            if (Igual(tipoDocumento, Constante.TipoDocumentos.Factura_Recibo))
+            {
+                return "FR";
+            }
+            if (Igual(tipoDocumento, Constante.TipoDocumentos.NOTA_DE_CREDITO))
+            {
+                return "NC";
+            }
+            if (Igual(tipoDocumento, "NOTA DE DEBITO"))
+            {
+                return "ND";
+            }
+            return "";
+        }
+
+        /// <summary>
         /// SAF-T payment mechanism from the words of the payment form's description; cash (NU)
         /// when none matches.
         /// </summary>

@@ -42,24 +42,31 @@ namespace SyneVo.Tests
             }
             int codCliente = new EntidadeCentral { Nome = cliente, Contribuinte = "NIF " + cliente, Cliente = 1 }.Inserir();
             Assert.True(new MoradaCentral { Descricao = "Rua de " + cliente, Entidade = { Codigo = codCliente } }.Inserir());
-            string familia = Unico("FAMILIA"), iva = Unico("IVA");
-            Assert.True(new FamiliaCentral { Descricao = familia }.Inserir());
-            Assert.True(new TaxaImpostoCentral { Descricao = iva, Taxa = taxa }.Inserir());
-            var produto = new ProdutoCentral { Descricao = servico ?? Unico("SERVICO"), Servico = 1 };
-            produto.familia.Codigo = Conversor.GetNumero(Motor.BuscarTabela_com_Criterio(FamiliaCentral.Tabela, "Descricao='" + familia + "'").Rows[0][0]);
-            produto.Taxa.Codigo = Conversor.GetNumero(Motor.BuscarTabela_com_Criterio(TaxaImpostoCentral.Tabela, "Descricao='" + iva + "'").Rows[0][0]);
-            Assert.True(produto.Inserir() > 0);
-            Assert.True(new ProdutoUnidadeCentral { Produto = { Codigo = produto.Codigo }, Unidade = { Codigo = 1 }, PrecoVenda = 100 }.Inserir());
-            var unidade = new ProdutoUnidadeCentral().GetProdutoUnidadePadrao(1, produto.Codigo);
-            Assert.True(new StockCentral { Produto = { Codigo = produto.Codigo } }.Inserir());
-            var stock = new StockCentral(Motor.Carrega.Codigo).Get(2);
-            Assert.True(new StockEntradaCentral { Stock = { Codigo = stock.Codigo }, ProdutoUnidade = { Codigo = unidade.Codigo }, Qtdade = 10, Actual = 10, Custo = 50 }.Inserir());
+            var (stock, unidade) = Servico(servico ?? Unico("SERVICO"), taxa, 100);
 
             var doc = DocumentoCentral.Criar(TipoDocumentoCentral.GetByDescricao(tipo).Codigo, codCliente);
             Assert.True(doc.Codigo > 0);
             doc.LancarSaidaStock(stock, unidade, 2, 0, false, false, 100 * (1 + taxa / 100), false, "", 0, 1);
             DocumentoCentral.FecharDocumento(doc.Codigo, 200 * (1 + taxa / 100), "Rua de " + cliente, "");
             return new DocumentoCentral(doc.Codigo).Get(1);
+        }
+
+        /// <summary>Um serviço de uma família nova, com a taxa dada e o preço antes do imposto, e 10 em stock.</summary>
+        private static (StockCentral, ProdutoUnidadeCentral) Servico(string servico, double taxa, double preco)
+        {
+            string familia = Unico("FAMILIA"), iva = Unico("IVA");
+            Assert.True(new FamiliaCentral { Descricao = familia }.Inserir());
+            Assert.True(new TaxaImpostoCentral { Descricao = iva, Taxa = taxa }.Inserir());
+            var produto = new ProdutoCentral { Descricao = servico, Servico = 1 };
+            produto.familia.Codigo = Conversor.GetNumero(Motor.BuscarTabela_com_Criterio(FamiliaCentral.Tabela, "Descricao='" + familia + "'").Rows[0][0]);
+            produto.Taxa.Codigo = Conversor.GetNumero(Motor.BuscarTabela_com_Criterio(TaxaImpostoCentral.Tabela, "Descricao='" + iva + "'").Rows[0][0]);
+            Assert.True(produto.Inserir() > 0);
+            Assert.True(new ProdutoUnidadeCentral { Produto = { Codigo = produto.Codigo }, Unidade = { Codigo = 1 }, PrecoVenda = preco }.Inserir());
+            var unidade = new ProdutoUnidadeCentral().GetProdutoUnidadePadrao(1, produto.Codigo);
+            Assert.True(new StockCentral { Produto = { Codigo = produto.Codigo } }.Inserir());
+            var stock = new StockCentral(Motor.Carrega.Codigo).Get(2);
+            Assert.True(new StockEntradaCentral { Stock = { Codigo = stock.Codigo }, ProdutoUnidade = { Codigo = unidade.Codigo }, Qtdade = 10, Actual = 10, Custo = 50 }.Inserir());
+            return (stock, unidade);
         }
 
         private static string Xml<T>(T objecto)
@@ -94,7 +101,7 @@ namespace SyneVo.Tests
 
             var ficheiro = new AuditFileF(InicioMes, DateTime.Today);
             XDocument xml = XDocument.Parse(Xml(ficheiro));
-            XElement registo = xml.Descendants().Where(e => e.Name.LocalName == "CustomerID" && e.Value == factura.Entidade.Codigo.ToString()).Select(e => e.Parent).Single();
+            XElement registo = xml.Descendants().Where(e => e.Name.LocalName == "CustomerID" && e.Value == factura.Entidade.Codigo.ToString()).Select(e => e.Parent).Single(e => e.Name.LocalName == "AGTCustomer");
             string Campo(string nome) => registo.Descendants().First(e => e.Name.LocalName == nome).Value;
             Assert.Equal(cliente, Campo("CompanyName"));
             Assert.Equal("Rua de " + cliente, Campo("AddressDetail"));
@@ -152,6 +159,41 @@ namespace SyneVo.Tests
             Assert.Equal("200.00", Assert.Single(pagamento.Line).CreditAmount);
             Assert.Equal(factura.Entidade.Codigo.ToString(), pagamento.CustomerID);
             Assert.Equal(pagamentos.Payment1.Length, pagamentos.NumberOfEntries);
+        }
+
+        [Fact]
+        public void D1_FacturasDoPeriodoVemNasSalesInvoicesComLinhasETotais()
+        {
+            using (var rsa = new RSACryptoServiceProvider(1024))
+                SaftMotor.ChavePrivadaAGT = ChavePkcs1(rsa.ExportParameters(true));
+            AbrirTurno();
+            var a = Servico(Unico("SERVICO A"), 14, 100);
+            var b = Servico(Unico("SERVICO B"), 0, 50);
+            DocumentoCentral Factura(double total, params ((StockCentral, ProdutoUnidadeCentral), double)[] linhas)
+            {
+                var doc = DocumentoCentral.Criar(TipoDocumentoCentral.GetByDescricao(TipoDocumentos.FACTURA).Codigo, new EntidadeCentral { Nome = Unico("CLIENTE"), Cliente = 1 }.Inserir());
+                foreach (var ((stock, unidade), qtdade) in linhas)
+                    doc.LancarSaidaStock(stock, unidade, qtdade, 0, false, false, unidade.PrecoVenda * (1 + stock.Produto.Taxa.Taxa / 100), false, "", 0, 1);
+                DocumentoCentral.FecharDocumento(doc.Codigo, total, "", "");
+                return new DocumentoCentral(doc.Codigo).Get(1);
+            }
+            DocumentoCentral x = Factura(278, (a, 2), (b, 1)), y = Factura(342, (a, 3));
+
+            XDocument xml = XDocument.Parse(Xml(new AuditFileF(InicioMes, DateTime.Today)));
+            Assert.Equal(new[] { "SalesInvoices", "WorkingDocuments", "Payments" }, xml.Descendants().Single(e => e.Name.LocalName == "SourceDocumentsF").Elements().Select(e => e.Name.LocalName));
+            SalesInvoices vendas = SalesInvoices.GerarFacturas(InicioMes, DateTime.Today);
+            Assert.Equal(vendas.Invoice1.Length, vendas.NumberOfEntries);
+            InvoiceF fx = vendas.Invoice1.Single(f => f.InvoiceNo == x.NumDocumento), fy = vendas.Invoice1.Single(f => f.InvoiceNo == y.NumDocumento);
+            Assert.Equal(new[] { "FT", x.Entidade.Codigo.ToString(), x.Hash }, new[] { fx.InvoiceType, fx.CustomerID, fx.Hash });
+            Assert.NotEmpty(fx.Hash);
+            Assert.Equal(new[] { "2.00", "1.00" }, fx.Line1.Select(l => l.Quantity));
+            Assert.Equal(new[] { "200.00", "50.00" }, fx.Line1.Select(l => l.CreditAmount));
+            Assert.Equal(new[] { "NOR", "ISE" }, fx.Line1.Select(l => l.Tax.TaxCode));
+            Assert.Equal("M00", fx.Line1[1].TaxExemptionCode);
+            Assert.Equal(new[] { "28.00", "250.00", "278.00" }, new[] { fx.DocumentTotals.TaxPayable, fx.DocumentTotals.NetTotal, fx.DocumentTotals.GrossTotal });
+            Assert.Equal(y.Entidade.Codigo.ToString(), fy.CustomerID);
+            Assert.Equal(new[] { "42.00", "300.00", "342.00" }, new[] { fy.DocumentTotals.TaxPayable, fy.DocumentTotals.NetTotal, fy.DocumentTotals.GrossTotal });
+            Assert.DoesNotContain(SalesInvoices.GerarFacturas(InicioMes.AddMonths(-1), InicioMes.AddDays(-1)).Invoice1, f => f.InvoiceNo == x.NumDocumento);
         }
 
         [Fact]
