@@ -1038,6 +1038,7 @@ namespace SyneVo
 
         /// <summary>
         /// Room lines have no quantity column. Each line counts once, with its discount applied.
+        /// The line's codtarifa is a TarifaProdutos code; the rate is its product's tax.
         /// </summary>
         public static DataTable ResumodeImpostoHoteleiro(int Numero)
         {
@@ -1045,7 +1046,7 @@ namespace SyneVo
             try
             {
                 string query = "select impostotaxa.Descricao as abreviatura, atendimentoquarto.Taxa, sum(atendimentoquarto.taxa * (atendimentoquarto.preco - (atendimentoquarto.preco * atendimentoquarto.desconto / 100)) / 100) as Valor, sum((atendimentoquarto.Preco - (atendimentoquarto.preco * atendimentoquarto.desconto / 100))) as Total from atendimentoquarto"
-                + " join tarifas on tarifas.codigo = atendimentoquarto.codtarifa join Impostotaxa on impostotaxa.codigo = tarifas.codtaxa join impostos on impostos.codigo = impostotaxa.codimposto ";
+                + " join tarifaprodutos on tarifaprodutos.codigo = atendimentoquarto.codtarifa join produtos on produtos.codigo = tarifaprodutos.codproduto join Impostotaxa on impostotaxa.codigo = produtos.codtaxa join impostos on impostos.codigo = impostotaxa.codimposto ";
                 query += " where atendimentoquarto.coddocumento = " + Numero.ToString() + " group by impostotaxa.Descricao, atendimentoquarto.Taxa";
 
                 returnModel = (DataTable)Conexao.Select(query);

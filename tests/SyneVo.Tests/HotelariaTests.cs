@@ -264,13 +264,11 @@ namespace SyneVo.Tests
             Assert.False(Lista(QuartoCentral.BuscarQuartosLivre(quarto.Descricao), quarto.Codigo));
             Assert.True(Lista(QuartoCentral.BuscarQuartos(quarto.Descricao), quarto.Codigo));
 
-            // O resumo de imposto junta as linhas às tarifas (Tarifas) pelo codtarifa da linha.
-            int tarifaQuarto = new TarifaCentral { Descricao = Unico("NOITE"), Horas = 24, Tipo = { Codigo = tipo }, Taxa = { Codigo = taxa }, Preco = 5000, Precovenda = 5700 }.Inserir();
-            var outro = Documento();
-            Assert.True(new AtendimentoQuartoCentral { Documento = { Codigo = outro.Codigo }, Tarifa = { Codigo = tarifaQuarto }, Quarto = { Codigo = quarto.Codigo }, Preco = 5000, Qtdade = 24, Total = 5000, Taxa = 14 }.Inserir());
-            DataTable resumo = Motor.ResumodeImpostoHoteleiro(outro.Codigo);
-            Assert.Single(resumo.Rows);
-            Assert.Equal(700, NPSolucoes.Conversor.GetDouble(resumo.Rows[0]["Valor"]), 2);
+            // O resumo de imposto lê a taxa pela tarifa (TarifaProdutos) e o imposto do seu produto.
+            DataRow resumo = Assert.Single(Linhas(Motor.ResumodeImpostoHoteleiro(documento.Codigo)));
+            Assert.Equal(tarifa.Produto.Taxa.Descricao, resumo["abreviatura"].ToString());
+            Assert.Equal(2660, NPSolucoes.Conversor.GetDouble(resumo["Valor"]), 2);
+            Assert.Equal(19000, NPSolucoes.Conversor.GetDouble(resumo["Total"]), 2);
         }
 
         [Fact]
