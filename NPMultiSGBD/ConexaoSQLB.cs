@@ -74,14 +74,18 @@ namespace NPMultiSGBD
             catch (Exception ex) { Registar("", ex); return false; }
         }
 
-        public DataTable Select(string sql)
+        /// <summary>Os valores dados vão como os parâmetros @p0, @p1...</summary>
+        public DataTable Select(string sql, params object[] valores)
         {
             var tabela = new DataTable();
             try
             {
                 using (var con = new MySqlConnection(StringConexao(BancoDados)))
                 using (var da = new MySqlDataAdapter(sql, con))
+                {
+                    for (int i = 0; i < valores.Length; i++) da.SelectCommand.Parameters.AddWithValue("@p" + i, valores[i]);
                     da.Fill(tabela);
+                }
             }
             catch (Exception ex) { Registar(sql, ex); }
             return tabela;
