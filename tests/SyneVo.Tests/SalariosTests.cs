@@ -71,6 +71,21 @@ namespace SyneVo.Tests
         }
 
         /// <summary>Escalões por ordem crescente (GetIRT toma o de maior código com Rendimento até ao valor).</summary>
+        /// <summary>Grava o salário de 104000 do contrato na folha, com um movimento do tipo dado; devolve o código do salário.</summary>
+        private static int SalarioComMovimento(FuncionarioContratoCentral contrato, int codFolha, string tipo, string categoria, double valor)
+        {
+            var salario = new SalarioCentral { SalarioBase = 104000, TotalHora = TurnoTrabalhoDiasCentral.GetTotalHoras(codFolha, contrato.Codigo) };
+            salario.funcionarioContrato.Codigo = contrato.Codigo;
+            salario.Folha.Codigo = codFolha;
+            Assert.True(salario.Inserir());
+            int codSalario = SalarioCentral.GetCodSalario(codFolha, contrato.Codigo);
+            var movimento = new CategoriaMovimentoSalarioCentral { Valor = valor };
+            movimento.Categoria.Codigo = new CategoriaMovimentoCentral { Descricao = categoria, Tipo = { Codigo = TipoMovimento(tipo) } }.Inserir();
+            movimento.Salario.Codigo = codSalario;
+            movimento.Inserir();
+            return codSalario;
+        }
+
         private static void RegistarTabelaIrt()
         {
             if (tabelaIrt) return;
@@ -278,17 +293,7 @@ namespace SyneVo.Tests
             DateTime hoje = Motor.getDataActual().Date;
             var dia = Escalar(contrato, codFolha, hoje);
             Escalar(contrato, codFolha, hoje.AddDays(1));
-            var salario = new SalarioCentral { SalarioBase = 104000, TotalHora = TurnoTrabalhoDiasCentral.GetTotalHoras(codFolha, contrato.Codigo) };
-            salario.funcionarioContrato.Codigo = contrato.Codigo;
-            salario.Folha.Codigo = codFolha;
-            Assert.True(salario.Inserir());
-            int codSalario = SalarioCentral.GetCodSalario(codFolha, contrato.Codigo);
-            var bonus = new CategoriaMovimentoCentral { Descricao = Unico("BONUS") };
-            bonus.Tipo.Codigo = TipoMovimento("CREDITO");
-            var movimento = new CategoriaMovimentoSalarioCentral { Valor = 6000 };
-            movimento.Categoria.Codigo = bonus.Inserir();
-            movimento.Salario.Codigo = codSalario;
-            movimento.Inserir();
+            int codSalario = SalarioComMovimento(contrato, codFolha, "CREDITO", Unico("BONUS"), 6000);
 
             // Um dia de 8 h trabalhado e outro em falta.
             SalarioCentral.GravarTurno(hoje.AddHours(8), dia);
@@ -325,17 +330,7 @@ namespace SyneVo.Tests
             int codFolha = FolhaDoMes();
             DateTime hoje = Motor.getDataActual().Date;
             var dia = Escalar(contrato, codFolha, hoje);
-            var salario = new SalarioCentral { SalarioBase = 104000, TotalHora = TurnoTrabalhoDiasCentral.GetTotalHoras(codFolha, contrato.Codigo) };
-            salario.funcionarioContrato.Codigo = contrato.Codigo;
-            salario.Folha.Codigo = codFolha;
-            Assert.True(salario.Inserir());
-            int codSalario = SalarioCentral.GetCodSalario(codFolha, contrato.Codigo);
-            var adiantamento = new CategoriaMovimentoCentral { Descricao = Unico("ADIANTAMENTO") };
-            adiantamento.Tipo.Codigo = TipoMovimento("DEBITO");
-            var movimento = new CategoriaMovimentoSalarioCentral { Valor = 3000 };
-            movimento.Categoria.Codigo = adiantamento.Inserir();
-            movimento.Salario.Codigo = codSalario;
-            movimento.Inserir();
+            int codSalario = SalarioComMovimento(contrato, codFolha, "DEBITO", Unico("ADIANTAMENTO"), 3000);
             SalarioCentral.GravarTurno(hoje.AddHours(8), dia);
             SalarioCentral.GravarTurno(hoje.AddHours(16), dia);
 
