@@ -162,7 +162,7 @@ namespace SyneVo
             }
             catch
             {
-                return this.Codigo;
+                return 0;
             }
             return this.Codigo;
         }
