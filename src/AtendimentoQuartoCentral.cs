@@ -341,7 +341,7 @@ namespace SyneVo
             DataTable Tabela = new DataTable();
             try
             {
-                string query = string.Format(@"select Documentos.Nome, Entidades.Telefone, ReservaArea.Desconto,ReservaArea.entrada, ReservaArea.saida, ReservaArea.Tarifa, ReservaArea.preco, ReservaArea.Total
+                string query = string.Format(@"select Entidades.Nome, Entidades.Telefone, ReservaArea.Desconto,ReservaArea.entrada, ReservaArea.saida, ReservaArea.Tarifa, ReservaArea.preco, ReservaArea.Total
 								from ReservaArea 
                                 join Documentos on Documentos.Codigo = ReservaArea.CodDocumento
 								join entidades on Entidades.Codigo = Documentos.CodEntidade
