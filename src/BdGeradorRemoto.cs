@@ -34,9 +34,9 @@ namespace SyneVo
                     Motor.conexaoRemota.Insert(Constante.Tabela.VersaoBd, campo, valor);
                 }
 
-                // Runs whenever the module table holds eleven rows or fewer, not only when it is
-                // empty. Every listed module is inserted each time the condition holds.
-                if (Controller.ContaRegistoRemoto(ModuloCentral.Tabela) <= 11)
+                // Runs only when the module table is empty. Every listed module is then inserted
+                // once.
+                if (Controller.ContaRegistoRemoto(ModuloCentral.Tabela) == 0)
                 {
 
                     string[] campo = { ModuloCentral.Campos.Descricao, ModuloCentral.Campos.Status };
