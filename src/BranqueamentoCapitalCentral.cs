@@ -140,7 +140,7 @@ namespace SyneVo
                 string scritp = "Select*from BranqueamentoCapital";
                 dt = Motor.Conexao.Select(scritp);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
             return dt;
         }
         public static string Tabela = NPSolucoes.Constante.Tabela.BranqueamentoCapital;
