@@ -210,7 +210,7 @@ namespace SyneVo
         public static int GetCodigoCambioMoeda(int CodMoeda)
         {
 
-            int codigo = 1;
+            int codigo = 0;
 
             try
             {

@@ -464,7 +464,7 @@ namespace SyneVo.Tests
         public void B13_GetCodigoCambioMoedaDevolveOCambioGuardado()
         {
             int moeda = new MoedaCentral { Descricao = Unico("MOEDA"), Abreviatura = "EUR" }.Inserir();
-            Assert.Equal(1, CambioCentral.GetCodigoCambioMoeda(moeda));
+            Assert.Equal(0, CambioCentral.GetCodigoCambioMoeda(moeda));
             int cambio = new CambioCentral { Moeda = { Codigo = moeda }, Cambio = 950.5, Data = DateTime.Today }.Inserir();
             Assert.Equal(cambio, CambioCentral.GetCodigoCambioMoeda(moeda));
             Assert.Equal(950.5, new CambioCentral(moeda).GetAtual(0).Cambio);
