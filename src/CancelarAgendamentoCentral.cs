@@ -63,6 +63,7 @@ namespace SyneVo
                 if (!string.IsNullOrEmpty(Motivo)) { Campos.Add(CancelarAgendamentoCentral.Campos.Motivo); }
                 if (Entidade.Codigo > 0) { Campos.Add(CancelarAgendamentoCentral.Campos.CodEntidade); }
                 if (Agendamento.Codigo > 0) { Campos.Add(CancelarAgendamentoCentral.Campos.CodAgendamento); }
+                if (Data > DateTime.MinValue) { Campos.Add(CancelarAgendamentoCentral.Campos.Data); }
 
             }
             catch (Exception ex) { }
@@ -77,6 +78,7 @@ namespace SyneVo
                 if (!string.IsNullOrEmpty(Motivo)) { Valores.Add(Motivo); }
                 if (Entidade.Codigo > 0) { Valores.Add(Entidade.Codigo); }
                 if (Agendamento.Codigo > 0) { Valores.Add(Agendamento.Codigo); }
+                if (Data > DateTime.MinValue) { Valores.Add(Data); }
 
             }
             catch (Exception ex) { }
