@@ -156,6 +156,7 @@ namespace SyneVo
             try
             {
                 valor = Motor.Conexao.InsertGetCodigo(Tabela, GetCampos(), GetValores()).GetNumero();
+                if (valor > 0) this.Codigo = valor;
 
             }
             catch (Exception)
@@ -294,7 +295,7 @@ namespace SyneVo
             double valor = 0;
             try
             {
-                string quary = " select SUM(Documentos.Total - Documentos.PorPagar) as Total from Contratos_Cobranca join Documentos on Documentos.Codigo = Contratos_Cobranca.CodDocumento;";
+                string quary = " select SUM(Documentos.Total - Documentos.PorPagar) as Total from Documentos where Documentos.Codigo in (select Contratos_Cobranca.CodDocumento from Contratos_Cobranca);";
                 DataTable lista = (DataTable)Motor.Conexao.Select(quary);
                 if (lista.Rows.Count > 0)
                 {
