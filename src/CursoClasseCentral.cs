@@ -205,7 +205,7 @@ namespace SyneVo
             DataTable Tab = new DataTable();
             try
             {
-                string Sql = string.Format(@"select cursoclasses.Codigo as CodClasse, classes.Descricao,  
+                string Sql = string.Format(@"select cursoclasses.Codigo,classes.Codigo as CodClasse, classes.Descricao,  
                                 CursoClasses.ValorMensalidade
                             from cursoclasses 
                             inner join classes on classes.Codigo=cursoclasses.CodClasse
