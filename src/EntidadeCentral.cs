@@ -115,11 +115,11 @@ namespace SyneVo
                     Campos.Add(EntidadeCentral.Campos.CodTipoEntidade);
                 if (this.Empresa.Codigo > 0)
                     Campos.Add(EntidadeCentral.Campos.CodEmpresa);
-                if (!String.IsNullOrEmpty(this.Contribuinte))
+                if (this.Codigo > 0 || !String.IsNullOrEmpty(this.Contribuinte))
                     Campos.Add(EntidadeCentral.Campos.Contribuinte);
-                if (!String.IsNullOrEmpty(this.Telefone))
+                if (this.Codigo > 0 || !String.IsNullOrEmpty(this.Telefone))
                     Campos.Add(EntidadeCentral.Campos.Telefone);
-                if (this.Foto != null)
+                if (this.Codigo > 0 || this.Foto != null)
                     Campos.Add(EntidadeCentral.Campos.Foto);
                 if (this.status >= 0)
                     Campos.Add(EntidadeCentral.Campos.status);
@@ -148,12 +148,12 @@ namespace SyneVo
                     Valores.Add(this.TipoEntidade.Codigo);
                 if (this.Empresa.Codigo > 0)
                     Valores.Add(this.Empresa.Codigo);
-                if (!String.IsNullOrEmpty(this.Contribuinte))
-                    Valores.Add(this.Contribuinte);
-                if (!String.IsNullOrEmpty(this.Telefone))
-                    Valores.Add(this.Telefone);
-                if (this.Foto != null)
-                    Valores.Add(Conversor.ImagemParaByte(this.Foto));
+                if (this.Codigo > 0 || !String.IsNullOrEmpty(this.Contribuinte))
+                    Valores.Add(String.IsNullOrEmpty(this.Contribuinte) ? (object)DBNull.Value : this.Contribuinte);
+                if (this.Codigo > 0 || !String.IsNullOrEmpty(this.Telefone))
+                    Valores.Add(String.IsNullOrEmpty(this.Telefone) ? (object)DBNull.Value : this.Telefone);
+                if (this.Codigo > 0 || this.Foto != null)
+                    Valores.Add(this.Foto == null ? (object)DBNull.Value : Conversor.ImagemParaByte(this.Foto));
                 if (this.status >= 0)
                     Valores.Add(this.status);
                 if (this.Cliente >= 0)

@@ -65,6 +65,11 @@ namespace SyneVo.Tests
             Assert.True(codigo > 0);
             Assert.True(EntidadeCentral.VerificarNif(nif, 0));
             Assert.False(EntidadeCentral.VerificarNif(nif, codigo));
+            // Apagar o NIF de uma entidade gravada tira-o da base de dados.
+            var lida = new EntidadeCentral(codigo).Get(0);
+            lida.Contribuinte = "";
+            Assert.Equal(codigo, lida.Actualizar());
+            Assert.False(EntidadeCentral.VerificarNif(nif, 0));
         }
 
         [Fact]
