@@ -195,7 +195,7 @@ namespace SyneVo.Escolar
         #region Métodos Estáticos
         /// <summary>
         /// Returns true when another slot of the same period, excluding this one by Codigo,
-        /// contains this slot's start or end time. The quotes are doubled so the times can be put
+        /// overlaps this slot's time range. The quotes are doubled so the times can be put
         /// inside SQL string literals.
         /// </summary>
         public static bool Verificar(PeriodoHorarioCentral central)
@@ -205,7 +205,8 @@ namespace SyneVo.Escolar
             {
                 string sql = string.Format(@"select * from PeriodoHorarios where 
                                 (('{0}' between Convert(time,PeriodoHorarios.Entrada) and convert(time,PeriodoHorarios.Saida)) or
-                                ('{1}' between Convert(time,PeriodoHorarios.Entrada) and Convert(time,PeriodoHorarios.Saida)))
+                                ('{1}' between Convert(time,PeriodoHorarios.Entrada) and Convert(time,PeriodoHorarios.Saida)) or
+                                (Convert(time,PeriodoHorarios.Entrada) between '{0}' and '{1}'))
                                 and PeriodoHorarios.CodPeriodo={2} 
                                 and PeriodoHorarios.Codigo!={3};", (central.Entrada ?? "").Replace("'", "''"), (central.Saida ?? "").Replace("'", "''"), central.periodo.Codigo, central.Codigo);
                 // MariaDB has no CONVERT(time, x), so it compares with TIME(x) instead.
@@ -213,7 +214,8 @@ namespace SyneVo.Escolar
                 {
                     sql = string.Format(@"select * from PeriodoHorarios where
                                 (('{0}' between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
-                                ('{1}' between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)))
+                                ('{1}' between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
+                                (TIME(PeriodoHorarios.Entrada) between '{0}' and '{1}'))
                                 and PeriodoHorarios.CodPeriodo={2}
                                 and PeriodoHorarios.Codigo!={3};", (central.Entrada ?? "").Replace("'", "''"), (central.Saida ?? "").Replace("'", "''"), central.periodo.Codigo, central.Codigo);
                 }

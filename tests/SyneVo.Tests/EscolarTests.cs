@@ -377,6 +377,9 @@ namespace SyneVo.Tests
             var sobreposto = new PeriodoHorarioCentral { Entrada = "11:30", Saida = "12:30" };
             sobreposto.periodo.Codigo = turmaX.Periodo.Codigo;
             Assert.True(PeriodoHorarioCentral.Verificar(sobreposto));
+            // Das 7h30 às 12h30 contém o tempo das 8h às 12h, sem que uma das pontas caia dentro dele.
+            sobreposto.Entrada = "07:30";
+            Assert.True(PeriodoHorarioCentral.Verificar(sobreposto));
             Assert.Equal(abreviatura, ProfessorDisciplinasCentral.Buscar(turmaX.Codigo, manha, 2));
             Assert.Equal("-", ProfessorDisciplinasCentral.Buscar(turmaX.Codigo, manha, 3));
             Assert.Equal(abreviatura + " - " + turmaX.Descricao, ProfessorDisciplinasCentral.BuscarProfessor(professorB.Codigo, manha, 2));
