@@ -122,7 +122,10 @@ namespace SyneVo.Evento
                     var Inserir = new AreaCentral
                     {
                         Codigo = Motor.BuscarCodigoPelaDescricao(Tabela, Descricao),
-                        Descricao = Descricao
+                        Descricao = Descricao,
+                        Documento = -1,
+                        Reserva = -1,
+                        status = -1
                     }.Inserir();
                     return Motor.RetornaPar(Inserir, "Dados inseridos com sucesso!");
                 }
