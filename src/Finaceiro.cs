@@ -200,8 +200,8 @@ namespace SyneVo
                double credito = 0;
                double debito = 0;
                   
-               // Each group overwrites its side rather than adding to it, so with two non-CREDITO
-               // groups only the last row read is subtracted. Example: CREDITO 500 and DEBITO 120
+               // Every non-CREDITO group is added to the debit side, so all of them are
+               // subtracted. Example: CREDITO 500 and DEBITO 120
                // give 380.
                for (int i = 0; i < resultado.Rows.Count; i++)
                {
@@ -211,7 +211,7 @@ namespace SyneVo
                    }
                    else
                    {
-                       debito = Conversor.GetDouble(resultado.Rows[i]["Total"]);
+                       debito += Conversor.GetDouble(resultado.Rows[i]["Total"]);
                    }
                }
 
@@ -376,8 +376,8 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Returns the full newest payment row of a document. The query uses "limit" only, with no
-        /// SQL Server form like GetValorReciboActual has.
+        /// Returns the full newest payment row of a document. SQL Server gets a "top(1)" form of
+        /// the query, as in GetValorReciboActual.
         /// </summary>
         public static DataTable BuscarUltimoPagamento(int CodDocuemnto)
         {
@@ -385,6 +385,10 @@ namespace SyneVo
             try
             {
                  string  sql = "select *from pagamentos where coddocumento="+CodDocuemnto.ToString()+" order by codigo desc limit 1";
+                if (NPSolucoesSGBD.Definicoes.SGBD==Constante.SGBD.SQlServer)
+                {
+                  sql = "select top(1) * from pagamentos where coddocumento="+CodDocuemnto.ToString()+" order by codigo desc";
+                }
                 table           = (DataTable)Motor.Conexao.Select(sql);
             }
             catch (Exception)
