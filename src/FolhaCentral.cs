@@ -292,15 +292,15 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Key of the first period matching year and month, or 0. This query is not limited to the
-        /// current company, so with several companies the row returned may belong to another.
+        /// Key of the first period matching year and month, or 0. This query is limited to the
+        /// current company.
         /// </summary>
         public static int GetCodigoFolha(int Ano, int Mes)
         {
             int retorno = 0;
             try
             {
-                string sql = $"select*from Folha where Ano={Ano} and Mes={Mes}";
+                string sql = $"select*from Folha where Ano={Ano} and Mes={Mes} and codempresa={Motor.Empresa.Codigo}";
 
                 DataTable dt = (DataTable)Motor.Conexao.Select(sql);
                 if (dt.Rows.Count > 0)
