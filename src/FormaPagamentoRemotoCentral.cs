@@ -80,6 +80,10 @@ namespace SyneVo
             {
                 if (!string.IsNullOrEmpty(this.Descricao))
                     cps.Add(Campos.Descricao);
+                if (!string.IsNullOrEmpty(this.Entidade))
+                    cps.Add(Campos.Entidade);
+                if (!string.IsNullOrEmpty(this.Referencia))
+                    cps.Add(Campos.Referencia);
 
             }
             catch (Exception)
@@ -94,6 +98,10 @@ namespace SyneVo
             {
                 if (!string.IsNullOrEmpty(this.Descricao))
                     vals.Add(this.Descricao);
+                if (!string.IsNullOrEmpty(this.Entidade))
+                    vals.Add(this.Entidade);
+                if (!string.IsNullOrEmpty(this.Referencia))
+                    vals.Add(this.Referencia);
 
             }
             catch (Exception)
