@@ -190,9 +190,8 @@ namespace SyneVo
             {
 
                 string quary = "select codigo, descricao, Valor, Multa, Desconto, Total from mensalidade where status=0 and CodContrato="+CodContrato + " limit " + limite;
-                // The SQL Server branch reads the propinas table, not mensalidade, so both
-                // dialects return the same columns from different tables.
-                if (Definicoes.SGBD == Constante.SGBD.SQlServer) quary = "select top("+limite+ ") codigo, descricao, Valor, Multa, Desconto, Total from propinas where status=0 and CodContrato=" + CodContrato;
+                // Both dialects read the mensalidade table and return the same columns.
+                if (Definicoes.SGBD == Constante.SGBD.SQlServer) quary = "select top("+limite+ ") codigo, descricao, Valor, Multa, Desconto, Total from mensalidade where status=0 and CodContrato=" + CodContrato;
 
                 listMensalidade = (DataTable)(Motor.Conexao.Select(quary));
             }
