@@ -54,8 +54,10 @@ namespace SyneVo
             try
             {
                 if (Codigo == 0) { return new MesaCentral(); }
-                DataTable _tabela = Motor.BuscarTabela_com_Criterio(Tabela, Constante.Campo.Codigo + " =" + Codigo.ToString() + " or " + Constante.Campo.Numero + "=" + Codigo.ToString());
+                DataTable _tabela = Motor.BuscarTabela_com_Criterio(Tabela, Constante.Campo.Codigo + " =" + Codigo.ToString());
+                if (_tabela.Rows.Count <= 0) { _tabela = Motor.BuscarTabela_com_Criterio(Tabela, Constante.Campo.Numero + "=" + Codigo.ToString()); }
                 if (_tabela.Rows.Count <= 0) { return new MesaCentral(); }
+                Codigo = Conversor.GetNumero(_tabela.Rows[0][Campos.Codigo]);
                 Numero = Conversor.GetNumero(_tabela.Rows[0][Campos.Numero]);
                 Empresa.Codigo = Conversor.GetNumero(_tabela.Rows[0][Campos.CodEmpresa].ToString());
                 Ponto.Codigo = Conversor.GetNumero(_tabela.Rows[0][Campos.CodPonto].ToString());
