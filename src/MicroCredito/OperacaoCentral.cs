@@ -118,10 +118,10 @@ namespace SyneVo.MicroCredito
                 if (Total > 0)
                     campos.Add(Campos.Total);
 
-                if (PorPagar > 0)
+                if (PorPagar >= 0)
                     campos.Add(Campos.PorPagar);
-                // Taxa and Juros use >= 0, so zero is saved, while Total, PorPagar and Periodo
-                // must be positive; a paid-off PorPagar of 0 is left out and the old amount stays.
+                // Taxa, PorPagar and Juros use >= 0, so zero is saved, while Total and Periodo
+                // must be positive; a paid-off PorPagar of 0 is stored.
                 if (Taxa >= 0)
                     campos.Add(Campos.Taxa);
                 if (Periodo > 0)
@@ -163,7 +163,7 @@ namespace SyneVo.MicroCredito
                 if (Total > 0)
                     n.Add(Total);
 
-                if (PorPagar > 0)
+                if (PorPagar >= 0)
                     n.Add(PorPagar);
                 if (Taxa >= 0)
                     n.Add(Taxa);
