@@ -264,34 +264,23 @@ namespace SyneVo
             {
                 string sql = "select Acessorios.Descricao, TipoAcessorios.Descricao as Tipo from obraviatura join Obraviaturaacessorio on obraviatura.codigo = Obraviaturaacessorio.codobraviatura";
                 sql += " join Acessorios on Acessorios.Codigo = Obraviaturaacessorio.codAcessorio join TipoAcessorios on TipoAcessorios.Codigo=Acessorios.CodTipo join obras on obras.codigo = obraviatura.codobra where obras.coddocumento=" + CodDocumento.ToString();
-                // Types are ordered by TipoAcessorios.Codigo, and cell i is filled from the i-th
-                // type row of TransformData. The column headers do not decide the placement. For
-                // example, if only two types exist, only ACESSORIOS and INTERIOR get text, and any
-                // type beyond the fourth is dropped.
+                // Types are ordered by TipoAcessorios.Codigo, and each cell is filled from the
+                // TransformData row of the type whose name matches that column header. A type
+                // with no matching header is dropped.
                 sql += " order by TipoAcessorios.Codigo";
 
                 Tabela = TransformData(Motor.Conexao.Select(sql));
 
                 for (var i = 0; i < Tabela.Rows.Count; i++)
                 {
-                    if (i == 0)
+                    for (var c = 1; c < Tabela.Columns.Count; c++)
                     {
-                        dt.Rows[0][0] = Tabela.Rows[0][0].ToString();
+                        string tipo = Tabela.Columns[c].ColumnName;
+                        if (Tabela.Rows[i][c].ToString() != string.Empty && dt.Columns.Contains(tipo))
+                        {
+                            dt.Rows[0][tipo] = Tabela.Rows[i][0].ToString();
+                        }
                     }
-                    if (i == 1)
-                    {
-                        dt.Rows[0][1] = Tabela.Rows[1][0].ToString();
-                    }
-                    if (i == 2)
-                    {
-                        dt.Rows[0][2] = Tabela.Rows[2][0].ToString();
-
-                    }
-                    if (i == 3)
-                    {
-                        dt.Rows[0][3] = Tabela.Rows[3][0].ToString();
-                    }
-
                 }
 
             }

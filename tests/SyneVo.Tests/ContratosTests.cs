@@ -296,16 +296,16 @@ namespace SyneVo.Tests
             Assert.Equal(codigo, lida.Viatura.Codigo);
             Assert.Equal("120000", lida.Kilometragem);
 
-            // Duas peças de tipos diferentes: cada tipo enche a sua coluna, pela ordem dos tipos.
-            foreach (string tipo in new[] { "EXTERIOR", "INTERIOR" })
+            // Duas peças de tipos diferentes: cada tipo enche a coluna do seu nome, mesmo sem peças do primeiro tipo.
+            foreach (string descricao in new[] { "EXTERIOR", "INTERIOR" })
             {
-                string descricao = Unico(tipo);
                 Assert.True(new TipoAcessorioCentral { Descricao = descricao }.Inserir());
                 Assert.True(new AcessorioCentral { Descricao = "PECA " + descricao, Tipo = { Codigo = Codigo(TipoAcessorioCentral.Tabela, descricao) } }.Inserir());
                 Assert.True(new ObraViaturaAcessorio { Acessorio = { Codigo = Codigo(AcessorioCentral.Tabela, "PECA " + descricao) }, ObraViatura = { Codigo = obraViatura } }.Inserir());
             }
             DataRow pecas = ObraCentral.GetAcessorioObra(documento.Codigo).Rows[0];
-            Assert.StartsWith("PECA EXTERIOR", pecas["ACESSORIOS"].ToString());
+            Assert.Equal("", pecas["ACESSORIOS"].ToString());
+            Assert.StartsWith("PECA EXTERIOR", pecas["EXTERIOR"].ToString());
             Assert.StartsWith("PECA INTERIOR", pecas["INTERIOR"].ToString());
             Assert.Equal("", pecas["DIVERSOS"].ToString());
 
