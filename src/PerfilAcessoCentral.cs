@@ -94,8 +94,8 @@ namespace SyneVo
         /// whole subtree is granted. Revoking deletes the pair's row and walks the children in the
         /// same way. Each child is handled even when no row was found for the parent, because
         /// Eliminar on an empty instance only targets Codigo 0. Failures are swallowed and the
-        /// method returns the requested state, not whether it succeeded. Granting inserts without
-        /// checking, so an existing pair gains a duplicate row.
+        /// method returns the requested state, not whether it succeeded. Granting inserts only
+        /// when the pair has no row yet.
         /// </summary>
         public static bool Check(object CodPerfil, object CodAcesso, bool check)
         {
@@ -104,7 +104,8 @@ namespace SyneVo
                 PerfilAcessoCentral C = new PerfilAcessoCentral(CodPerfil, CodAcesso);
                 if (check == true)
                 {
-                    C.Inserir();
+                    if (!Checked(CodPerfil, CodAcesso))
+                        C.Inserir();
                     
                     foreach ( AcessoCentral A in AcessoCentral.GetByParente(NPSolucoes.Conversor.GetNumero(CodAcesso)))
                     {

@@ -146,6 +146,8 @@ namespace SyneVo.Tests
             Assert.True(posto > 0);
             Assert.False(AcessoCentral.TemAcesso(Acessos.POSTOVENDA, Acessos.Abrir_Caixa, perfil.Codigo));
             PerfilAcessoCentral.Check(perfil.Codigo, posto, true);
+            // Dar o mesmo direito outra vez não deixa uma linha que sobreviva à retirada.
+            PerfilAcessoCentral.Check(perfil.Codigo, posto, true);
             Assert.True(AcessoCentral.TemAcesso(Acessos.POSTOVENDA, Acessos.Abrir_Caixa, perfil.Codigo));
             Assert.True(PerfilAcessoCentral.Checked(perfil.Codigo, posto));
             var utilizador = new UsuarioCentral { Utilizador = Unico("u").Replace(' ', '.'), Nome = "TESTE A6", Senha = Criptografia.criptografar("s3nha", true) };
