@@ -129,7 +129,7 @@ namespace SyneVo
         {
             Boolean Resultado = false;
 
-            if (Codigo > 0)
+            if (Codigo > 0 && !Remoto)
             {
                 return this.Actualizar();
             }
@@ -139,6 +139,10 @@ namespace SyneVo
                 if (!Remoto)
                 {
                     Resultado = Motor.Conexao.Insert(Tabela, GetCampos(), GetValores());
+                }
+                else if (Codigo > 0)
+                {
+                    Resultado = Motor.conexaoRemota.Update(Tabela, GetCampos(), GetValores(), this.Codigo);
                 }
                 else
                 {
