@@ -72,12 +72,15 @@ namespace SyneVo
             this.Codigo = Conversor.GetNumero(Codigo);
         }
         /// <summary>
-        /// Doubles single quotes so the text can sit inside a quoted SQL literal; null becomes an
+        /// Doubles single quotes, and on MySQL backslashes too, so the text can sit inside a quoted SQL literal; null becomes an
         /// empty string so the callers still build a valid query.
         /// </summary>
         private static string TextoSql(string valor)
         {
-            return (valor ?? "").Replace("'", "''");
+            valor = valor ?? "";
+            if (NPSolucoesSGBD.Definicoes.SGBD == NPSolucoes.Constante.SGBD.MySQL)
+                valor = valor.Replace("\\", "\\\\");
+            return valor.Replace("'", "''");
         }
         /// <summary>
         /// ciclos controls how deep related objects load: 0 or less fills only this product's
