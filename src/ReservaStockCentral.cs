@@ -164,10 +164,10 @@ namespace SyneVo
 
             try
             {
-                string Comando = "select ReservaStock.codigo, Produtos.descricao, ReservaStock.Qtdade, SaidaMaxima from ReservaStock";
+                string Comando = "select distinct ReservaStock.codigo, Produtos.descricao, ReservaStock.Qtdade, SaidaMaxima from ReservaStock";
                 Comando += " join Produtos on Produtos.codigo = ReservaStock.CodProduto ";
                 // Joining stock per product can repeat a reservation once for each stock row of
-                // that product in the warehouse.
+                // that product in the warehouse; distinct keeps one row per reservation.
                 Comando += " join stock on Produtos.codigo = stock.CodProduto ";
                 Comando += " Where stock.CodArmazem =" + Cod;
                 dt = (DataTable)Motor.Conexao.Select(Comando);
