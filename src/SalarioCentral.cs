@@ -993,6 +993,7 @@ namespace SyneVo
             }
             catch (System.Exception)
             {
+                throw;
             }
 
         }
