@@ -271,8 +271,7 @@ namespace SyneVo
                     campos.Add(Campos.CodArmazem);
                 if (Produto.Codigo > 0)
                     campos.Add(Campos.CodProduto);
-                if (Qtdade >= 0)
-                    campos.Add(Campos.Qtdade);
+                campos.Add(Campos.Qtdade);
                 if (Inventario >= 0)
                     campos.Add(Campos.Inventario);
                 if (Reserva >= 0)
@@ -296,8 +295,7 @@ namespace SyneVo
                     valores.Add(Armazem.Codigo);
                 if (Produto.Codigo > 0)
                     valores.Add(Produto.Codigo);
-                if (Qtdade >= 0)
-                    valores.Add(Qtdade);
+                valores.Add(Qtdade);
                 if (Inventario >= 0)
                     valores.Add(Inventario);
                 if (Reserva >= 0)
@@ -364,11 +362,12 @@ namespace SyneVo
             {
                 StockCentral stock = new StockCentral(CodStock).Get(0);
                 stock.Qtdade = stock.Qtdade + Qtdade;
-                stock.Actualizar();
+                if (stock.Codigo <= 0 || !stock.Actualizar())
+                    throw new InvalidOperationException("Não foi possível actualizar o stock " + CodStock.ToString());
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -378,11 +377,12 @@ namespace SyneVo
             {
                 StockCentral stock = new StockCentral(CodStock).Get(0);
                 stock.Qtdade = stock.Qtdade - Qtdade;
-                stock.Actualizar();
+                if (stock.Codigo <= 0 || !stock.Actualizar())
+                    throw new InvalidOperationException("Não foi possível actualizar o stock " + CodStock.ToString());
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 

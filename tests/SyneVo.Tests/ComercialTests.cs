@@ -297,6 +297,9 @@ namespace SyneVo.Tests
             StockCentral.DiminuirStock(stock, 2);
             Assert.Equal(3, Qtdade(stock));
             Assert.Equal(3.0, Conversor.GetDouble(StockCentral.StockVenda("produtos.codigo=" + produto).Rows[0]["qtdade"]));
+            // Tirar mais do que há deixa o stock negativo, não na quantidade antiga.
+            StockCentral.DiminuirStock(stock, 5);
+            Assert.Equal(-2, Qtdade(stock));
         }
 
         [Fact]
