@@ -76,7 +76,7 @@ namespace SyneVo
         [System.Runtime.Serialization.DataMemberAttribute(Order = 7)]
         public CompanyAddress CompanyAddress = new CompanyAddress();
         /// <summary>
-        /// FiscalYear is taken from the clock, not from StartDate or EndDate.
+        /// FiscalYear defaults to the clock; the period constructor sets it from the start date.
         /// </summary>
         [System.Runtime.Serialization.DataMemberAttribute(Order = 8)]
         public int FiscalYear = DateTime.Now.Year;
@@ -112,13 +112,14 @@ namespace SyneVo
         public string Website = "";
 
         /// <summary>
-        /// Initializers run before this body, so only the period dates are set from arguments here;
+        /// Initializers run before this body, so only the period dates and FiscalYear are set from arguments here;
         /// everything else comes from Motor.
         /// </summary>
         public Header(DateTime inicio, DateTime fim)
         {
             StartDate = Conversor.FormatoData(inicio);
             EndDate = Conversor.FormatoData(fim);
+            FiscalYear = inicio.Year;
         }
 
         /// <summary>
