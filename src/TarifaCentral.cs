@@ -280,7 +280,7 @@ namespace SyneVo
                 {
                     // The first column of the select is taken as the rate code.
                     TarifaCentral aux = new TarifaCentral(Conversor.GetNumero(tabela.Rows[i][0])).Get(0);
-                    Importar(aux.Descricao, "Tarifas", aux.Preco, "", aux.Taxa.Codigo, aux.Precovenda, aux.Tipo.Codigo, aux.Horas, 0, 0);
+                    Importar(aux.Descricao, "Tarifas", aux.Preco, "", aux.Taxa.Codigo, aux.Precovenda, aux.Tipo.Codigo, aux.Horas, 0, aux.Codigo);
                     aux.Migrado = CodigoProduto;
                     aux.Actualizar();
                 }
@@ -328,6 +328,7 @@ namespace SyneVo
                     // A product with the same description is reused; when none exists the code
                     // stays 0 and the product is inserted below.
                     p.Codigo = Motor.BuscarCodigoPelaDescricao(ProdutoCentral.Tabela, Descricao);
+                    CodigoProduto = p.Codigo;
                 }
                 else
                 {

@@ -126,6 +126,10 @@ namespace SyneVo.Tests
             documento.LancarSaidaStockHotel(stock, unidade, 1, 0, true, false, 11400, false, "", 0, stock.Produto.Servico);
             Assert.Equal(10000, DocumentoCentral.GetTotalIliquido(documento.Codigo), 2);
             Assert.Equal(1400, DocumentoCentral.GetTotalImposto(documento.Codigo), 2);
+
+            // Importar outra vez a mesma descrição reaproveita o produto, sem lhe dar um segundo stock.
+            Assert.Equal(produto, TarifaCentral.GetCodigoProdutoTarifa(descricao, 10000, Taxa(14), 11400, tipo, 24, 0, 0));
+            Assert.Single(Motor.BuscarTabela_com_Criterio(StockCentral.Tabela, "codproduto=" + produto).Rows);
         }
 
         [Fact]
