@@ -127,16 +127,20 @@ namespace SyneVo
                 DataTable TabelaQuarto = Motor.Conexao.Select(scriptQuarto);
                 for (int i = 0; i < TabelaQuarto.Rows.Count; i++)
                 {
-                    AtendimentoQuartoCentral atendimento = new AtendimentoQuartoCentral(Conversor.GetNumero(TabelaQuarto.Rows[i][0])).Get(1);
-                    TarifaCentral tarifa = new TarifaCentral(Conversor.GetNumero(TabelaQuarto.Rows[i][AtendimentoQuartoCentral.Campos.CodTarifa])).Get(1);
-                    DocumentoCentral documento = new DocumentoCentral(atendimento.Documento.Codigo).Get(0);
+                    try
+                    {
+                        AtendimentoQuartoCentral atendimento = new AtendimentoQuartoCentral(Conversor.GetNumero(TabelaQuarto.Rows[i][0])).Get(1);
+                        TarifaCentral tarifa = new TarifaCentral(Conversor.GetNumero(TabelaQuarto.Rows[i][AtendimentoQuartoCentral.Campos.CodTarifa])).Get(1);
+                        DocumentoCentral documento = new DocumentoCentral(atendimento.Documento.Codigo).Get(0);
 
-                    StockCentral stock = new StockCentral(StockCentral.GetByProdutoArmazem(tarifa.Migrado, ArmazemCentral.GetArmazemPadrao())).Get(1);
-                    ProdutoUnidadeCentral produUni = new ProdutoUnidadeCentral(ProdutoUnidadeCentral.GetByProdutoUnidade(tarifa.Migrado, 1));
-                    documento.LancarSaidaStockHotel(stock, produUni, 1, atendimento.Desconto, true, false, atendimento.Preco, false, "", 0, stock.Produto.Servico);
+                        StockCentral stock = new StockCentral(StockCentral.GetByProdutoArmazem(tarifa.Migrado, ArmazemCentral.GetArmazemPadrao())).Get(1);
+                        ProdutoUnidadeCentral produUni = new ProdutoUnidadeCentral(ProdutoUnidadeCentral.GetByProdutoUnidade(tarifa.Migrado, 1));
+                        documento.LancarSaidaStockHotel(stock, produUni, 1, atendimento.Desconto, true, false, atendimento.Preco, false, "", 0, stock.Produto.Servico);
 
-                    atendimento.Migrado = 1;
-                    atendimento.Actualizar();
+                        atendimento.Migrado = 1;
+                        atendimento.Actualizar();
+                    }
+                    catch (Exception ex) { }
                 }
             }
             catch (Exception ex) { }
@@ -147,7 +151,7 @@ namespace SyneVo
             DataTable tabela = new DataTable();
             try
             {
-                string script = "select TarifaProdutos.Codigo, Produtos.Descricao, TipoQuarto.Descricao as Tipo, TarifaProdutos.Qtdade from TarifaProdutos ";
+                string script = "select distinct TarifaProdutos.Codigo, Produtos.Descricao, TipoQuarto.Descricao as Tipo, TarifaProdutos.Qtdade from TarifaProdutos ";
                 script += "join Produtos on Produtos.Codigo = TarifaProdutos.CodProduto join TipoQuarto on TipoQuarto.Codigo = TarifaProdutos.CodTipoQuarto ";
                 script += "join Stock on Stock.CodProduto = Produtos.Codigo join Armazem on Armazem.Codigo=stock.codArmazem";
                 script += " where(Produtos.Descricao like '%" + (Text ?? "").Replace("'", "''") + "%' or TipoQuarto.Descricao like '%" + (Text ?? "").Replace("'", "''") + "%') and Stock.status = 1 and Armazem.CodEmpresa ="+Motor.Empresa.Codigo.ToString();
