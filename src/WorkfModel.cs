@@ -214,10 +214,10 @@ namespace SyneVo
 
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
 
-
+                System.Windows.Forms.MessageBox.Show("Erro ao Gerar produtos \n" + ex);
             }
 
 
