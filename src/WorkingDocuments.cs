@@ -27,8 +27,7 @@ namespace SyneVo
         /// <summary>
         /// Collects closed documents dated from inicio to fim whose type moves neither stock nor
         /// money, excluding inventory, delivery-guide, salary and delivery-note types. Any
-        /// exception returns an empty section, so a failure looks the same as a period with no
-        /// documents.
+        /// exception is passed on to the caller.
         /// </summary>
         public static WorkingDocuments GerarDocumentos(DateTime inicio, DateTime fim)
         {
@@ -149,7 +148,7 @@ namespace SyneVo
             }
             catch (Exception ex)
             {
-
+                throw;
             }
             return new WorkingDocuments();
         }
