@@ -297,7 +297,7 @@ namespace SyneVo.Escolar
         }
         /// <summary>
         /// Returns true when the teacher already has an entry on the same weekday whose slot
-        /// contains either the start or the end time of the given entry's slot. Since that entry's
+        /// overlaps the given entry's slot. Since that entry's
         /// own row matches as well, the result is also true when the teacher is already in it.
         /// </summary>
         public static bool VerificarDisponibilidade(int Codigo, int CodProfesosr)
@@ -318,7 +318,8 @@ namespace SyneVo.Escolar
                                 join PeriodoHorarios on PeriodoHorarios.Codigo=Horarios.CodPeriodoHorarios
                                 where Professores.Codigo={0} and Horarios.CodDiaSemana={1} and 
                                 ((CONVERT(time,'{2}') between CONVERT(time,PeriodoHorarios.Entrada) and CONVERT(time,PeriodoHorarios.Saida)) or
-                                 (CONVERT(time,'{3}') between CONVERT(time,PeriodoHorarios.Entrada)  and CONVERT(time,PeriodoHorarios.Saida)));"
+                                 (CONVERT(time,'{3}') between CONVERT(time,PeriodoHorarios.Entrada)  and CONVERT(time,PeriodoHorarios.Saida)) or
+                                 (CONVERT(time,PeriodoHorarios.Entrada) between CONVERT(time,'{2}') and CONVERT(time,'{3}')));"
                                 , 
                                 CodProfesosr,
                                 horario.DiaSemana.Codigo,
@@ -333,7 +334,8 @@ namespace SyneVo.Escolar
                                 join PeriodoHorarios on PeriodoHorarios.Codigo=Horarios.CodPeriodoHorarios
                                 where Professores.Codigo={0} and Horarios.CodDiaSemana={1} and
                                 ((TIME('{2}') between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
-                                 (TIME('{3}') between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)));"
+                                 (TIME('{3}') between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
+                                 (TIME(PeriodoHorarios.Entrada) between TIME('{2}') and TIME('{3}')));"
                                 ,
                                 CodProfesosr,
                                 horario.DiaSemana.Codigo,
