@@ -43,11 +43,12 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Doubles single quotes so the text can sit inside a '...' literal in a criterion. Null
+        /// Doubles single quotes, and backslashes on MySQL, so the text can sit inside a '...' literal in a criterion. Null
         /// stays null and is then concatenated as empty text.
         /// </summary>
         private static string Escapar(string valor)
         {
+            if (valor != null && NPSolucoesSGBD.Definicoes.SGBD == NPSolucoes.Constante.SGBD.MySQL) valor = valor.Replace("\\", "\\\\");
             return valor == null ? null : valor.Replace("'", "''");
         }
 

@@ -101,11 +101,12 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Doubles single quotes so a value cannot close the SQL string literal. Null passes
+        /// Doubles single quotes, and backslashes on MySQL, so a value cannot close the SQL string literal. Null passes
         /// through unchanged, and concatenating it then yields an empty pattern.
         /// </summary>
         static string EscaparTexto(string valor)
         {
+            if (valor != null && NPSolucoesSGBD.Definicoes.SGBD == NPSolucoes.Constante.SGBD.MySQL) valor = valor.Replace("\\", "\\\\");
             return valor == null ? valor : valor.Replace("'", "''");
         }
 

@@ -412,6 +412,8 @@ namespace SyneVo
         {
             if (Texto == null)
                 return null;
+            if (NPSolucoesSGBD.Definicoes.SGBD == NPSolucoes.Constante.SGBD.MySQL)
+                Texto = Texto.Replace("\\", "\\\\");
             return Texto.Replace("'", "''");
         }
     }

@@ -1923,12 +1923,14 @@ namespace SyneVo
         #region FuncoesComuns(Pesquisa,Gravar,Eliminar)
 
         /// <summary>
-        /// Doubles single quotes so the value stays inside a quoted SQL literal. Null becomes an
+        /// Doubles single quotes, and backslashes on MySQL, so the value stays inside a quoted SQL literal. Null becomes an
         /// empty string.
         /// </summary>
         private static string EscaparTexto(string texto)
         {
-            return (texto ?? "").Replace("'", "''");
+            texto = texto ?? "";
+            if (NPSolucoesSGBD.Definicoes.SGBD == NPSolucoes.Constante.SGBD.MySQL) texto = texto.Replace("\\", "\\\\");
+            return texto.Replace("'", "''");
         }
 
         public static Func<string, DataTable> BuscarFamilias()

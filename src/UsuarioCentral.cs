@@ -56,6 +56,7 @@ namespace SyneVo
 
         private static string Escapar(string valor)
         {
+            if (valor != null && NPSolucoesSGBD.Definicoes.SGBD == NPSolucoes.Constante.SGBD.MySQL) valor = valor.Replace("\\", "\\\\");
             return valor == null ? valor : valor.Replace("'", "''");
         }
 
