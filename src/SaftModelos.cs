@@ -173,7 +173,7 @@ namespace SyneVo
 
         /// <summary>
         /// A credit note's lines are debits, every other invoice's credits; the section totals sum
-        /// the net line values of each side. Any exception returns an empty section, as in
+        /// the net line values of each side. Any exception is passed on to the caller, as in
         /// WorkingDocuments.GerarDocumentos.
         /// </summary>
         public static SalesInvoices GerarFacturas(DateTime inicio, DateTime fim)
@@ -263,8 +263,8 @@ namespace SyneVo
             }
             catch (Exception)
             {
+                throw;
             }
-            return new SalesInvoices();
         }
     }
 
