@@ -55,7 +55,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K1_CriarTabelasRemotaESemearDuasVezes()
+        public void CriarTabelasRemotaESemearDuasVezes()
         {
             Controller.CriarTabelasRemota();
             BdGeradorRemoto.Executar();
@@ -67,7 +67,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K1_LigacaoVersaoEDescricoesDaCentral()
+        public void LigacaoVersaoEDescricoesDaCentral()
         {
             Assert.True(Motor.ConectaRemoto(false));
             Assert.Equal(NPSolucoes.Constante.SGBD.MySQL, Motor.SQLBBDREMOTO());
@@ -97,7 +97,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K2_PrecoMensalLidoDeVolta()
+        public void PrecoMensalLidoDeVolta()
         {
             var preco = new PrecoRemotoCentral { Preco = 50000, Quantidade = 1 };
             preco.Licenca.Codigo = Codigo(LicencaCentral.Tabela, "MENSAL");
@@ -111,7 +111,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K2_LicencaReferenciaEFormaDePagamento()
+        public void LicencaReferenciaEFormaDePagamento()
         {
             var licenca = new LicencaCentral { Descricao = Unico("BIMESTRAL"), Qtdade = 60, Preco = 1000, Status = 0 };
             Assert.True(licenca.Inserir());
@@ -129,7 +129,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K3_ChaveInventadaERecusadaESemActivacaoNestaMaquina()
+        public void ChaveInventadaERecusadaESemActivacaoNestaMaquina()
         {
             Assert.Equal(0, LicencaCentral.VerificarLicenca("123456123456789000011"));
             Assert.Empty(CertificacaoActivaCental.RecuperarMinhaLinceca().Rows);
@@ -137,7 +137,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K3_CertificacaoEActivacoesDoParceiro()
+        public void CertificacaoEActivacoesDoParceiro()
         {
             int parceiro = Parceiro(Unico("PARCEIRO K3"));
             var referencia = new ReferenciaCentral { Descricao = Unico("REF") };
@@ -176,14 +176,14 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K4_SemLinhaTrunfoClasseNaoHaDias()
+        public void SemLinhaTrunfoClasseNaoHaDias()
         {
             Assert.Equal(0, TrunfoClasseCentral.MostrarDias(Motor.Modulo));
             Assert.Equal(0, TrunfoClasseCentral.TotalDiaLicenca(Motor.Modulo));
         }
 
         [Fact]
-        public void K4_LinhaDeOutroNifNaoContaDias()
+        public void LinhaDeOutroNifNaoContaDias()
         {
             var linha = new TrunfoClasseCentral { TrunfoA = Motor.Modulo, TrunfoB = "999999999".Encriptar(false), TrunfoE = "30".Encriptar(false) };
             Assert.True(linha.Inserir());
@@ -194,7 +194,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K5_AdministradorEntraNaCentral()
+        public void AdministradorEntraNaCentral()
         {
             Assert.True(UsuarioCentral.loginNP("admin", "admin"));
             Assert.Equal(NPSolucoes.Constante.Perfil.ADMINISTRADOR, Motor.UtilizadorPerfilRemoto);
@@ -204,7 +204,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K5_ParceiroEmpresaPerfilEGrauNaCentral()
+        public void ParceiroEmpresaPerfilEGrauNaCentral()
         {
             string nome = Unico("PARCEIRO K5");
             int parceiro = Parceiro(nome);
@@ -239,7 +239,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K6_DividasAbertasDoParceiroSomam()
+        public void DividasAbertasDoParceiroSomam()
         {
             int parceiro = Parceiro(Unico("PARCEIRO K6"));
             foreach (double valor in new[] { 100.0, 50.0 })
@@ -256,7 +256,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K6_SolicitacoesDeAcessoEDeTrocaDeParceiro()
+        public void SolicitacoesDeAcessoEDeTrocaDeParceiro()
         {
             string numero = Unico("PEDIDO");
             var pedido = new SolicitacaoCentral { Empresa = Motor.Empresa.Descricao, Nif = Motor.Empresa.Nif, Numero = numero, Usuario = "SUPORTE", CodigoUsuario = 7, status = 0, Pago = 1 };
@@ -284,7 +284,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K7_AnuncioDeHojeVemComAImagem()
+        public void AnuncioDeHojeVemComAImagem()
         {
             var foto = new Bitmap(4, 3);
             foto.SetPixel(0, 0, Color.Red);
@@ -312,7 +312,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K8_TecnicoMarcadoListadoNoAgendamento()
+        public void TecnicoMarcadoListadoNoAgendamento()
         {
             var tecnico = new TecnicoRemotoCentral { Nome = Unico("TECNICO"), Telefone = "923111111", Morada = "LUANDA" };
             int codTecnico = tecnico.Inserir();
@@ -325,7 +325,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K8_AgendamentoDoParceiroLidoListadoECancelado()
+        public void AgendamentoDoParceiroLidoListadoECancelado()
         {
             string nome = Unico("PARCEIRO K8");
             int parceiro = Parceiro(nome);
@@ -363,7 +363,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K8_TecnicoDaOficinaActualizadoNaCentral()
+        public void TecnicoDaOficinaActualizadoNaCentral()
         {
             var tecnico = new SyneVo.Funcionarios.TecnicoCentral();
             tecnico.Funcionario.Codigo = 5;
@@ -376,7 +376,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K9_AderirAoServicoDeMensagens()
+        public void AderirAoServicoDeMensagens()
         {
             Assert.False(EmpresaCentral.TemGestorCliente());
             Assert.True(EmpresaCentral.AderirServicoMensagem());
@@ -384,7 +384,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K9_QuotaDeMensagensComecaAZeroEActualiza()
+        public void QuotaDeMensagensComecaAZeroEActualiza()
         {
             var gestor = new GestorMensagemCentral { Descricao = Unico("CLIENTE SMS"), Contribuinte = Unico("NIF"), Qtdade = 500 };
             Assert.True(gestor.Inserir());
@@ -397,7 +397,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K10_CompromissoDeAmanhaListado()
+        public void CompromissoDeAmanhaListado()
         {
             var compromisso = new CompromissoCentral { Data = DateTime.Today.AddDays(1), Hora = DateTime.Today.AddDays(1).AddHours(10), Descricao = Unico("REUNIAO") };
             Assert.True(compromisso.Inserir());
@@ -405,7 +405,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void K10_LembretesEMensagensDoSistema()
+        public void LembretesEMensagensDoSistema()
         {
             var passado = new CompromissoCentral { Data = DateTime.Today.AddDays(-1), Descricao = Unico("ONTEM") };
             Assert.True(passado.Inserir());

@@ -58,7 +58,7 @@ namespace SyneVo.Tests
         private static double Qtdade(int stock) => new StockCentral(stock).Get(0).Qtdade;
 
         [Fact]
-        public void B1_VerificarNifAssinalaNifDeOutraEntidade()
+        public void VerificarNifAssinalaNifDeOutraEntidade()
         {
             string nif = Guid.NewGuid().ToString("N").Substring(0, 10);
             int codigo = new EntidadeCentral { Nome = Unico("CLIENTE"), Contribuinte = nif, Cliente = 1 }.Inserir();
@@ -73,7 +73,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B1_EntidadeGanhaIdentificadorMoradaEFornecedor()
+        public void EntidadeGanhaIdentificadorMoradaEFornecedor()
         {
             Assert.True(new TipoEntidadeCentral { Descricao = "EMPRESA" }.Inserir());
             var entidade = new EntidadeCentral { Nome = Unico("FORNECEDOR"), Cliente = 0 };
@@ -96,7 +96,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B2_CartaoLigadoAEntidadeEEncontradoPorBuscarCodigoPelaEntidade()
+        public void CartaoLigadoAEntidadeEEncontradoPorBuscarCodigoPelaEntidade()
         {
             var entidade = new EntidadeCentral { Nome = Unico("CLIENTE"), Cliente = 1 };
             entidade.TipoEntidade.Codigo = 1;
@@ -116,7 +116,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B3_UnidadePadraoA100e50DaGetPrecoUnidadePadrao100e50()
+        public void UnidadePadraoA100e50DaGetPrecoUnidadePadrao100e50()
         {
             int produto = Produto();
             Assert.True(Unidade(produto, 1, 100.50) > 0);
@@ -124,7 +124,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B3_UnidadesDoProduto_PrecoQuantidadesERepetidas()
+        public void UnidadesDoProduto_PrecoQuantidadesERepetidas()
         {
             int produto = Produto();
             string descricao = Unico("CAIXA");
@@ -146,7 +146,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B3_CodigoDeBarrasRepetidoEAssinalado()
+        public void CodigoDeBarrasRepetidoEAssinalado()
         {
             string barra = Guid.NewGuid().ToString("N").Substring(0, 12);
             var produto = new ProdutoCentral { Descricao = Unico("PRODUTO"), Barra = barra };
@@ -156,7 +156,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B3_ProdutoCompostoPedeStockDosComponentes()
+        public void ProdutoCompostoPedeStockDosComponentes()
         {
             int armazem = Armazem();
             int kit = Produto(), componente = Produto();
@@ -170,7 +170,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B3_CustoDoKitLevaAQuantidadeDeCadaComponente()
+        public void CustoDoKitLevaAQuantidadeDeCadaComponente()
         {
             int armazem = Armazem(), kit = Produto(), a = Produto(), b = Produto();
             string caixa = Unico("CAIXA");
@@ -184,7 +184,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B3_ImportarCriaProdutoUnidadeStockEEntrada()
+        public void ImportarCriaProdutoUnidadeStockEEntrada()
         {
             int armazem = Armazem();
             string descricao = Unico("IMPORTADO");
@@ -197,7 +197,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B4_GerarBarraGuardaImagemDoCodigoDeBarras()
+        public void GerarBarraGuardaImagemDoCodigoDeBarras()
         {
             int produto = Produto();
             Assert.True(ProdutoCentral.GerarBarra(produto));
@@ -216,7 +216,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B4_FamiliasMarcasEModelos()
+        public void FamiliasMarcasEModelos()
         {
             string familia = Unico("FAMILIA");
             Assert.True(((System.Collections.Generic.KeyValuePair<bool, string>)FamiliaCentral.Gravar()(familia)).Key);
@@ -250,7 +250,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B5_PromocaoDe10PorCentoAPartirDe5Unidades()
+        public void PromocaoDe10PorCentoAPartirDe5Unidades()
         {
             var stock = new StockCentral { Produto = { Codigo = Produto() } };
             Promocao(stock.Produto.Codigo, 5, 10, DateTime.Today.AddDays(10));
@@ -259,7 +259,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B5_PromocaoTerminadaNaoDaDesconto()
+        public void PromocaoTerminadaNaoDaDesconto()
         {
             var stock = new StockCentral { Produto = { Codigo = Produto() } };
             Promocao(stock.Produto.Codigo, 1, 20, DateTime.Today.AddDays(-1));
@@ -267,7 +267,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B6_OPrimeiroArmazemDaEmpresaEGetArmazemPadrao()
+        public void OPrimeiroArmazemDaEmpresaEGetArmazemPadrao()
         {
             bool haviaPadrao = ArmazemCentral.GetArmazemPadrao() > 0;
             int codigo = NovoArmazem();
@@ -278,7 +278,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B6_UtilizadoresDoArmazemSaoContados()
+        public void UtilizadoresDoArmazemSaoContados()
         {
             int codigo = NovoArmazem();
             var acesso = new ArmazemUsuarioCentral { usuario = { Codigo = Motor.UtilizadorCodigo }, Armazem = { Codigo = codigo }, status = 1 };
@@ -290,7 +290,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B7_AumentarStock5EDiminuir2DeixamQtdade3()
+        public void AumentarStock5EDiminuir2DeixamQtdade3()
         {
             int produto = Produto(), stock = Stock(produto, Armazem());
             StockCentral.AumetarStock(stock, 5);
@@ -303,7 +303,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B7_ReservaNaoMexeNaQuantidadeDoStock()
+        public void ReservaNaoMexeNaQuantidadeDoStock()
         {
             int armazem = Armazem();
             int produto = Produto();
@@ -319,7 +319,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B8_LoteExpiradoEListadoPorBuscarProdutosExpirados()
+        public void LoteExpiradoEListadoPorBuscarProdutosExpirados()
         {
             int produto = Produto(), stock = Stock(produto, Armazem());
             int entrada = Entrada(stock, Unidade(produto), 6);
@@ -329,7 +329,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B8_TotalPorVenderEDaEmpresaCarregada()
+        public void TotalPorVenderEDaEmpresaCarregada()
         {
             int empresa = Motor.Empresa.Codigo;
             string nif = "5" + Guid.NewGuid().ToString("N").Substring(0, 9);
@@ -345,7 +345,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B8_LoteAVencerNotificaECustosDaEntrada()
+        public void LoteAVencerNotificaECustosDaEntrada()
         {
             int produto = Produto(), stock = Stock(produto, Armazem());
             int pu = Unidade(produto, 1, 150);
@@ -361,7 +361,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B9_EntradaDe10ReduzidaEm2FicaCom8()
+        public void EntradaDe10ReduzidaEm2FicaCom8()
         {
             int produto = Produto(), stock = Stock(produto, Armazem());
             int entrada = Entrada(stock, Unidade(produto), 10);
@@ -376,7 +376,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B9_LinhasDeSaidaEEntradasNulas()
+        public void LinhasDeSaidaEEntradasNulas()
         {
             int produto = Produto(), pu = Unidade(produto);
             int documento = Documento(1);
@@ -396,7 +396,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B10_TransferenciaDe4ListadaPorCadaBuscarTransferencia()
+        public void TransferenciaDe4ListadaPorCadaBuscarTransferencia()
         {
             int origem = Armazem(), codDestino = NovoArmazem();
             int produto = Produto(), pu = Unidade(produto);
@@ -418,7 +418,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B11_InventarioQueConta7NumStockDe10DeixaQtdade7()
+        public void InventarioQueConta7NumStockDe10DeixaQtdade7()
         {
             int produto = Produto();
             int pu = Unidade(produto, 1, 30);
@@ -438,7 +438,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B11_DiferencaDeInventarioEGuardadaEOCustoDadoSoValeSemCustoDaUnidade()
+        public void DiferencaDeInventarioEGuardadaEOCustoDadoSoValeSemCustoDaUnidade()
         {
             int produto = Produto(), pu = Unidade(produto);
             int stock = Stock(produto, Armazem());
@@ -453,7 +453,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B12_EncomendaLidaPorGetComEstadoEMorada()
+        public void EncomendaLidaPorGetComEstadoEMorada()
         {
             string estado = Unico("PENDENTE");
             Assert.True(new EstadoEncomendaCentral { Descricao = estado }.Inserir());
@@ -469,7 +469,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B13_GetCodigoCambioMoedaDevolveOCambioGuardado()
+        public void GetCodigoCambioMoedaDevolveOCambioGuardado()
         {
             int moeda = new MoedaCentral { Descricao = Unico("MOEDA"), Abreviatura = "EUR" }.Inserir();
             Assert.Equal(0, CambioCentral.GetCodigoCambioMoeda(moeda));
@@ -479,7 +479,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void B13_TaxaLeOSeuImpostoEDiasDaSemana()
+        public void TaxaLeOSeuImpostoEDiasDaSemana()
         {
             Assert.True(new ImpostoCental { Descricao = "IVA" }.Inserir());
             int imposto = Cod(ImpostoCental.Tabela, "IVA");

@@ -91,7 +91,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F1_BuscarEntidadesContratoListaOContratoGravado()
+        public void BuscarEntidadesContratoListaOContratoGravado()
         {
             string cliente = Unico("CLIENTE");
             var contrato = Contrato(Documento(cliente), TipoContrato());
@@ -99,7 +99,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F2_OsDoisTermosDeUmTipoDeContratoSaoListadosPorGetClausulas()
+        public void OsDoisTermosDeUmTipoDeContratoSaoListadosPorGetClausulas()
         {
             int tipo = TipoContrato();
             Assert.True(new TermosCentral { Clausula = "PRIMEIRA", Descricao = "DO OBJECTO", TipoContratos = { Codigo = tipo } }.Inserir());
@@ -110,7 +110,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F3_TotalObrasAtrasadasContaAObraPorAcabarPrevistaParaOntem()
+        public void TotalObrasAtrasadasContaAObraPorAcabarPrevistaParaOntem()
         {
             var documento = Documento(Unico("CLIENTE"));
             int antes = DocumentoCentral.TotalObrasAtrasadas();
@@ -120,7 +120,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F4_ViaturaListadaPorBuscarEntidadeDoDonoEMatricula()
+        public void ViaturaListadaPorBuscarEntidadeDoDonoEMatricula()
         {
             int dono = new EntidadeCentral { Nome = Unico("DONO") }.Inserir();
             string matricula = Unico("LD");
@@ -131,7 +131,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F5_TecnicoNumaLinhaListadoPorBuscarTecnicoDoDocumento()
+        public void TecnicoNumaLinhaListadoPorBuscarTecnicoDoDocumento()
         {
             var documento = Documento(Unico("CLIENTE"));
             var (_, linha) = LinhaServico(documento);
@@ -141,7 +141,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F6_TrabalhoGraficoDevolvidoPorGetDadosObraDoDocumento()
+        public void TrabalhoGraficoDevolvidoPorGetDadosObraDoDocumento()
         {
             var documento = Documento(Unico("CLIENTE"));
             string descricao = Unico("CARTAZES A3");
@@ -153,7 +153,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F1_ContratoCarregaTarifaEPoloActualizaSemDuplicarEInactivoSaiDaLista()
+        public void ContratoCarregaTarifaEPoloActualizaSemDuplicarEInactivoSaiDaLista()
         {
             string cliente = Unico("CLIENTE");
             var documento = Documento(cliente);
@@ -179,7 +179,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F1_MensalidadesAbertasAteAoLimiteEPagasPeloDocumento()
+        public void MensalidadesAbertasAteAoLimiteEPagasPeloDocumento()
         {
             var documento = Documento(Unico("CLIENTE"));
             var contrato = Contrato(documento, TipoContrato());
@@ -198,7 +198,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F2_ClausulasParaImprimirLigacaoAosTermosETermosApagadosPorTipo()
+        public void ClausulasParaImprimirLigacaoAosTermosETermosApagadosPorTipo()
         {
             int tipo = TipoContrato();
             Assert.True(new TermosCentral { Clausula = "PRIMEIRA", Descricao = "DO OBJECTO", TipoContratos = { Codigo = tipo } }.Inserir());
@@ -225,7 +225,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F3_ObraDeHojeEPendenteAcabadaDeixaDeSerAtrasadaELigadaAoDocumento()
+        public void ObraDeHojeEPendenteAcabadaDeixaDeSerAtrasadaELigadaAoDocumento()
         {
             var documento = Documento(Unico("CLIENTE"));
             int pendentes = DocumentoCentral.TotalObrasPendentes(), atrasadas = DocumentoCentral.TotalObrasAtrasadas();
@@ -253,7 +253,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F3_ObraDeLavandariaListaAsPecasEAObraSemPecas()
+        public void ObraDeLavandariaListaAsPecasEAObraSemPecas()
         {
             var documento = Documento(Unico("CLIENTE"));
             var obra = Obra(documento, DateTime.Today.AddDays(1));
@@ -276,7 +276,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F4_ViaturaEAObraDaViaturaCarregamOsSeusCamposEAsPecasDaEntrada()
+        public void ViaturaEAObraDaViaturaCarregamOsSeusCamposEAsPecasDaEntrada()
         {
             int dono = new EntidadeCentral { Nome = Unico("DONO") }.Inserir();
             string matricula = Unico("LD");
@@ -322,7 +322,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F5_TecnicoVerificadoNaLinhaEliminadoSoDessaLinhaEServicoSemTecnicoContado()
+        public void TecnicoVerificadoNaLinhaEliminadoSoDessaLinhaEServicoSemTecnicoContado()
         {
             var documento = Documento(Unico("CLIENTE"));
             var (produto, linha) = LinhaServico(documento);
@@ -357,7 +357,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void F6_TrabalhoGraficoCarregaEstadoEDocumentoEAchaSePeloDocumento()
+        public void TrabalhoGraficoCarregaEstadoEDocumentoEAchaSePeloDocumento()
         {
             var documento = Documento(Unico("CLIENTE"));
             string estado = Unico("EM IMPRESSAO");

@@ -82,7 +82,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G1_BuscarClassesPorCursoListaAClasseDoCurso()
+        public void BuscarClassesPorCursoListaAClasseDoCurso()
         {
             int cc = CriarCursoClasse(out int curso, out int classe);
             var linha = Assert.Single(Linhas(CursoClasseCentral.BuscarClassesPorCurso(curso)));
@@ -91,7 +91,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G1_CursoRepetidoEPropinasDoCursoClasse()
+        public void CursoRepetidoEPropinasDoCursoClasse()
         {
             int cc = CriarCursoClasse(out int curso, out int classe, 1250.5);
             string descricao = new CursoCentral(curso).Get(0).Descricao;
@@ -104,7 +104,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G2_BuscarDisciplinasListaAsDuasDisciplinasDaClasse()
+        public void BuscarDisciplinasListaAsDuasDisciplinasDaClasse()
         {
             int cc = CriarCursoClasse(out int curso, out int classe);
             var codigos = new[] { CriarDisciplina(cc, "MAT"), CriarDisciplina(cc, "FIS") };
@@ -112,7 +112,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G2_DisciplinaRepetidaERemocaoDasLigacoes()
+        public void DisciplinaRepetidaERemocaoDasLigacoes()
         {
             int cc = CriarCursoClasse(out int curso, out int classe);
             string abreviatura = Unico("Q");
@@ -125,7 +125,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G3_DesativarOutrosDeixaSoOAnoActivo()
+        public void DesativarOutrosDeixaSoOAnoActivo()
         {
             var ano = new AnoLectivoCentral { Descricao = Unico("ANO "), DataInicio = new DateTime(2031, 9, 1), DataTermino = new DateTime(2032, 7, 31) };
             Assert.True(ano.Inserir() > 0);
@@ -137,7 +137,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G3_SalaOcupadaCursoOcupadoETurmasDoAno()
+        public void SalaOcupadaCursoOcupadoETurmasDoAno()
         {
             int cc = CriarCursoClasse(out int curso, out _);
             var turma = CriarTurma(cc, Inicio, Fim);
@@ -160,7 +160,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G4_BuscarPorEncarregadoListaOAluno()
+        public void BuscarPorEncarregadoListaOAluno()
         {
             int encarregado = new EncarregadoCentral { NomeDoPai = Unico("PAI "), NomeDaMae = Unico("MAE ") }.Inserir();
             Assert.True(encarregado > 0);
@@ -172,7 +172,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G4_EncarregadoDoAlunoEBuscas()
+        public void EncarregadoDoAlunoEBuscas()
         {
             var encarregado = new EncarregadoCentral { NomeDoPai = Unico("PAI "), NomeDaMae = Unico("MAE "), Telefone = "923111111" };
             encarregado.Codigo = encarregado.Inserir();
@@ -191,7 +191,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G5_BuscarMatriculaListaAMatriculaNoAnoActivo()
+        public void BuscarMatriculaListaAMatriculaNoAnoActivo()
         {
             var turma = CriarTurma(CriarCursoClasse(out _, out _), Inicio, Fim);
             var aluno = CriarAluno();
@@ -208,7 +208,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G5_DocumentoDaMatriculaComOsPaisEOsDocumentosExigidos()
+        public void DocumentoDaMatriculaComOsPaisEOsDocumentosExigidos()
         {
             var encarregado = new EncarregadoCentral { NomeDoPai = Unico("PAI "), NomeDaMae = Unico("MAE ") };
             encarregado.Codigo = encarregado.Inserir();
@@ -238,7 +238,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G6_GravarPropinasCriaAsPropinasPorPagar()
+        public void GravarPropinasCriaAsPropinasPorPagar()
         {
             Motor.ConfiguracoesEscolar.Dias = 10;
             int cc = CriarCursoClasse(out _, out _, 1000.5);
@@ -257,7 +257,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G6_ConfirmacaoUltimoDiaTotaisEDevedores()
+        public void ConfirmacaoUltimoDiaTotaisEDevedores()
         {
             int cc = CriarCursoClasse(out _, out _);
             var turma = CriarTurma(cc, new DateTime(2024, 1, 15), new DateTime(2024, 3, 15));
@@ -323,7 +323,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G7_VerificarEncontraOHorarioDaTurmaNoTempoENoDia()
+        public void VerificarEncontraOHorarioDaTurmaNoTempoENoDia()
         {
             int cc = CriarCursoClasse(out _, out _);
             var turma = CriarTurma(cc, Inicio, Fim);
@@ -335,7 +335,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G7_ProfessorDaTurmaPeriodosEDisciplinas()
+        public void ProfessorDaTurmaPeriodosEDisciplinas()
         {
             int cc = CriarCursoClasse(out _, out _);
             var turma = CriarTurma(cc, Inicio, Fim);
@@ -361,7 +361,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G7_CelulasDoHorarioEChoqueDeHorasDoProfessor()
+        public void CelulasDoHorarioEChoqueDeHorasDoProfessor()
         {
             int cc = CriarCursoClasse(out _, out _);
             TurmaCentral turmaX = CriarTurma(cc, Inicio, Fim), turmaY = CriarTurma(cc, Inicio, Fim);
@@ -416,7 +416,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G8_LancarNotaDe10E14DaMedia12()
+        public void LancarNotaDe10E14DaMedia12()
         {
             var provas = CriarCriterio("(P1+P2)/2");
             int cc = CriarCursoClasse(out _, out _, 1000, provas[0].CriterioAvaliacao.Codigo);
@@ -429,7 +429,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void G8_FormulasComDecimaisEMediaPorDisciplina()
+        public void FormulasComDecimaisEMediaPorDisciplina()
         {
             Assert.Equal(12.25, Conversor.GetDouble(Motor.calcularFormula("(10,5+14)/2")));
             Assert.Equal(12.6, Conversor.GetDouble(Motor.calcularFormula("10.5*0.4+14*0.6")), 6);

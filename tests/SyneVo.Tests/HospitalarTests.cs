@@ -163,7 +163,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H1_PacienteComTipoSanguineoEListadoPorBuscarPaciente()
+        public void PacienteComTipoSanguineoEListadoPorBuscarPaciente()
         {
             var paciente = Paciente();
             Assert.True(Lista(PacienteCentral.BuscarPaciente(Nome(paciente.Codigo)), paciente.Codigo));
@@ -175,7 +175,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H1_DocumentoDigitalizadoDoPacienteVoltaComAImagem()
+        public void DocumentoDigitalizadoDoPacienteVoltaComAImagem()
         {
             var dados = new DadosPacienteCentral { Descricao = Unico("BILHETE"), Documento = new Bitmap(4, 3) };
             dados.Paciente.Codigo = Paciente().Codigo;
@@ -186,14 +186,14 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H2_GetCodigoMedicoDevolveOMedicoDoUtilizador()
+        public void GetCodigoMedicoDevolveOMedicoDoUtilizador()
         {
             var medico = Medico();
             Assert.Equal(medico.Codigo, Como(Utilizador(medico), MedicoCentral.GetCodigoMedico));
         }
 
         [Fact]
-        public void H2_NumeroRepetidoEAssinaladoETecnicoDoUtilizadorEEncontrado()
+        public void NumeroRepetidoEAssinaladoETecnicoDoUtilizadorEEncontrado()
         {
             var medico = Medico();
             Assert.True(MedicoCentral.verificarmedico(medico.Numero.ToString(), 0) > 0);
@@ -208,7 +208,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H3_BuscarAgendaListaOHorarioDoMedico()
+        public void BuscarAgendaListaOHorarioDoMedico()
         {
             var medico = Medico();
             var horario = Horario(medico, DateTime.Today.AddDays(1).AddHours(10));
@@ -216,7 +216,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H3_TurnoAceitaHorasAteASaidaEAgendaDoDiaEEncontrada()
+        public void TurnoAceitaHorasAteASaidaEAgendaDoDiaEEncontrada()
         {
             var medico = Medico();
             var turno = new TurnoMedicoCentral { entrada = "08:00", saida = "17:00" };
@@ -233,7 +233,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H4_MarcacaoTornaTemMarcacaoVerdadeiro()
+        public void MarcacaoTornaTemMarcacaoVerdadeiro()
         {
             var horario = Horario(Medico(), DateTime.Today.AddHours(11));
             Assert.False(AgendasHorarioPacienteCentral.TemMarcacao(horario.Codigo));
@@ -243,7 +243,7 @@ namespace SyneVo.Tests
 
         /// <summary>Uma marcação por confirmar, com origem, entra na fila; outra no mesmo dia é recusada.</summary>
         [Fact]
-        public void H4_MarcacaoMostraAOrigemEntraNaFilaERepetidaNoDiaERecusada()
+        public void MarcacaoMostraAOrigemEntraNaFilaERepetidaNoDiaERecusada()
         {
             var medico = Medico();
             int paciente = Paciente().Codigo;
@@ -283,7 +283,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H5_ConsultaNoEstado1EListadaPorGetConsultaTriagem()
+        public void ConsultaNoEstado1EListadaPorGetConsultaTriagem()
         {
             var (consulta, _, _) = Consulta(1);
             Assert.True(Lista(ConsultaCentral.GetConsultaTriagem(), consulta.Codigo));
@@ -291,7 +291,7 @@ namespace SyneVo.Tests
 
         /// <summary>O percurso da consulta: cada estado põe-na na fila que lhe corresponde e tira-a das outras.</summary>
         [Fact]
-        public void H5_ConsultaPercorreOsEstadosEApareceNaFilaDeCadaUm()
+        public void ConsultaPercorreOsEstadosEApareceNaFilaDeCadaUm()
         {
             var (consulta, medico, paciente) = Consulta(1);
             int utilizador = Utilizador(medico);
@@ -324,7 +324,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H5_PacienteInternadoSaiDoConsultorioEMedicoFicaLigadoAConsulta()
+        public void PacienteInternadoSaiDoConsultorioEMedicoFicaLigadoAConsulta()
         {
             var (consulta, medico, paciente) = Consulta(2);
             int utilizador = Utilizador(medico);
@@ -344,7 +344,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H6_BuscarRespostaDevolveARespostaDaTriagem()
+        public void BuscarRespostaDevolveARespostaDaTriagem()
         {
             var (consulta, _, _) = Consulta(1);
             var (_, ligacao, _) = Triar(consulta.Codigo, "SIM");
@@ -352,7 +352,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H6_QuestionariosDoProcedimentoEDoProdutoEResultadoDaTriagem()
+        public void QuestionariosDoProcedimentoEDoProdutoEResultadoDaTriagem()
         {
             var (consulta, _, _) = Consulta(1);
             var (procedimento, ligacao, triagem) = Triar(consulta.Codigo, "18");
@@ -375,7 +375,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H6_TriagemEQuestionariosPeloPacienteSoDaoAsSuasConsultas()
+        public void TriagemEQuestionariosPeloPacienteSoDaoAsSuasConsultas()
         {
             var (consulta, _, paciente) = Consulta(1);
             var (outra, _, _) = Consulta(1);
@@ -387,7 +387,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H7_GetExamesListaOExamePedido()
+        public void GetExamesListaOExamePedido()
         {
             var (consulta, _, _) = Consulta(3);
             var (exame, pedido) = Pedir(consulta.Codigo);
@@ -395,7 +395,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H7_ResultadoDoExameFicaNoPedidoQueSaiDosPendentes()
+        public void ResultadoDoExameFicaNoPedidoQueSaiDosPendentes()
         {
             var (consulta, _, _) = Consulta(3);
             var (exame, pedido) = Pedir(consulta.Codigo);
@@ -415,7 +415,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H8_BuscarPrescricaoDevolveAPosologia()
+        public void BuscarPrescricaoDevolveAPosologia()
         {
             var (consulta, _, _) = Consulta(2);
             var medicamento = new MedicamentoCentral { Descricao = Unico("PARACETAMOL"), QtdadePosologia = 2, Qtdadedia = 5 };
@@ -442,7 +442,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H9_AtestadoEListadoComOCidPorBuscarAtestado()
+        public void AtestadoEListadoComOCidPorBuscarAtestado()
         {
             var (consulta, _, _) = Consulta(2);
             var atestado = new AtestadoCentral { CID = "J11", DataInicio = DateTime.Today, DataTermino = DateTime.Today.AddDays(3) };
@@ -452,7 +452,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H10_BuscarValoProcedimentoConvenioDevolveOPrecoDoConvenio()
+        public void BuscarValoProcedimentoConvenioDevolveOPrecoDoConvenio()
         {
             int procedimento = Procedimento("RAIO X");
             int convenio = Tipo<ConvenioCentral>("SEGURO");
@@ -464,7 +464,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H10_ProcedimentoPeloNomeCodigoRepetidoPrecoDoMedicoEEliminar()
+        public void ProcedimentoPeloNomeCodigoRepetidoPrecoDoMedicoEEliminar()
         {
             var procedimento = new ProcedimentoCentral { Nome = Unico("ECOGRAFIA"), CodigoProcedimento = Unico("E").Replace(" ", "") };
             Assert.True(procedimento.Inserir() > 0);
@@ -488,7 +488,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void H10_SeguradoraActualizaASuaLinhaEAssegurado()
+        public void SeguradoraActualizaASuaLinhaEAssegurado()
         {
             var seguradoras = Enumerable.Range(0, 2).Select(_ => new SeguradoraCentral { Codigo = Entidade("SEGURADORA") }).ToList();
             seguradoras.ForEach(s => Assert.True(s.Inserir()));

@@ -88,14 +88,14 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void E1_QuartoNovoEListadoPorBuscarQuartosLivre()
+        public void QuartoNovoEListadoPorBuscarQuartosLivre()
         {
             var quarto = Quarto(TipoQuarto());
             Assert.True(Lista(QuartoCentral.BuscarQuartosLivre(quarto.Descricao), quarto.Codigo));
         }
 
         [Fact]
-        public void E2_TarifaDeUmTipoDeQuartoEListadaPorBuscarTarifaEmpresa()
+        public void TarifaDeUmTipoDeQuartoEListadaPorBuscarTarifaEmpresa()
         {
             int codigo = new TarifaCentral { Descricao = Unico("NOITE"), Horas = 24, Tipo = { Codigo = TipoQuarto() }, Taxa = { Codigo = Taxa(14) }, Preco = 10000, Precovenda = 11400 }.Inserir();
             Assert.True(codigo > 0);
@@ -103,7 +103,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void E2_TarifaImportadaViraProdutoDoTipoELinhaDoHotelFicaSemIva()
+        public void TarifaImportadaViraProdutoDoTipoELinhaDoHotelFicaSemIva()
         {
             if (ArmazemCentral.GetArmazemPadrao() == 0)
                 Assert.True(new ArmazemCentral { Descricao = Unico("ARMAZEM"), Empresa = { Codigo = Motor.Empresa.Codigo } }.Inserir());
@@ -133,7 +133,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void E3_LancarQuartoA10000DaIliquidoHoteleiro10000()
+        public void LancarQuartoA10000DaIliquidoHoteleiro10000()
         {
             ConfigurarHotelEEvento();
             int tipo = TipoQuarto();
@@ -145,7 +145,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void E4_CriarComAMesa3GuardaMesa3()
+        public void CriarComAMesa3GuardaMesa3()
         {
             AbrirTurno();
             var documento = DocumentoCentral.Criar(TipoDocumentoCentral.GetByDescricao(NPSolucoes.Constante.TipoDocumentos.FACTURA).Codigo, 1, 3);
@@ -154,7 +154,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void E5_ReservarAreaParaAmanhaDeixaAAreaReservadaAmanha()
+        public void ReservarAreaParaAmanhaDeixaAAreaReservadaAmanha()
         {
             ConfigurarHotelEEvento();
             var (area, tarifa) = AreaComTarifa();
@@ -165,7 +165,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void E1_RegistosRecusamDescricaoVaziaENaoDuplicamALimpezaFicaComDataEUtilizador()
+        public void RegistosRecusamDescricaoVaziaENaoDuplicamALimpezaFicaComDataEUtilizador()
         {
             Assert.False(Gravou(TipoQuartoCentral.Gravar()("")));
             Assert.False(Gravou(EstadoQuartoCentral.Gravar()(null)));
@@ -183,7 +183,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void E3_QuartoReservadoNasDatasDasReservasELivreDepoisOuCancelado()
+        public void QuartoReservadoNasDatasDasReservasELivreDepoisOuCancelado()
         {
             ConfigurarHotelEEvento();
             int tipo = TipoQuarto();
@@ -212,7 +212,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void E3_LancarQuartoRecusaOQuartoComReservaConfirmadaParaEsseDia()
+        public void LancarQuartoRecusaOQuartoComReservaConfirmadaParaEsseDia()
         {
             ConfigurarHotelEEvento();
             int tipo = TipoQuarto();
@@ -236,7 +236,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void E3_EstadiaChegaAsLinhasDaFacturaEOcupaOQuarto()
+        public void EstadiaChegaAsLinhasDaFacturaEOcupaOQuarto()
         {
             ConfigurarHotelEEvento();
             int tipo = TipoQuarto(), taxa = Taxa(14);
@@ -276,7 +276,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void E5_EventoRecusadoAntesDaReservaChegaAsLinhasDaFactura()
+        public void EventoRecusadoAntesDaReservaChegaAsLinhasDaFactura()
         {
             ConfigurarHotelEEvento();
             var (area, tarifa) = AreaComTarifa();
@@ -307,7 +307,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void E5_AreaReservadaNasDatasDasReservasELivreDepois()
+        public void AreaReservadaNasDatasDasReservasELivreDepois()
         {
             ConfigurarHotelEEvento();
             var (area, tarifa) = AreaComTarifa();
@@ -328,7 +328,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void E4_MesaLivreFicaOcupadaComODocumentoEOPedido()
+        public void MesaLivreFicaOcupadaComODocumentoEOPedido()
         {
             int numero = new Random().Next(1000, 999999);
             Assert.True(new MesaCentral { Numero = numero, Lugares = 4 }.Inserir());

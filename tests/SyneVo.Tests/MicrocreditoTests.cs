@@ -67,7 +67,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I1_BuscarLivroLocalizacaoDaPratileiraPisoENumero()
+        public void BuscarLivroLocalizacaoDaPratileiraPisoENumero()
         {
             string titulo = Unico("OS LUSIADAS");
             var livro = Livro(titulo);
@@ -80,7 +80,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I1_LivroSemExemplaresNaoEstaLivreMasTemLocalizacao()
+        public void LivroSemExemplaresNaoEstaLivreMasTemLocalizacao()
         {
             string titulo = Unico("MENSAGEM");
             Livro(titulo, 0);
@@ -89,7 +89,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I2_ListarLivroSolicitacaoListaOEmprestimo()
+        public void ListarLivroSolicitacaoListaOEmprestimo()
         {
             string titulo = Unico("MAYOMBE");
             var livro = Livro(titulo);
@@ -107,7 +107,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I2_SolicitacaoSoAbertaComDocumentoFechadoEAteADevolucao()
+        public void SolicitacaoSoAbertaComDocumentoFechadoEAteADevolucao()
         {
             var livro = Livro(Unico("SAGRADA ESPERANCA"));
             var documento = Documento();
@@ -125,7 +125,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I3_BuscarNavioDocumentoDaONavio()
+        public void BuscarNavioDocumentoDaONavio()
         {
             string navio = Unico("NAVIO");
             Assert.True(new NavioPortuarioCentral { Descricao = navio, Matricula = "AO-123" }.Inserir() > 0);
@@ -140,7 +140,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I4_BuscaOperacaoListaOPedidoGravado()
+        public void BuscaOperacaoListaOPedidoGravado()
         {
             int cliente = Entidade(), empregadora = Entidade("EMPREGADORA");
             Assert.True(new Entidades.EntidadeEmpregadoraCentral(empregadora).Inserir());
@@ -158,7 +158,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I4_PedidoForaDoEstado1SaiDasListas()
+        public void PedidoForaDoEstado1SaiDasListas()
         {
             int cliente = Entidade(), empregadora = Entidade("EMPREGADORA");
             Assert.True(new Entidades.EntidadeEmpregadoraCentral(empregadora).Inserir());
@@ -179,7 +179,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I5_OperacaoAtrasadaFicaVencidaEAEmDiaNao()
+        public void OperacaoAtrasadaFicaVencidaEAEmDiaNao()
         {
             int atrasada = Operacao(Documento(TipoDocumentos.Microcredito), DateTime.Today.AddDays(-10));
             int emDia = Operacao(Documento(TipoDocumentos.Microcredito), DateTime.Today.AddDays(30));
@@ -195,7 +195,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I5_ReciboQueSaldaOMicrocreditoLiquidaAOperacao()
+        public void ReciboQueSaldaOMicrocreditoLiquidaAOperacao()
         {
             var credito = Documento(TipoDocumentos.Microcredito);
             int operacao = Operacao(credito, DateTime.Today.AddMonths(3));
@@ -210,7 +210,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I5_OperacaoDeJurosContaNosJurosENaoNoCapital()
+        public void OperacaoDeJurosContaNosJurosENaoNoCapital()
         {
             double aplicado = OperacaoCentral.GetTotalAplicado(), juros = OperacaoCentral.GetTotalJuros();
             var documento = Documento(TipoDocumentos.Microcredito);
@@ -224,7 +224,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I5_JurosDeMoraDaOperacaoFicamRegistados()
+        public void JurosDeMoraDaOperacaoFicamRegistados()
         {
             var documento = Documento(TipoDocumentos.Microcredito);
             int operacao = Operacao(documento, DateTime.Today.AddDays(-5));
@@ -236,7 +236,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I6_DocumentosParcelasLeUmaParcelaDe1250_50()
+        public void DocumentosParcelasLeUmaParcelaDe1250_50()
         {
             string produto = Unico("CREDITO CASA");
             Assert.True(new ProdutosNedCentral { Descricao = produto, Juros = 5, Processamento = 1.5, Imprevissibilidade = 0.5 }.Inserir());
@@ -250,7 +250,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I6_ParcelaDeCreditoMostraJurosETotalDoProduto()
+        public void ParcelaDeCreditoMostraJurosETotalDoProduto()
         {
             string produto = Unico("CREDITO CARRO");
             Assert.True(new ProdutosNedCentral { Descricao = produto, Juros = 5, Processamento = 1.5, Imprevissibilidade = 0.5 }.Inserir());
@@ -268,7 +268,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I6_RendasEDespesasDoCliente()
+        public void RendasEDespesasDoCliente()
         {
             int cliente = Entidade();
             Assert.True(new RendasClienteCemtral { Descricao = "SALARIO", Valor = 250000.75, Entidade = { Codigo = cliente } }.Inserir());
@@ -283,7 +283,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void I7_CampanhaQueCorreHojeDaPromocaoEContaCustos()
+        public void CampanhaQueCorreHojeDaPromocaoEContaCustos()
         {
             string campanha = Unico("NATAL");
             double custoAntes = MarketingCustoCentral.GetCustoAnual();

@@ -93,7 +93,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void D1_AuditFileDoPeriodoListaOClienteDaFactura()
+        public void AuditFileDoPeriodoListaOClienteDaFactura()
         {
             string cliente = Unico("CLIENTE SAFT");
             DocumentoCentral factura = Venda(TipoDocumentos.FACTURA, cliente);
@@ -110,7 +110,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void D1_ProdutosDoPeriodoSemSeparadorDeUnidadeEComTaxas()
+        public void ProdutosDoPeriodoSemSeparadorDeUnidadeEComTaxas()
         {
             string servico = Unico("SERVICO") + "\u001FLOTE";
             Venda(TipoDocumentos.FACTURA, Unico("CLIENTE PRODUTO"), servico, 7);
@@ -124,7 +124,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void D1_DocumentosDeTrabalhoTrazemAProformaComLinhasDesde1()
+        public void DocumentosDeTrabalhoTrazemAProformaComLinhasDesde1()
         {
             DocumentoCentral proforma = Venda(TipoDocumentos.PROFORMA, Unico("CLIENTE PROFORMA"), null, 14);
             DocumentoCentral factura = Venda(TipoDocumentos.FACTURA, Unico("CLIENTE FACTURA"), null, 14);
@@ -142,7 +142,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void D1_PagamentosTrazemORecibo()
+        public void PagamentosTrazemORecibo()
         {
             DocumentoCentral factura = Venda(TipoDocumentos.FACTURA, Unico("CLIENTE RECIBO"));
             var recibo = DocumentoCentral.Criar(TipoDocumentoCentral.GetByDescricao(TipoDocumentos.RECIBO).Codigo, factura.Entidade.Codigo);
@@ -162,7 +162,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void D1_FacturasDoPeriodoVemNasSalesInvoicesComLinhasETotais()
+        public void FacturasDoPeriodoVemNasSalesInvoicesComLinhasETotais()
         {
             using (var rsa = new RSACryptoServiceProvider(1024))
                 SaftMotor.ChavePrivadaAGT = ChavePkcs1(rsa.ExportParameters(true));
@@ -197,7 +197,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void D2_CriarHashVerificaComAChavePublica()
+        public void CriarHashVerificaComAChavePublica()
         {
             using (var rsa = new RSACryptoServiceProvider(1024))
             {
@@ -209,7 +209,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void D2_FecharDocumentoEncadeiaOHashDaFacturaAnterior()
+        public void FecharDocumentoEncadeiaOHashDaFacturaAnterior()
         {
             using (var rsa = new RSACryptoServiceProvider(1024))
             {
@@ -227,7 +227,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void D2_AssinaturasDaFaturacaoElectronicaVerificamComAChavePublica()
+        public void AssinaturasDaFaturacaoElectronicaVerificamComAChavePublica()
         {
             using (var rsa = new RSACryptoServiceProvider(1024))
             {
@@ -244,7 +244,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void D3_RespostasDaAGTTrazemOsNumeros()
+        public void RespostasDaAGTTrazemOsNumeros()
         {
             string json = "{\"statusResult\":{\"documentResultCount\":2,\"resultEntryList\":[" +
                 "{\"documentEntryResult\":{\"id\":\"1\",\"documentType\":\"FT\",\"documentNo\":\"FT A/1\",\"documentDate\":\"2025-03-07\",\"documentStatus\":\"V\",\"netTotal\":\"200.00\"}}," +
@@ -266,7 +266,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void D4_GetEntidadeDevolveAPessoaDoRegistoESemServicoNull()
+        public void GetEntidadeDevolveAPessoaDoRegistoESemServicoNull()
         {
             ServicoConsultaBI.Iniciar();
             try

@@ -96,7 +96,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J1_FuncionarioComContaBancariaTemConta()
+        public void FuncionarioComContaBancariaTemConta()
         {
             var contrato = Contratar(100000);
             string numero = Unico("CONTA"), iban = Unico("AO06");
@@ -112,7 +112,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J1_FuncionarioPorEntidadeEGrausEInstituicoesDaEmpresa()
+        public void FuncionarioPorEntidadeEGrausEInstituicoesDaEmpresa()
         {
             var contrato = Contratar(100000);
             int entidade = new FuncionarioCentral(contrato.Funcionario.Codigo).Get(0).Entidade.Codigo;
@@ -129,7 +129,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J2_ContratoDaTemContratoEGetByFuncionarioDevolveO()
+        public void ContratoDaTemContratoEGetByFuncionarioDevolveO()
         {
             string tipo = Unico("TERMO CERTO"), modelo = Unico("CONTRATO"), cargo = Unico("CONTABILISTA");
             Assert.True(new TipoContratoCentral { Descricao = tipo }.Inserir());
@@ -156,7 +156,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J2_FimDeContratoFicaNoHistoricoComOMotivo()
+        public void FimDeContratoFicaNoHistoricoComOMotivo()
         {
             string cargo = Unico("MOTORISTA"), motivo = Unico("DESPEDIMENTO");
             Assert.True(new CargoCentral { Descricao = cargo }.Inserir());
@@ -177,7 +177,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J3_BuscarSubsidioPagosListaSoOSubsidioComValor()
+        public void BuscarSubsidioPagosListaSoOSubsidioComValor()
         {
             var contrato = Contratar(100000);
             int alimentacao = Subsidiar(contrato, Subsidio.Alimentacao, 20000);
@@ -195,7 +195,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J4_GerarFolhaSalarioCriaOMesActualDesbloqueado()
+        public void GerarFolhaSalarioCriaOMesActualDesbloqueado()
         {
             DateTime hoje = Motor.getDataActual();
             ApagarFolhas(hoje.Year);
@@ -221,7 +221,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J4_ComDiaDeFechoAFolhaComecaNoDiaSeguinteAoFechoDoMesAnterior()
+        public void ComDiaDeFechoAFolhaComecaNoDiaSeguinteAoFechoDoMesAnterior()
         {
             DateTime hoje = Motor.getDataActual();
             var configuracao = Motor.ConfiguracoesEmpresa;
@@ -246,7 +246,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J5_EscalaoDe16PorCentoAcimaDe150000Da20500()
+        public void EscalaoDe16PorCentoAcimaDe150000Da20500()
         {
             RegistarTabelaIrt();
             Assert.Equal(20500, Motor.GetIRT(200000), 2);
@@ -257,7 +257,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J5_CategoriaDeMovimentoGuardaOCodigoDaSuaLinha()
+        public void CategoriaDeMovimentoGuardaOCodigoDaSuaLinha()
         {
             int credito = TipoMovimento("CREDITO"), debito = TipoMovimento("DEBITO");
             var salario = new SalarioCentral { SalarioBase = 50000 };
@@ -281,7 +281,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J5_FolhaDoMesCalculaVencimentoSegurancaSocialEIrtDoContrato()
+        public void FolhaDoMesCalculaVencimentoSegurancaSocialEIrtDoContrato()
         {
             RegistarTabelaIrt();
             string isento = Unico("SUBSIDIO ISENTO");
@@ -323,7 +323,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J5_AdiantamentoEntraNoTotalDeDescontosENoLiquido()
+        public void AdiantamentoEntraNoTotalDeDescontosENoLiquido()
         {
             RegistarTabelaIrt();
             var contrato = Contratar(104000, NovoTurno());
@@ -342,7 +342,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J6_FeriadoA11DeNovembroEFeriadoEConta()
+        public void FeriadoA11DeNovembroEFeriadoEConta()
         {
             int ano = DateTime.Now.Year;
             var feriado = new FeriadosCentral { Descricao = "DIA DA INDEPENDENCIA", Dia = 11 };
@@ -360,7 +360,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J6_FeriasMarcadasNumDiaDaoTemFeria()
+        public void FeriasMarcadasNumDiaDaoTemFeria()
         {
             var contrato = Contratar(100000);
             var feria = new FeriaCentral { Ano = 2026, DiaDireito = 22, Dias = 2, TotalDias = 22, Datainicio = new DateTime(2026, 8, 3), DataTermino = new DateTime(2026, 8, 4) };
@@ -376,7 +376,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J7_GravarTurnoDasOitoAsDezasseisDaAoDiaOitoHoras()
+        public void GravarTurnoDasOitoAsDezasseisDaAoDiaOitoHoras()
         {
             var contrato = Contratar(104000, NovoTurno());
             int codFolha = FolhaDoMes();
@@ -399,7 +399,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void J8_ImpressaoDigitalGuardadaVemEmGetListaBiometrico()
+        public void ImpressaoDigitalGuardadaVemEmGetListaBiometrico()
         {
             string digital = Unico("RGlnaXRhbA");
             Assert.True(new LeitorBiometricoCentral { LedgerId = 7, CustomerFinger = digital }.Inserir());

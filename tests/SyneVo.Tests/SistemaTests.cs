@@ -34,7 +34,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void A1_SemFicheirosDeConfiguracaoRunLigaAoServidorPorOmissao()
+        public void SemFicheirosDeConfiguracaoRunLigaAoServidorPorOmissao()
         {
             string pasta = Environment.CurrentDirectory, banco = Definicoes.BancoDadosBDSincronizacao;
             Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Unico("a1").Replace(' ', '_'))).FullName;
@@ -56,7 +56,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void A2_ActualizarVersaoBDCarimbaAVersaoDaAplicacao()
+        public void ActualizarVersaoBDCarimbaAVersaoDaAplicacao()
         {
             VersaoCentral versao = PrimeiraVersao();
             versao.Versao = App.VersaoBD + 6;
@@ -69,7 +69,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void A3_CodigoEDescricaoDeUmBancoDaoIdaEVolta()
+        public void CodigoEDescricaoDeUmBancoDaoIdaEVolta()
         {
             string nome = Unico("BANCO");
             Assert.True(new BancoCentral { Descricao = nome }.Inserir());
@@ -88,7 +88,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void A4_LoginDeUmUtilizadorGravadoDefineOUtilizadorDaSessao()
+        public void LoginDeUmUtilizadorGravadoDefineOUtilizadorDaSessao()
         {
             string nome = Unico("u").Replace(' ', '.');
             var utilizador = new UsuarioCentral { Utilizador = nome, Nome = "TESTE " + nome, Senha = Criptografia.criptografar("s3nha", true) };
@@ -113,7 +113,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void A5_RegistoDeSenhaExpiradoOntemObrigaATrocarASenha()
+        public void RegistoDeSenhaExpiradoOntemObrigaATrocarASenha()
         {
             string nome = Unico("u").Replace(' ', '.');
             Assert.True(new UsuarioCentral { Utilizador = nome, Nome = "TESTE A5", Senha = Criptografia.criptografar("s3nha", true) }.Inserir() > 0);
@@ -134,7 +134,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void A6_DireitoDadoAUmPerfilPassaTemAcesso()
+        public void DireitoDadoAUmPerfilPassaTemAcesso()
         {
             string descricao = Unico("CAIXA");
             Assert.True(new PerfilCentral { Descricao = descricao }.Inserir(false));
@@ -162,7 +162,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void A7_CarregarEmpresaGravadaPreencheMotorEmpresa()
+        public void CarregarEmpresaGravadaPreencheMotorEmpresa()
         {
             ComEmpresaNova(nif =>
             {
@@ -183,7 +183,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void A8_ComOIdioma2ODicionarioDaRotulosEmIngles()
+        public void ComOIdioma2ODicionarioDaRotulosEmIngles()
         {
             ConfiguracaoMaquinaCentral anterior = Motor.ConfiguracaoMaquina;
             try
@@ -202,7 +202,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void A9_GetCodigoConfiguracaoEnpresaAchaAConfiguracaoDeVendaGravada()
+        public void GetCodigoConfiguracaoEnpresaAchaAConfiguracaoDeVendaGravada()
         {
             ComEmpresaNova(nif =>
             {
@@ -215,7 +215,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void A9_CadaSectorGuardaASuaConfiguracao()
+        public void CadaSectorGuardaASuaConfiguracao()
         {
             ComEmpresaNova(nif =>
             {
@@ -245,7 +245,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void A10_RestauroDeUmaCopiaRepoeUmaLinhaApagadaDepois()
+        public void RestauroDeUmaCopiaRepoeUmaLinhaApagadaDepois()
         {
             var copia = new ConfiguracaoCopiaSegurancaCentral().Get();
             copia.Caminho = Path.Combine(Path.GetTempPath(), Unico("synevo").Replace(' ', '_') + ".sql");

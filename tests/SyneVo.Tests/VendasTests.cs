@@ -125,7 +125,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void C1_CriarComTurnoAbertoDevolveDocumentoAberto()
+        public void CriarComTurnoAbertoDevolveDocumentoAberto()
         {
             int cliente = Cliente("C1");
             DocumentoCentral lido = new DocumentoCentral(NovoDocumento(TD.FACTURA, cliente).Codigo).Get(1);
@@ -142,7 +142,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void C2_DuasUnidadesA100Com14PorCentoDao200E28()
+        public void DuasUnidadesA100Com14PorCentoDao200E28()
         {
             var doc = ComLinha(TD.FACTURA, Cliente("C2"), 2);
             Assert.Equal(200, DocumentoCentral.GetTotalIliquido(doc.Codigo), 2);
@@ -150,7 +150,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void C3_DuasFacturasFechadasComChaveDescartavelTerminamEm1E2ComHash()
+        public void DuasFacturasFechadasComChaveDescartavelTerminamEm1E2ComHash()
         {
             string agt = SaftMotor.ChavePrivadaAGT, fe = SaftMotor.ChavePrivadaFaturacaoElectronica;
             SaftMotor.ChavePrivadaAGT = SaftMotor.ChavePrivadaFaturacaoElectronica = ChaveDescartavel(out var publica);
@@ -186,7 +186,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void C4_CreditarUmaDeDuasUnidadesA100PoeUmaLinhaDe100NaNota()
+        public void CreditarUmaDeDuasUnidadesA100PoeUmaLinhaDe100NaNota()
         {
             int cliente = Cliente("C4");
             var factura = Fechar(ComLinha(TD.FACTURA, cliente, 2), 228);
@@ -211,7 +211,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void C5_NotificacoesContamProformaFechadaQueVenceNoProximoMes()
+        public void NotificacoesContamProformaFechadaQueVenceNoProximoMes()
         {
             int antes = DocumentoCentral.TotalProformaOrcamentoNotificacoes();
             int prazo = Motor.ConfiguracaoPostoVenda.Prazo;
@@ -229,7 +229,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void C6_Pagar4200Com5000EmNumerarioRegistaTroco800()
+        public void Pagar4200Com5000EmNumerarioRegistaTroco800()
         {
             var doc = Fechar(ComLinha(TD.Factura_Recibo, Cliente("C6"), 2), 4200);
             Assert.True(doc.EfectuarPagamento(1, "NUMERARIO", 4200, 5000, 0, 0, 0, "AOA"));
@@ -242,7 +242,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void C7_AberturaDeCaixaEPagamentoDe50DaoSaldoNumerario50()
+        public void AberturaDeCaixaEPagamentoDe50DaoSaldoNumerario50()
         {
             if (Motor.VerificarTurnoAberto()) Assert.True(TurnoVendedorCentral.FechodeCaixa(0, Motor.CodigoTurnoAberto, "C7"));
             var turno = TurnoVendedorCentral.AberturaCaixa();
@@ -254,7 +254,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void C8_TransferenciaDe30NumaFacturaFechadaDaSaldoBancario30()
+        public void TransferenciaDe30NumaFacturaFechadaDaSaldoBancario30()
         {
             string nome = Unico("TRANSFERENCIA");
             Assert.True(new FormaPagamentoCentral { Descricao = nome }.Inserir());
@@ -278,7 +278,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void C9_FacturaDeHojeDe100A14PorCentoDa14NoMapaDeIva()
+        public void FacturaDeHojeDe100A14PorCentoDa14NoMapaDeIva()
         {
             // Com o câmbio da moeda configurada, a factura tem também o cabeçalho impresso.
             int moedaAntes = Motor.ConfiguracaoFinanceira.Moeda.Codigo;
@@ -299,7 +299,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void C10_FacturasDe100E50ComUmaPagaDeixam50PorPagar()
+        public void FacturasDe100E50ComUmaPagaDeixam50PorPagar()
         {
             int cliente = Cliente("C10");
             var f1 = Fechar(ComLinha(TD.FACTURA, cliente, 1), 100);
@@ -314,7 +314,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void C11_GravarAcessosSemeiaAsClassesComCadaContaSobADoSeuNumero()
+        public void GravarAcessosSemeiaAsClassesComCadaContaSobADoSeuNumero()
         {
             PlanoContas.GravarAcessos();
             var classes = PlanoContaCentral.GetListaPrincipais().Select(p => p.Conta).ToList();
@@ -335,7 +335,7 @@ namespace SyneVo.Tests
         }
 
         [Fact]
-        public void C12_NomeDaListaGuardadoEDevolvidoPorBuscar()
+        public void NomeDaListaGuardadoEDevolvidoPorBuscar()
         {
             string nome = Unico("LISTADO");
             Assert.True(new BranqueamentoCapitalCentral { FIRST_NAME = nome, REFERENCE_NUMBER = "QDi.001" }.Inserir());
