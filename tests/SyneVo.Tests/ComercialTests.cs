@@ -98,8 +98,9 @@ namespace SyneVo.Tests
         [Fact]
         public void CartaoLigadoAEntidadeEEncontradoPorBuscarCodigoPelaEntidade()
         {
+            Assert.True(new TipoEntidadeCentral { Descricao = "EMPRESA" }.Inserir());
             var entidade = new EntidadeCentral { Nome = Unico("CLIENTE"), Cliente = 1 };
-            entidade.TipoEntidade.Codigo = 1;
+            entidade.TipoEntidade.Codigo = Cod(TipoEntidadeCentral.Tabela, "EMPRESA");
             int codEntidade = entidade.Inserir();
             string numero = Unico("CARTAO");
             Assert.True(new CartaoClienteCentral { Descricao = numero, Barra = numero + "B" }.Inserir());
