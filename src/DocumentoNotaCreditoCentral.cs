@@ -93,8 +93,7 @@ namespace SyneVo
             int nCodDocumento = 0;
             try
             {
-                string sql = "select* from DocumentoNotaCredito where CodDocumento=" + CodDocumento.ToString();
-                DataTable tabela = Motor.Conexao.Select(sql);
+                DataTable tabela = Motor.Conexao.Select("select* from DocumentoNotaCredito where CodDocumento=@p0", CodDocumento);
                 if (tabela.Rows.Count > 0)
                 {
                     nCodDocumento = Conversor.GetNumero(tabela.Rows[0][Campos.CodNotaCredito]);

@@ -387,7 +387,7 @@ namespace SyneVo
                  string  sql = "select *from pagamentos where coddocumento="+CodDocuemnto.ToString()+" order by codigo desc limit 1";
                 if (NPSolucoesSGBD.Definicoes.SGBD==Constante.SGBD.SQlServer)
                 {
-                  sql = "select top(1) * from pagamentos where coddocumento="+CodDocuemnto.ToString()+" order by codigo desc";
+                  return Motor.Conexao.Select("select top(1) * from pagamentos where coddocumento=@p0 order by codigo desc", CodDocuemnto);
                 }
                 table           = (DataTable)Motor.Conexao.Select(sql);
             }

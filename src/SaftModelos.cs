@@ -186,7 +186,7 @@ namespace SyneVo
                 s += " documentos.codusuario, documentos.codentidade, documentos.Estado from documentos";
                 s += " join tipodocumento on tipodocumento.codigo = documentos.codtipodocumento where Documentos.Estado = 'FECHADO'";
                 s += " and documentos.data between @p0 and @p1 order by Hora asc";
-                DataTable dt = (DataTable)Motor.Conexao.Select(s, inicio.Date, fim.Date);
+                DataTable dt = Motor.Conexao.Select(s, inicio.Date, fim.Date);
                 double debitoT = 0;
                 double creditoT = 0;
                 for (int i = 0; i < dt.Rows.Count; i++)
@@ -208,7 +208,7 @@ namespace SyneVo
                     f.SourceID = dt.Rows[i]["CodUsuario"].ToString();
                     f.SystemEntryDate = SaftMotor.FormatData(dt.Rows[i]["Hora"].ToString());
                     f.CustomerID = dt.Rows[i]["CodEntidade"].ToString();
-                    DataTable tabela = (DataTable)Motor.Conexao.Select("select*FROM stocksaida where coddocumento=@p0", Conversor.GetNumero(dt.Rows[i]["Codigo"]));
+                    DataTable tabela = Motor.Conexao.Select("select*FROM stocksaida where coddocumento=@p0", Conversor.GetNumero(dt.Rows[i]["Codigo"]));
                     List<Line> linhas = new List<Line>();
                     double imposto = 0;
                     double total = 0;

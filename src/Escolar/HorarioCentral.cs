@@ -328,19 +328,15 @@ namespace SyneVo.Escolar
                 // MariaDB has no CONVERT(time, x), so it compares with TIME(x) instead.
                 if (NPSolucoesSGBD.Definicoes.SGBD == NPSolucoes.Constante.SGBD.MySQL)
                 {
-                    sql = string.Format(@"select * from Horarios
+                    return Motor.Conexao.Select(@"select * from Horarios
                                 join ProfessorDisciplinas on ProfessorDisciplinas.Codigo=Horarios.CodProfessorDisciplina
                                 join Professores on Professores.Codigo=ProfessorDisciplinas.CodProfessor
                                 join PeriodoHorarios on PeriodoHorarios.Codigo=Horarios.CodPeriodoHorarios
-                                where Professores.Codigo={0} and Horarios.CodDiaSemana={1} and
-                                ((TIME('{2}') between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
-                                 (TIME('{3}') between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
-                                 (TIME(PeriodoHorarios.Entrada) between TIME('{2}') and TIME('{3}')));"
-                                ,
-                                CodProfesosr,
-                                horario.DiaSemana.Codigo,
-                                (horario.PeriodoHorario.Entrada ?? "").Replace("'", "''"),
-                                (horario.PeriodoHorario.Saida ?? "").Replace("'", "''"));
+                                where Professores.Codigo=@p0 and Horarios.CodDiaSemana=@p1 and
+                                ((TIME(@p2) between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
+                                 (TIME(@p3) between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
+                                 (TIME(PeriodoHorarios.Entrada) between TIME(@p2) and TIME(@p3)));",
+                                CodProfesosr, horario.DiaSemana.Codigo, horario.PeriodoHorario.Entrada ?? "", horario.PeriodoHorario.Saida ?? "").Rows.Count > 0;
                 }
 
                 //verifica se o número de linhas da tabela é maior do que 0

@@ -212,12 +212,12 @@ namespace SyneVo.Escolar
                 // MariaDB has no CONVERT(time, x), so it compares with TIME(x) instead.
                 if (NPSolucoesSGBD.Definicoes.SGBD == NPSolucoes.Constante.SGBD.MySQL)
                 {
-                    sql = string.Format(@"select * from PeriodoHorarios where
-                                (('{0}' between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
-                                ('{1}' between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
-                                (TIME(PeriodoHorarios.Entrada) between '{0}' and '{1}'))
-                                and PeriodoHorarios.CodPeriodo={2}
-                                and PeriodoHorarios.Codigo!={3};", (central.Entrada ?? "").Replace("'", "''"), (central.Saida ?? "").Replace("'", "''"), central.periodo.Codigo, central.Codigo);
+                    return Motor.Conexao.Select(@"select * from PeriodoHorarios where
+                                ((@p0 between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
+                                (@p1 between TIME(PeriodoHorarios.Entrada) and TIME(PeriodoHorarios.Saida)) or
+                                (TIME(PeriodoHorarios.Entrada) between @p0 and @p1))
+                                and PeriodoHorarios.CodPeriodo=@p2
+                                and PeriodoHorarios.Codigo!=@p3;", central.Entrada ?? "", central.Saida ?? "", central.periodo.Codigo, central.Codigo).Rows.Count > 0;
                 }
 
                 //atribui o resulatdo da consulta à variável que será retornada
