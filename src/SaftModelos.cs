@@ -180,91 +180,84 @@ namespace SyneVo
         {
             SalesInvoices si = new SalesInvoices();
             List<InvoiceF> lista = new List<InvoiceF>();
-            try
+            string s = "select documentos.codigo, documentos.numdocumento, documentos.hash, documentos.Hora, tipodocumento.descricao, documentos.data,";
+            s += " documentos.codusuario, documentos.codentidade, documentos.Estado from documentos";
+            s += " join tipodocumento on tipodocumento.codigo = documentos.codtipodocumento where Documentos.Estado = 'FECHADO'";
+            s += " and documentos.data between @p0 and @p1 order by Hora asc";
+            DataTable dt = Motor.Conexao.Select(s, inicio.Date, fim.Date);
+            double debitoT = 0;
+            double creditoT = 0;
+            for (int i = 0; i < dt.Rows.Count; i++)
             {
-                string s = "select documentos.codigo, documentos.numdocumento, documentos.hash, documentos.Hora, tipodocumento.descricao, documentos.data,";
-                s += " documentos.codusuario, documentos.codentidade, documentos.Estado from documentos";
-                s += " join tipodocumento on tipodocumento.codigo = documentos.codtipodocumento where Documentos.Estado = 'FECHADO'";
-                s += " and documentos.data between @p0 and @p1 order by Hora asc";
-                DataTable dt = Motor.Conexao.Select(s, inicio.Date, fim.Date);
-                double debitoT = 0;
-                double creditoT = 0;
-                for (int i = 0; i < dt.Rows.Count; i++)
+                InvoiceF f = new InvoiceF();
+                // Closed documents of other types are no sales invoices.
+                f.InvoiceType = SaftMotor.GetInvoiceType(dt.Rows[i]["descricao"].ToString());
+                if (f.InvoiceType == "")
                 {
-                    InvoiceF f = new InvoiceF();
-                    // Closed documents of other types are no sales invoices.
-                    f.InvoiceType = SaftMotor.GetInvoiceType(dt.Rows[i]["descricao"].ToString());
-                    if (f.InvoiceType == "")
-                    {
-                        continue;
-                    }
-                    f.InvoiceNo = dt.Rows[i]["numdocumento"].ToString();
-                    f.DocumentStatus.InvoiceStatus = SaftMotor.GetInvoiceStatus(dt.Rows[i]["Estado"].ToString(), dt.Rows[i]["descricao"].ToString());
-                    f.DocumentStatus.InvoiceStatusDate = SaftMotor.FormatData(dt.Rows[i]["Hora"].ToString());
-                    f.DocumentStatus.SourceID = dt.Rows[i]["CodUsuario"].ToString();
-                    f.Hash = dt.Rows[i]["Hash"].ToString();
-                    f.Period = Conversor.GetDateTime(dt.Rows[i]["Data"]).Month.ToString();
-                    f.InvoiceDate = Conversor.FormatoData(Conversor.GetDateTime(dt.Rows[i]["Data"]));
-                    f.SourceID = dt.Rows[i]["CodUsuario"].ToString();
-                    f.SystemEntryDate = SaftMotor.FormatData(dt.Rows[i]["Hora"].ToString());
-                    f.CustomerID = dt.Rows[i]["CodEntidade"].ToString();
-                    DataTable tabela = Motor.Conexao.Select("select*FROM stocksaida where coddocumento=@p0", Conversor.GetNumero(dt.Rows[i]["Codigo"]));
-                    List<Line> linhas = new List<Line>();
-                    double imposto = 0;
-                    double total = 0;
-                    for (int j = 0; j < tabela.Rows.Count; j++)
-                    {
-                        StockSaidaCentral st = new StockSaidaCentral(Conversor.GetNumero(tabela.Rows[j]["Codigo"])).Get(4);
-                        Line l = new Line();
-                        l.LineNumber = j + 1;
-                        l.ProductCode = st.Entrada.Stock.Produto.Codigo.ToString();
-                        // The unit separator is dropped, as in the products, since XML cannot carry it.
-                        l.ProductDescription = Motor.RetirarCaracteresEspeciais(st.Descricao).Replace("\u001F", "");
-                        l.Description = l.ProductDescription;
-                        l.Quantity = Conversor.GetDoubleAssinatura(st.Qtdade);
-                        double preco = st.Preco - st.Preco * st.Desconto / 100.0;
-                        l.UnitPrice = Conversor.GetDoubleAssinatura(preco);
-                        l.TaxPointDate = f.InvoiceDate;
-                        double valor = preco * st.Qtdade;
-                        if (f.InvoiceType == "NC")
-                        {
-                            l.DebitAmount = Conversor.GetDoubleAssinatura(valor);
-                            debitoT += valor;
-                        }
-                        else
-                        {
-                            l.CreditAmount = Conversor.GetDoubleAssinatura(valor);
-                            creditoT += valor;
-                        }
-                        l.Tax.TaxPercentage = st.Taxa;
-                        // A zero rate is exempt, with the reason and code the line stores or the
-                        // defaults of the work documents.
-                        if (st.Taxa == 0)
-                        {
-                            l.Tax.TaxCode = "ISE";
-                            l.TaxExemptionReason = string.IsNullOrEmpty(st.Isencao) ? "Regime transitório" : st.Isencao;
-                            l.TaxExemptionCode = string.IsNullOrEmpty(st.MotivoIsencao) ? "M00" : st.MotivoIsencao;
-                        }
-                        imposto += st.Taxa / 100.0 * valor;
-                        total += valor;
-                        linhas.Add(l);
-                    }
-                    f.Line1 = linhas.ToArray();
-                    f.DocumentTotals.TaxPayable = Conversor.GetDoubleAssinatura(imposto);
-                    f.DocumentTotals.NetTotal = Conversor.GetDoubleAssinatura(total);
-                    f.DocumentTotals.GrossTotal = Conversor.GetDoubleAssinatura(imposto + total);
-                    lista.Add(f);
+                    continue;
                 }
-                si.NumberOfEntries = lista.Count;
-                si.TotalDebit = Conversor.GetDoubleAssinatura(debitoT);
-                si.TotalCredit = Conversor.GetDoubleAssinatura(creditoT);
-                si.Invoice1 = lista.ToArray();
-                return si;
+                f.InvoiceNo = dt.Rows[i]["numdocumento"].ToString();
+                f.DocumentStatus.InvoiceStatus = SaftMotor.GetInvoiceStatus(dt.Rows[i]["Estado"].ToString(), dt.Rows[i]["descricao"].ToString());
+                f.DocumentStatus.InvoiceStatusDate = SaftMotor.FormatData(dt.Rows[i]["Hora"].ToString());
+                f.DocumentStatus.SourceID = dt.Rows[i]["CodUsuario"].ToString();
+                f.Hash = dt.Rows[i]["Hash"].ToString();
+                f.Period = Conversor.GetDateTime(dt.Rows[i]["Data"]).Month.ToString();
+                f.InvoiceDate = Conversor.FormatoData(Conversor.GetDateTime(dt.Rows[i]["Data"]));
+                f.SourceID = dt.Rows[i]["CodUsuario"].ToString();
+                f.SystemEntryDate = SaftMotor.FormatData(dt.Rows[i]["Hora"].ToString());
+                f.CustomerID = dt.Rows[i]["CodEntidade"].ToString();
+                DataTable tabela = Motor.Conexao.Select("select*FROM stocksaida where coddocumento=@p0", Conversor.GetNumero(dt.Rows[i]["Codigo"]));
+                List<Line> linhas = new List<Line>();
+                double imposto = 0;
+                double total = 0;
+                for (int j = 0; j < tabela.Rows.Count; j++)
+                {
+                    StockSaidaCentral st = new StockSaidaCentral(Conversor.GetNumero(tabela.Rows[j]["Codigo"])).Get(4);
+                    Line l = new Line();
+                    l.LineNumber = j + 1;
+                    l.ProductCode = st.Entrada.Stock.Produto.Codigo.ToString();
+                    // The unit separator is dropped, as in the products, since XML cannot carry it.
+                    l.ProductDescription = Motor.RetirarCaracteresEspeciais(st.Descricao).Replace("\u001F", "");
+                    l.Description = l.ProductDescription;
+                    l.Quantity = Conversor.GetDoubleAssinatura(st.Qtdade);
+                    double preco = st.Preco - st.Preco * st.Desconto / 100.0;
+                    l.UnitPrice = Conversor.GetDoubleAssinatura(preco);
+                    l.TaxPointDate = f.InvoiceDate;
+                    double valor = preco * st.Qtdade;
+                    if (f.InvoiceType == "NC")
+                    {
+                        l.DebitAmount = Conversor.GetDoubleAssinatura(valor);
+                        debitoT += valor;
+                    }
+                    else
+                    {
+                        l.CreditAmount = Conversor.GetDoubleAssinatura(valor);
+                        creditoT += valor;
+                    }
+                    l.Tax.TaxPercentage = st.Taxa;
+                    // A zero rate is exempt, with the reason and code the line stores or the
+                    // defaults of the work documents.
+                    if (st.Taxa == 0)
+                    {
+                        l.Tax.TaxCode = "ISE";
+                        l.TaxExemptionReason = string.IsNullOrEmpty(st.Isencao) ? "Regime transitório" : st.Isencao;
+                        l.TaxExemptionCode = string.IsNullOrEmpty(st.MotivoIsencao) ? "M00" : st.MotivoIsencao;
+                    }
+                    imposto += st.Taxa / 100.0 * valor;
+                    total += valor;
+                    linhas.Add(l);
+                }
+                f.Line1 = linhas.ToArray();
+                f.DocumentTotals.TaxPayable = Conversor.GetDoubleAssinatura(imposto);
+                f.DocumentTotals.NetTotal = Conversor.GetDoubleAssinatura(total);
+                f.DocumentTotals.GrossTotal = Conversor.GetDoubleAssinatura(imposto + total);
+                lista.Add(f);
             }
-            catch (Exception)
-            {
-                throw;
-            }
+            si.NumberOfEntries = lista.Count;
+            si.TotalDebit = Conversor.GetDoubleAssinatura(debitoT);
+            si.TotalCredit = Conversor.GetDoubleAssinatura(creditoT);
+            si.Invoice1 = lista.ToArray();
+            return si;
         }
     }
 
