@@ -1854,10 +1854,10 @@ namespace SyneVo
             double taxa = 0;
             try
             {
-                string sql = "select promocao.descricao, promocao.qtdade, promocao.taxa from promocao where codtipopromocao=2 and qtdade<=" + Total.ToString(System.Globalization.CultureInfo.InvariantCulture) + " and promocao.datatermino >= now()";
+                string sql = "select promocao.descricao, promocao.qtdade, promocao.taxa from promocao where codtipopromocao=2 and qtdade<=" + Total.ToString(System.Globalization.CultureInfo.InvariantCulture) + " and promocao.status=1 and promocao.datatermino >= now() order by qtdade desc";
                 if (Definicoes.SGBD == NPSolucoes.Constante.SGBD.SQlServer)
                 {
-                    sql = "select promocao.descricao, promocao.qtdade, promocao.taxa from promocao where codtipopromocao=2 and qtdade<=" + Total + " and promocao.datatermino >= GETDATE()";
+                    sql = "select promocao.descricao, promocao.qtdade, promocao.taxa from promocao where codtipopromocao=2 and qtdade<=" + Total + " and promocao.status=1 and promocao.datatermino >= GETDATE() order by qtdade desc";
                 }
                 DataTable promocao = (DataTable)Motor.Conexao.Select(sql);
                 if (promocao.Rows.Count > 0)
@@ -1880,7 +1880,7 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Unlike DescontoGeralPromocao, this only counts active promotions (status = 1). On MySQL
+        /// Like DescontoGeralPromocao, this only counts active promotions (status = 1). On MySQL
         /// it compares with the current date rather than the current date and time.
         /// </summary>
         public static bool TemDescontoTotal(double Total)
@@ -2820,7 +2820,7 @@ namespace SyneVo
                 if (saida.Inserir(Conversor.GetBooleano(stock.Produto.Cozinha)) && !StockIsento && stock.Produto.Servico == 0)
                 {
                     Motor.AdicionarQuantidadeUnidadeSaida(produtoUnidade.Codigo, Qtdade);
-                    StockSaidaCentral.ReduzirStock(entrada.Codigo, Motor.AdicionarQuantidadeUnidadeSaida(produtoUnidade.Codigo, Qtdade));
+                    StockSaidaCentral.ReduzirStock(entrada.Codigo, Motor.AdicionarQuantidadeUnidadeSaida(produtoUnidade.Codigo, Qtdade - qtdadeSaida));
                 }
             }
             catch (Exception ex)
@@ -3075,7 +3075,7 @@ namespace SyneVo
         public static int TotalContaReceber()
         {
             int retorno = 0;
-            string sqlSetor = "select count(*) as Total from documentos join tipodocumento on tipodocumento.codigo=documentos.codtipodocumento where porpagar>0 and documentos.estado like 'FECHADO' and tipodocumento.financeiro like 'CREDITO'";
+            string sqlSetor = "select count(*) as Total from documentos join tipodocumento on tipodocumento.codigo=documentos.codtipodocumento where porpagar>0 and documentos.estado like 'FECHADO' and tipodocumento.financeiro like 'CREDITO' and documentos.codempresa=" + Motor.Empresa.Codigo;
 
             try
             {

@@ -602,16 +602,14 @@ namespace SyneVo
             }
         }
         /// <summary>
-        /// Columns for insert or update, matched by position with GetValores. The Descricao test
-        /// reads the static column name, not the property, so Descricao is added whenever that name
-        /// is set, even when the property is null.
+        /// Columns for insert or update, matched by position with GetValores.
         /// </summary>
         private List<string> GetCampos()
         {
             List<string> campos = new List<string>();
             try
             {
-                if (!string.IsNullOrEmpty(Campos.Descricao))
+                if (!string.IsNullOrEmpty(Descricao))
                     campos.Add(Campos.Descricao);
                 // A rate of 0 is written. Only negative rates are left out.
                 if (this.Taxa >= 0)
@@ -629,7 +627,7 @@ namespace SyneVo
             List<object> valores = new List<object>();
             try
             {
-                if (!string.IsNullOrEmpty(Campos.Descricao))
+                if (!string.IsNullOrEmpty(Descricao))
                     valores.Add(Descricao);
                 if (this.Taxa >= 0)
                     valores.Add(Taxa);

@@ -428,8 +428,7 @@ namespace SyneVo
 
 
         /// <summary>
-        /// Debit payments made on exactly one day. Equality with the date literal only matches when
-        /// the stored date carries no time part.
+        /// Debit payments made on exactly one day.
         /// </summary>
         public static double GetTotalSaidaData(DateTime data)
         {

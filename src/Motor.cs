@@ -1438,11 +1438,14 @@ namespace SyneVo
                 Motor.Empresa.Estabelecimento = Empresa.Estabelecimento;
                 Motor.Empresa.Fe = Empresa.Fe;
 
-                // A company with electronic invoicing off switches the validation code. Nothing in
-                // this method switches it back if a company with it on is loaded later.
+                // A company with electronic invoicing off uses the other validation code.
                 if (!NPSolucoes.Conversor.GetBooleano(Empresa.Fe))
                 {
                     Motor.CodigoValidacaoSoftwarefaturaElectronica = "375/AGT/2022";
+                }
+                else
+                {
+                    Motor.CodigoValidacaoSoftwarefaturaElectronica = "FE/49/AGT/2025";
                 }
             }
             catch (Exception ex) { }

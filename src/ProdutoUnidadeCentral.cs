@@ -188,10 +188,8 @@ namespace SyneVo
 
             try
             {
-                // No unit filter is applied, so the value comes from whichever of the product's
-                // rows is returned first. Unlike its neighbours, this method rethrows query
-                // errors.
-                DataTable Tabela = Motor.BuscarTabela_com_Criterio(ProdutoUnidadeCentral.Tabela, "CodProduto=" + CodProduto);
+                // Unlike its neighbours, this method rethrows query errors.
+                DataTable Tabela = Motor.BuscarTabela_com_Criterio(ProdutoUnidadeCentral.Tabela, "CodProduto=" + CodProduto + " and CodUnidade=1");
 
                 if (Tabela.Rows.Count > 0)
                 {

@@ -103,8 +103,7 @@ namespace SyneVo
                     campos.Add(Campos.Taxa);
                 if (PrecoCompra >= 0)
                     campos.Add(Campos.PrecoCompra);
-                if (Actual >= 0)
-                    campos.Add(Campos.Actual);
+                campos.Add(Campos.Actual);
                 if (Total >= 0)
                     campos.Add(Campos.Total);
                 if (ProdutoUnidade.Codigo > 0)
@@ -144,8 +143,7 @@ namespace SyneVo
                     valores.Add(Taxa);
                 if (PrecoCompra >= 0)
                     valores.Add(PrecoCompra);
-                if (Actual >= 0)
-                    valores.Add(Actual);
+                valores.Add(Actual);
                 if (Total >= 0)
                     valores.Add(Total);
                 if (ProdutoUnidade.Codigo > 0)

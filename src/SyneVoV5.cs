@@ -692,9 +692,8 @@ namespace SyneVo
                     double total = 0;
 
                     LinePay lin = new LinePay();
-                    // There is one LinePay per row. LineNumber counts across the whole result, not
-                    // per receipt, so the third row's only line is numbered 3.
-                    lin.LineNumber = i+1;
+                    // There is one LinePay per row, the only line of its receipt.
+                    lin.LineNumber = 1;
                     lin.SourceDocumentID.OriginatingON = dt.Rows[i]["numdocumento"].ToString();
                     lin.SourceDocumentID.InvoiceDate = Conversor.FormatoData(Conversor.GetDateTime(dt.Rows[i]["Data"].ToString()));
                     total = Conversor.GetDouble(dt.Rows[i]["Valor"]);

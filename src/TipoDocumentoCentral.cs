@@ -126,8 +126,7 @@ namespace SyneVo
         }
         #endregion
         /// <summary>
-        /// Only Descricao and Serie are ever written; the other properties are read but never
-        /// saved. Empty values are skipped, and the order here must match GetValores.
+        /// Empty values are skipped, and the order here must match GetValores.
         /// </summary>
         private List<string> GetCampos()
         {
@@ -138,6 +137,16 @@ namespace SyneVo
                     Campos.Add(TipoDocumentoCentral.Campos.Descricao);
                 if (!string.IsNullOrEmpty(Serie))
                     Campos.Add(TipoDocumentoCentral.Campos.Serie);
+                if (!string.IsNullOrEmpty(Abreviatura))
+                    Campos.Add(TipoDocumentoCentral.Campos.Abreviatura);
+                if (!string.IsNullOrEmpty(Financeiro))
+                    Campos.Add(TipoDocumentoCentral.Campos.Financeiro);
+                if (!string.IsNullOrEmpty(Stock))
+                    Campos.Add(TipoDocumentoCentral.Campos.Stock);
+                if (POS > 0)
+                    Campos.Add(TipoDocumentoCentral.Campos.POS);
+                if (Fe > 0)
+                    Campos.Add(TipoDocumentoCentral.Campos.Fe);
             }
             catch (Exception)
             {
@@ -153,6 +162,16 @@ namespace SyneVo
                     valores.Add(Descricao);
                 if (!string.IsNullOrEmpty(Serie))
                     valores.Add(Serie);
+                if (!string.IsNullOrEmpty(Abreviatura))
+                    valores.Add(Abreviatura);
+                if (!string.IsNullOrEmpty(Financeiro))
+                    valores.Add(Financeiro);
+                if (!string.IsNullOrEmpty(Stock))
+                    valores.Add(Stock);
+                if (POS > 0)
+                    valores.Add(POS);
+                if (Fe > 0)
+                    valores.Add(Fe);
             }
             catch (Exception e)
             {
@@ -181,8 +200,7 @@ namespace SyneVo
 
         #region Actualizar
         /// <summary>
-        /// Updates the row with this Codigo using only the non-empty Descricao and Serie; an error
-        /// gives false.
+        /// Updates the row with this Codigo using only the non-empty values; an error gives false.
         /// </summary>
         public bool Actualizar()
         {

@@ -456,7 +456,7 @@ namespace SyneVo
                 union
                 select stocksaida.descricao, stocksaida.preco, 
                 sum(stocksaida.taxa* stocksaida.qtdade* (stocksaida.preco-(stocksaida.preco* stocksaida.desconto/100))/100) as Imposto,
-                 '' as Total, sum(stocksaida.preco* stocksaida.desconto/100) as Desconto, sum(stocksaida.qtdade) as qtdade, stocksaida.abreviatura from stocksaida
+                 '' as Total, sum(stocksaida.qtdade* stocksaida.preco* stocksaida.desconto/100) as Desconto, sum(stocksaida.qtdade) as qtdade, stocksaida.abreviatura from stocksaida
                 join documentos on documentos.codigo = stocksaida.codDocumento join tipodocumento on documentos.codTipodocumento = tipodocumento.codigo
                 where documentos.estado like 'FECHADO' and tipodocumento.stock like 'DEBITO' and tipodocumento.financeiro like 'CREDITO'
                  AND documentos.codturno = {1}
@@ -505,7 +505,7 @@ namespace SyneVo
             try
             {
                 string Query = string.Format(
-                            @"select stocksaida.descricao, stocksaida.preco, sum(stocksaida.preco* stocksaida.desconto/100) as Desconto,
+                            @"select stocksaida.descricao, stocksaida.preco, sum(stocksaida.qtdade* stocksaida.preco* stocksaida.desconto/100) as Desconto,
                              sum(stocksaida.taxa* stocksaida.qtdade* (stocksaida.preco-(stocksaida.preco* stocksaida.desconto/100))/100) as Imposto, 
                              sum(stocksaida.qtdade) as qtdade, stocksaida.abreviatura,'' as Total from stocksaida 
                              join documentos on documentos.codigo = stocksaida.codDocumento join tipodocumento on documentos.codTipodocumento = tipodocumento.codigo

@@ -652,7 +652,7 @@ CREATE TABLE IF NOT EXISTS PagamentoEntidadeCartao (
 );
 CREATE TABLE IF NOT EXISTS Pagamentos (
   codigo INT AUTO_INCREMENT PRIMARY KEY, `CodContaPrincipal` INT, `CodDocumento` INT, `CodFormaPagamento` INT,
-  `CodPlanoConta` INT, `CodTurno` INT, `ContraValor` DOUBLE, `Data` DATETIME, `Descricao` TEXT, `Hora` DATETIME,
+  `CodPlanoConta` INT, `CodTurno` INT, `ContraValor` DOUBLE, `Data` DATE, `Descricao` TEXT, `Hora` DATETIME,
   `Moeda` TEXT, `Recebido` DOUBLE, `Taxa` DOUBLE, `TemCartao` INT, `Troco` DOUBLE, `Valor` DOUBLE
 );
 CREATE TABLE IF NOT EXISTS Paises (
