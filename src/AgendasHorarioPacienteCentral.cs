@@ -445,13 +445,12 @@ namespace SyneVo
                     // is never the same reference as agenda, so the agenda date branch is always
                     // taken.
                     string data = ((object)agenda == (object)new AgendaHorarioCentral()) ? "current_timestamp()" : "'" + Motor.GetDataMysql(agenda.DataInicio) + "'";
-                    // Filters on Consulta.DataInicio, so bookings without a Consulta row do not
-                    // count as duplicates.
-                    sql += " and DATE(Consulta.DataInicio) = DATE(" + data + ") ";
+                    // Filters on the slot's day, so bookings without a Consulta row count too.
+                    sql += " and DATE(AgendasHorario.DataInicio) = DATE(" + data + ") ";
                 }
                 else {
                     string data = ((object)agenda == (object)new AgendaHorarioCentral()) ? "GETDATE()" : Motor.GetDataMysql(agenda.DataInicio);
-                    sql += " and CAST(Consulta.DataInicio AS DATE) = CAST(" + data + " AS DATE) ";
+                    sql += " and CAST(AgendasHorario.DataInicio AS DATE) = CAST(" + data + " AS DATE) ";
                 }
 
                 dt = (DataTable)Motor.Conexao.Select(sql);

@@ -179,16 +179,15 @@ namespace SyneVo
 
 
         /// <summary>
-        /// The Descricao argument is not used in the query; every card row is returned, or an empty
-        /// table on error.
+        /// Cards whose Descricao contains the text, or an empty table on error.
         /// </summary>
         public static DataTable BuscarCartaoCliente(string Descricao)
         {
             DataTable dados = new DataTable();
             try
             {
-                string sql = "select * from CartaoCliente";
-                dados = Motor.Conexao.Select(sql);
+                string sql = "select * from CartaoCliente where Descricao like @p0";
+                dados = Motor.Conexao.Select(sql, "%" + Descricao + "%");
             }
             catch (Exception)
             {

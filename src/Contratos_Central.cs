@@ -241,15 +241,15 @@ namespace SyneVo
             return listcontratos;
         }
         /// <summary>
-        /// Clauses come from the terms linked to each tariff's contract type, so every term of that
-        /// type is listed once per matching contract.
+        /// Clauses come from the terms linked to each tariff's contract type; each term is listed
+        /// once, however many contracts of that type the document has.
         /// </summary>
         public static DataTable BuscarClausulaImprimir(int codDocumento)
         {
             DataTable listClausula = new DataTable();
             try
             {
-                string quary = "select termos.clausula as Tipo, termos.Descricao from  contratos_cobranca ";
+                string quary = "select distinct termos.clausula as Tipo, termos.Descricao from  contratos_cobranca ";
                 quary += "join tarifacontrato on tarifacontrato.Codigo=contratos_cobranca.CodTarifa ";
                 quary += "join tipocontratos on tipocontratos.Codigo=tarifacontrato.CodTipoContrato ";
                 quary += " join termos on termos.CodTipoContrato=tipocontratos.Codigo ";

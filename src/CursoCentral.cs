@@ -95,7 +95,7 @@ namespace SyneVo
             return Cod;
         }
         /// <summary>
-        /// Returns the own key whenever no exception occurs, even if the update changed no row.
+        /// Returns the own key when the update succeeds, 0 otherwise.
         /// </summary>
         public int Actualizar()
         {
@@ -103,7 +103,8 @@ namespace SyneVo
             try
             {
                 Cod = NPSolucoes.Conversor.GetNumero(Motor.Conexao.Update(Tabela, GetCampos(), GetValores(), this.Codigo));
-                Cod = this.Codigo;
+                if (Cod > 0)
+                { Cod = this.Codigo; }
             }
             catch (Exception)
             { return 0; }

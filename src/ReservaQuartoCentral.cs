@@ -288,8 +288,8 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Bookings in the given state whose arrival or departure falls within the range.
-        /// Placeholders 1 and 3 receive only the date of inicio, while 2 and 4 receive fim with its
+        /// Bookings in the given state whose stay overlaps the range.
+        /// Placeholder 1 receives only the date of inicio, while 2 receives fim with its
         /// time. For example, inicio 10th 15:00 starts at the 10th, and fim 12th 11:00 stops at
         /// 11:00 on the 12th.
         /// </summary>
@@ -303,9 +303,9 @@ namespace SyneVo
                                 Documentos.Nome ,Quarto, entrada, saida, Tarifa, reservaquarto.Total from reservaquarto
                                 join Documentos on Documentos.Codigo = reservaquarto.CodDocumento
                                 join EstadoReserva on EstadoReserva.Codigo = reservaquarto.Codestado
-                                where estadoreserva.Codigo = {0}  and (reservaquarto.Entrada between '{1}' and '{2}'
-                                or reservaquarto.Saida between '{3}' and '{4}')";
-                SQLQuery = string.Format(SQLQuery, CodEstado, Motor.GetDataMysql(inicio), Motor.GetDataTimeMysql(fim), Motor.GetDataMysql(inicio), Motor.GetDataTimeMysql(fim));
+                                where estadoreserva.Codigo = {0}  and (reservaquarto.Entrada <= '{2}'
+                                and reservaquarto.Saida >= '{1}')";
+                SQLQuery = string.Format(SQLQuery, CodEstado, Motor.GetDataMysql(inicio), Motor.GetDataTimeMysql(fim));
                 _Dados = Motor.Conexao.Select(SQLQuery);
             }
             catch (Exception)

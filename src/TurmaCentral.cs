@@ -302,7 +302,7 @@ namespace SyneVo
 
         /// <summary>
         /// True when enrolments counted for this group have reached TotalAlunos, i.e. the group is
-        /// full. Counts every enrolment row whatever its status. Errors report not full.
+        /// full. Counts active enrolments only (status 1). Errors report not full.
         /// </summary>
         public bool ContarInscritos()
         {
@@ -310,7 +310,7 @@ namespace SyneVo
             {
                 DataTable tabela = new DataTable();
                 string sql = string.Format(@"SELECT count(CodAluno) as total FROM matriculaescolar 
-                                where matriculaescolar.CodTurma={0};", Codigo);
+                                where matriculaescolar.CodTurma={0} and matriculaescolar.status = 1;", Codigo);
                 int num=NPSolucoes.Conversor.GetNumero(((DataTable)Motor.Conexao.Select(sql)).Rows[0]["total"]);
                 if(num>=TotalAlunos)
                 { return true; }

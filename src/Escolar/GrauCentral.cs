@@ -133,14 +133,13 @@ namespace SyneVo.Escolar
 
 
         /// <summary>
-        /// Remoto picks the database for new rows only; a positive Codigo always goes to
-        /// Actualizar, which writes to the central database.
+        /// Remoto picks the database; a positive Codigo updates that database's row.
         /// </summary>
         public bool Inserir(bool Remoto)
         {
             bool ok = false;
 
-            if (this.Codigo > 0)
+            if (this.Codigo > 0 && !Remoto)
             {
                 return Actualizar();
             }
@@ -150,6 +149,10 @@ namespace SyneVo.Escolar
                 if (!Remoto)
                 {
                     ok = Motor.Conexao.Insert(Tabela, GetCampos(), GetValores());
+                }
+                else if (this.Codigo > 0)
+                {
+                    ok = Motor.conexaoRemota.Update(Tabela, GetCampos(), GetValores(), this.Codigo);
                 }
                 else
                 {

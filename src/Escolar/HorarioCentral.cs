@@ -353,8 +353,8 @@ namespace SyneVo.Escolar
         }
         /// <summary>
         /// Returns true when any entry of this class using the given teacher-subject overlaps, on
-        /// the same weekday, an entry of the given teacher. The overlap rule is the same end-point
-        /// BETWEEN test as the overload above. Errors give false silently.
+        /// the same weekday, an entry of the given teacher. The overlap rule is the same BETWEEN test
+        /// as the overload above. Errors give false silently.
         /// </summary>
         public static bool VerificarDisponibilidade(int Codturma, int CodProfessor, int CodProfessorDisciplina)
         {
@@ -378,7 +378,8 @@ namespace SyneVo.Escolar
 	                                join PeriodoHorarios as p2 on p2.Codigo=h2.CodPeriodoHorarios
 	                                where Professores.Codigo={CodProfessor} and h2.CodDiaSemana=h1.CodDiaSemana and 
 	                                ((p1.Entrada between p2.Entrada and p2.Saida) or
-	                                (p1.Saida between p2.Entrada and p2.Saida))
+	                                (p1.Saida between p2.Entrada and p2.Saida) or
+	                                (p2.Entrada between p1.Entrada and p1.Saida))
                                    );
                                 ";
 

@@ -256,10 +256,8 @@ namespace SyneVo.Evento
             return result;
         }
         /// <summary>
-        /// True when a reservation of the area that is neither checked out nor cancelled has its
-        /// entry or exit within checkin..checkout, bounds included. A reservation that starts
-        /// before checkin and ends after checkout has neither bound inside the range, so it is not
-        /// found.
+        /// True when a reservation of the area that is neither checked out nor cancelled overlaps
+        /// checkin..checkout, bounds included.
         /// </summary>
         public static bool AreaReservada(Object CodArea, DateTime checkin, DateTime checkout)
         {
@@ -269,13 +267,10 @@ namespace SyneVo.Evento
                 string query = string.Format(@"select * from ReservaArea 
                             where codestado<>{0} and 
                             codestado<>{1}
-                            and ((entrada between '{2}' and '{3}') 
-							or (Saida between '{4}' and '{5}')) 
-                            and CodArea={6} order by codigo desc limit 1",
+                            and entrada <= '{3}' and Saida >= '{2}'
+                            and CodArea={4} order by codigo desc limit 1",
                     Motor.BuscarCodigoPelaDescricao(EstadoReservaCentral.Tabela, Constante.Reserva.Checkout),
                     Motor.BuscarCodigoPelaDescricao(EstadoReservaCentral.Tabela, Constante.Reserva.Cancelada),
-                    Motor.GetDataTimeMysql(checkin.ToString()),
-                    Motor.GetDataTimeMysql(checkout.ToString()),
                     Motor.GetDataTimeMysql(checkin.ToString()),
                     Motor.GetDataTimeMysql(checkout.ToString()),
                     CodArea);
@@ -284,13 +279,10 @@ namespace SyneVo.Evento
                     query = string.Format(@"select top(1) * from ReservaArea 
                             where codestado<>{0} and 
                             codestado<>{1}
-                            and ((entrada between '{2}' and '{3}') 
-							or (Saida between '{4}' and '{5}')) 
-							and CodArea={6} order by codigo desc",
+                            and entrada <= '{3}' and Saida >= '{2}'
+							and CodArea={4} order by codigo desc",
                     Motor.BuscarCodigoPelaDescricao(EstadoReservaCentral.Tabela, Constante.Reserva.Checkout),
                     Motor.BuscarCodigoPelaDescricao(EstadoReservaCentral.Tabela, Constante.Reserva.Cancelada),
-                    Motor.GetDataTimeMysql(checkin.ToString()),
-                    Motor.GetDataTimeMysql(checkout.ToString()),
                     Motor.GetDataTimeMysql(checkin.ToString()),
                     Motor.GetDataTimeMysql(checkout.ToString()),
                     CodArea);
@@ -316,8 +308,8 @@ namespace SyneVo.Evento
             int codigo = 0;
             try
             {
-                Motor.Conexao.Update(Tabela, GetCampos(), GetValores(), Codigo);
-                codigo = this.Codigo;
+                if (Motor.Conexao.Update(Tabela, GetCampos(), GetValores(), Codigo))
+                    codigo = this.Codigo;
             }
             catch (Exception ex) { return 0; }
             return codigo;
