@@ -149,7 +149,7 @@ namespace SyneVo
 
             try
             {
-                resultado = NPSolucoes.Conversor.GetNumero(Motor.Conexao.Update(Tabela, GetCampos(), GetValores(), this.Codigo));
+                resultado = NPSolucoes.Conversor.GetNumero(Motor.Conexao.Update(Tabela, GetCampos(), GetValores(), Campos.Codigo + "=" + this.Codigo));
                 if (resultado>0)
                 {
                     resultado = this.Codigo;

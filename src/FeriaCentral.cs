@@ -291,7 +291,7 @@ namespace SyneVo
 
 
         /// <summary>
-        /// Entitlements of one year with employee name and job title. Inner joins drop rows whose
+        /// Entitlements of one year of the current company, with employee name and job title. Inner joins drop rows whose
         /// contract, employee, entity or job is missing. Gives an empty table on error.
         /// </summary>
         public static DataTable BuscarFerias(int Ano)
@@ -303,7 +303,7 @@ namespace SyneVo
 
                 sql += " join FuncionarioContrato on FuncionarioContrato.Codigo=Ferias.CodFuncionarioContrato join Funcionarios on Funcionarios.Codigo=FuncionarioContrato.CodFuncionario";
 
-                sql += $" join Entidades on Entidades.Codigo=Funcionarios.CodEntidade join Cargos on Cargos.Codigo =FuncionarioContrato.CodCargo where Ferias.Ano={Ano}";
+                sql += $" join Entidades on Entidades.Codigo=Funcionarios.CodEntidade join Cargos on Cargos.Codigo =FuncionarioContrato.CodCargo where Ferias.Ano={Ano} and Entidades.codempresa={Motor.Empresa.Codigo}";
                 dt = (DataTable)Motor.Conexao.Select(sql);
             }
             catch (Exception)
@@ -336,14 +336,16 @@ namespace SyneVo
             return dt;
         }
         /// <summary>
-        /// Distinct holiday years, newest first.
+        /// Distinct holiday years of the current company, newest first.
         /// </summary>
         public static DataTable BuscarAnos()
         {
             DataTable dt = new DataTable();
             try
             {
-                string sql = "select distinct (Ano) from Ferias order by ano desc";
+                string sql = "select distinct (Ano) from Ferias";
+                sql += " join FuncionarioContrato on FuncionarioContrato.Codigo=Ferias.CodFuncionarioContrato join Funcionarios on Funcionarios.Codigo=FuncionarioContrato.CodFuncionario";
+                sql += $" join Entidades on Entidades.Codigo=Funcionarios.CodEntidade where Entidades.codempresa={Motor.Empresa.Codigo} order by ano desc";
                 dt = (DataTable)Motor.Conexao.Select(sql);
             }
             catch (Exception)

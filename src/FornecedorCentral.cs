@@ -113,7 +113,7 @@ namespace SyneVo
             bool Resultado = false;
             try
             {
-                Resultado = Motor.Conexao.Update(Tabela, GetCampos(), GetValores(), Codigo);
+                Resultado = Motor.Conexao.Update(Tabela, GetCampos(), GetValores(), Campos.Codigo + "=" + this.Codigo);
             }
             catch (Exception)
             {

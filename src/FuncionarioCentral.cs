@@ -333,15 +333,12 @@ namespace SyneVo
                 }
                 else if (filtro == "Sem Contrato")
                 {
-                    // The left join keeps employees who have no contract row at all (status is
-                    // null); an employee with both an active and an inactive contract still
-                    // matches through the inactive row.
+                    // Employees with no active contract (status 1), whatever their ended ones.
                     Query = string.Format(@"select funcionarios.codigo, entidades.nome, entidades.contribuinte from entidades
                                 join funcionarios on funcionarios.Codentidade = entidades.codigo 
-							    left join FuncionarioContrato on FuncionarioContrato.CodFuncionario = Funcionarios.Codigo
                                 where entidades.codempresa={0} and entidades.status = 1 
                                 and entidades.nome like '%{1}%' 
-                                and (FuncionarioContrato.status = 0 or FuncionarioContrato.status is null)
+                                and not exists (select * from FuncionarioContrato where FuncionarioContrato.CodFuncionario = Funcionarios.Codigo and FuncionarioContrato.status = 1)
 							    group by funcionarios.codigo, entidades.nome, entidades.contribuinte 
 								    order by entidades.nome asc", Motor.Empresa.Codigo, Descricao.ToUpper().Replace("'", "''"));
                 }

@@ -602,7 +602,7 @@ namespace SyneVo
             try
             {
                 DateTime DataActual = Motor.getDataActual();
-                string query = "select * from Folha where Mes =" + DataActual.Month.ToString() + " and Bloqueado=1 and fechado=0 and Ano=" + DataActual.Year.ToString();
+                string query = "select * from Folha where Mes =" + DataActual.Month.ToString() + " and Bloqueado=1 and fechado=0 and Ano=" + DataActual.Year.ToString() + " and codempresa=" + Motor.Empresa.Codigo;
                 DataTable dt = (DataTable)Motor.Conexao.Select(query);
 
                 if (dt.Rows.Count > 0) {
@@ -746,9 +746,8 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Holidays are stored as month code (CodMes, 1-12) plus day. Each one is rebuilt as a date in the
-        /// machine's current year, so a Data in any other year never matches. A failure while
-        /// building a date counts as not a holiday.
+        /// Holidays are stored as month code (CodMes, 1-12) plus day. Each one is rebuilt as a date in
+        /// Data's year. A failure while building a date counts as not a holiday.
         /// </summary>
         public static bool IsFeriado(DateTime Data)
         {
@@ -760,7 +759,7 @@ namespace SyneVo
                 for(int i = 0; i < dt.Rows.Count; i++)
                 {
                     
-                    if(NPSolucoes.Conversor.GetDateTime(DateTime.Now.Year.ToString()+"-"+NPSolucoes.Conversor.GetMesNumerico(dt.Rows[i]["CodMes"].ToString()).ToString()+"-"+NPSolucoes.Conversor.GetNumero(dt.Rows[i]["Dia"]).ToString()).ToShortDateString() ==  NPSolucoes.Conversor.GetDateTime(Data).ToShortDateString())
+                    if(NPSolucoes.Conversor.GetDateTime(Data.Year.ToString()+"-"+NPSolucoes.Conversor.GetMesNumerico(dt.Rows[i]["CodMes"].ToString()).ToString()+"-"+NPSolucoes.Conversor.GetNumero(dt.Rows[i]["Dia"]).ToString()).ToShortDateString() ==  NPSolucoes.Conversor.GetDateTime(Data).ToShortDateString())
                     {
                       return true;
                     }

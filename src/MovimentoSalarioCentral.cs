@@ -226,7 +226,7 @@ namespace SyneVo
         /// <summary>
         /// Returns the part of an allowance liable to income tax. Only when the subsidy's Irt flag
         /// is 0 does Excesso act as an exemption limit: 1000 against a limit of 800 taxes 200, and
-        /// 700 taxes 0. Any other Irt value returns Excesso itself, whatever Valor is.
+        /// 700 taxes 0. Any other Irt value taxes Valor in full.
         /// </summary>
         public static double GetExcessoIRT(string Descricao, double Valor)
         {
@@ -248,7 +248,7 @@ namespace SyneVo
                 }
                 else
                 {
-                    Resultado = Subsidio.Excesso;
+                    Resultado = Valor;
                 }
             }
             catch (System.Exception)

@@ -64,8 +64,7 @@ namespace SyneVo
             }
         }
         /// <summary>
-        /// Takes the first lot row of the entry and leaves Codigo as it was, so a later Inserir on
-        /// an object built empty inserts rather than updates.
+        /// Takes the first lot row of the entry, Codigo included, so a later Inserir updates it.
         /// </summary>
         public StockEntradaLoteCentral GetByEntrada(int CodEntrada)
         {
@@ -73,6 +72,7 @@ namespace SyneVo
             {
                 DataTable dt = Motor.BuscarTabela_com_Criterio(Tabela, Constante.Campo.CodEntrada + " =" + CodEntrada.ToString());
                 if (dt.Rows.Count <= 0) return new StockEntradaLoteCentral();
+                Codigo = Conversor.GetNumero(dt.Rows[0][Campos.Codigo]);
                 Descricao = dt.Rows[0][Campos.Descricao].ToString();
                 Entrada.Codigo = Conversor.GetNumero(dt.Rows[0][Campos.CodEntrada].ToString());
                 Dias = Conversor.GetNumero(dt.Rows[0][Campos.Dias]);

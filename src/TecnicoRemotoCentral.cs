@@ -52,6 +52,7 @@ namespace SyneVo
 
                 Morada = _tabela.Rows[0][Campos.Morada].ToString();
                 Nome = _tabela.Rows[0][Campos.Nome].ToString();
+                Telefone = _tabela.Rows[0][Campos.Telefone].ToString();
                 status = Conversor.GetNumero(_tabela.Rows[0][Campos.status]);
                 Livre = Conversor.GetNumero(_tabela.Rows[0][Campos.Livre]);
                 return this;

@@ -126,7 +126,7 @@ namespace SyneVo.Entidades
             bool sucesso = false;
             try
             {
-                sucesso = Motor.Conexao.Update(Tabela, GetCampos(), GetValores(), Codigo);
+                sucesso = Motor.Conexao.Update(Tabela, GetCampos(), GetValores(), Campos.Codigo + "=" + this.Codigo);
             }
             catch (Exception err)
             {

@@ -178,8 +178,10 @@ namespace SyneVo.LorbeRia
             try
             {
                 Codigo = Conversor.GetNumero(Motor.Conexao.InsertGetCodigo(Tabela, GetCampos(), GetValores()));
-
-                Resultado = true;
+                if (Codigo > 0)
+                {
+                    Resultado = true;
+                }
             }
             catch (Exception)
             {
