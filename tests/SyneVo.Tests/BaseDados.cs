@@ -92,6 +92,17 @@ namespace SyneVo.Tests
 
         protected static System.Data.DataRow[] Linhas(System.Data.DataTable dt) => dt.Rows.Cast<System.Data.DataRow>().ToArray();
 
+        /// <summary>Corre a acção com uma empresa nova carregada, para totais sem os dados dos outros testes.</summary>
+        protected static void NaOutraEmpresa(Action accao)
+        {
+            int empresa = Motor.Empresa.Codigo;
+            string nif = "5" + Guid.NewGuid().ToString("N").Substring(0, 9);
+            Assert.True(new EmpresaCentral { Descricao = nif, NomeComercial = nif, Nif = nif, Regime = NPSolucoes.Constante.Regime.RegimeGeral, status = 1 }.Inserir());
+            Motor.CarregarEmpresa(NPSolucoes.Conversor.GetNumero(Motor.BuscarTabela_com_Criterio(EmpresaCentral.Tabela, "nif='" + nif + "'").Rows[0][0]));
+            try { accao(); }
+            finally { Motor.CarregarEmpresa(empresa); }
+        }
+
         /// <summary>Abre o turno do utilizador, se não houver um aberto (AberturaCaixa não o carrega em Motor).</summary>
         protected static void AbrirTurno()
         {

@@ -235,7 +235,12 @@ namespace SyneVo.Tests
             Assert.Equal(perfil.Descricao, new PerfilCentral(Codigo(PerfilCentral.Tabela, perfil.Descricao)).GetRemoto().Descricao);
             var grau = new GrauCentral { Descricao = Unico("GRAU") };
             Assert.True(grau.Inserir(true));
-            Assert.Equal(grau.Descricao, new GrauCentral(Codigo(GrauCentral.Tabela, grau.Descricao)).GetRemoto().Descricao);
+            var remota = new GrauCentral(Codigo(GrauCentral.Tabela, grau.Descricao)).GetRemoto();
+            Assert.Equal(grau.Descricao, remota.Descricao);
+            // Gravar de novo no central muda a linha do central.
+            remota.Descricao = Unico("GRAU");
+            Assert.True(remota.Inserir(true));
+            Assert.Equal(remota.Descricao, new GrauCentral(remota.Codigo).GetRemoto().Descricao);
         }
 
         [Fact]
@@ -332,7 +337,8 @@ namespace SyneVo.Tests
             EntrarComoParceiro(parceiro);
             var tecnico = new TecnicoRemotoCentral { Nome = Unico("TECNICO"), Telefone = "923111111" };
             int codTecnico = tecnico.Inserir();
-            Assert.Equal(tecnico.Nome, new TecnicoRemotoCentral(codTecnico).Get(0).Nome);
+            var carregado = new TecnicoRemotoCentral(codTecnico).Get(0);
+            Assert.Equal(new[] { tecnico.Nome, "923111111" }, new[] { carregado.Nome, carregado.Telefone });
             Assert.Equal(nome, TecnicoRemotoCentral.ListarTecnicos(" and Tecnicos.Codigo=" + codTecnico).Rows[0]["Parceiro"]);
             Assert.Contains(Linhas(TecnicoRemotoCentral.ListarTecnicosLivres()), r => Conversor.GetNumero(r["Codigo"]) == codTecnico);
 

@@ -92,6 +92,11 @@ namespace SyneVo.Tests
 
             Assert.True(new FornecedorCentral { Codigo = codigo }.Inserir());
             Assert.Equal(entidade.Nome, new FornecedorCentral(codigo).Get(1).Entidade.Nome);
+            // Actualizar muda a linha do fornecedor desta entidade.
+            var fornecedor = new FornecedorCentral(codigo).Get(0);
+            fornecedor.Data = new DateTime(2025, 1, 2);
+            Assert.True(fornecedor.Actualizar());
+            Assert.Equal(new DateTime(2025, 1, 2), new FornecedorCentral(codigo).Get(0).Data);
             Assert.Equal("EMPRESA", FornecedorCentral.BuscarEntidade(entidade.Nome).Rows[0]["tipo"]);
         }
 
@@ -106,6 +111,8 @@ namespace SyneVo.Tests
             Assert.True(new CartaoClienteCentral { Descricao = numero, Barra = numero + "B" }.Inserir());
             int cartao = Cod(CartaoClienteCentral.Tabela, numero);
             Assert.Single(CartaoEntidadeCentral.BuscarCartaoLivre(numero).Rows);
+            Assert.True(new CartaoClienteCentral { Descricao = Unico("OUTRO CARTAO") }.Inserir());
+            Assert.Equal(cartao, Conversor.GetNumero(Assert.Single(Linhas(CartaoClienteCentral.BuscarCartaoCliente(numero)))[0]));
 
             Assert.True(new CartaoEntidadeCentral { Entidade = { Codigo = codEntidade }, CartaoCliente = { Codigo = cartao } }.Inserir());
             int ligacao = CartaoEntidadeCentral.BuscarCodigoPelaEntidade(codEntidade);
@@ -122,6 +129,13 @@ namespace SyneVo.Tests
             int produto = Produto();
             Assert.True(Unidade(produto, 1, 100.50) > 0);
             Assert.Equal(100.50, ProdutoUnidadeCentral.GetPrecoUnidadePadrao(produto));
+            // A caixa de 20 a 2400, criada antes da unidade a 120, não é a unidade padrão.
+            string caixa = Unico("CAIXA");
+            Assert.True(new UnidadeCentral { Descricao = caixa, Abreviatura = "CX" }.Inserir());
+            int outro = Produto();
+            Unidade(outro, 20, 2400, Cod(UnidadeCentral.Tabela, caixa));
+            Unidade(outro, 1, 120);
+            Assert.Equal(120, ProdutoUnidadeCentral.GetPrecoUnidadePadrao(outro));
         }
 
         [Fact]
@@ -334,15 +348,18 @@ namespace SyneVo.Tests
         {
             int empresa = Motor.Empresa.Codigo;
             string nif = "5" + Guid.NewGuid().ToString("N").Substring(0, 9);
-            Assert.True(new EmpresaCentral { Descricao = nif, NomeComercial = nif, Nif = nif, Regime = NPSolucoes.Constante.Regime.RegimeGeral, status = 1 }.Inserir());
+            Assert.True(new EmpresaCentral { Descricao = nif, NomeComercial = nif, Nif = nif, Regime = NPSolucoes.Constante.Regime.RegimeGeral, status = 1, Fe = 1 }.Inserir());
             Motor.CarregarEmpresa(Conversor.GetNumero(Motor.BuscarTabela_com_Criterio(EmpresaCentral.Tabela, "nif='" + nif + "'").Rows[0][0]));
             try
             {
+                // Com facturação electrónica, o número de validação é o dela, mesmo depois de outra empresa sem ela.
+                Assert.Equal("FE/49/AGT/2025", Motor.CodigoValidacaoSoftwarefaturaElectronica);
                 int produto = Produto();
                 Entrada(Stock(produto, NovoArmazem()), Unidade(produto, 1, 100), 1);
                 Assert.Equal(100, StockEntradaCentral.GetTotalPorVender());
             }
             finally { Motor.CarregarEmpresa(empresa); }
+            Assert.Equal("375/AGT/2022", Motor.CodigoValidacaoSoftwarefaturaElectronica);
         }
 
         [Fact]
@@ -359,6 +376,12 @@ namespace SyneVo.Tests
             Assert.Equal(100, StockEntradaCentral.GetUltimoCusto(stock, pu));
             Assert.Equal(100, StockEntradaCentral.GetCustoEntrada(entrada, new ProdutoUnidadeCentral(pu).Get(1)));
             Assert.Equal(50, Motor.GetMargemLucro(150, 100));
+            // O lote lido pela entrada, com outra validade, é gravado por cima de si mesmo.
+            var lote = new StockEntradaLoteCentral().GetByEntrada(entrada);
+            lote.DataExpiracao = DateTime.Today.AddDays(30);
+            Assert.True(lote.Inserir());
+            Assert.Single(Motor.BuscarTabela_com_Criterio(StockEntradaLoteCentral.Tabela, "codentrada=" + entrada).Rows);
+            Assert.Equal(DateTime.Today.AddDays(30), new StockEntradaLoteCentral().GetByEntrada(entrada).DataExpiracao);
         }
 
         [Fact]
@@ -374,6 +397,10 @@ namespace SyneVo.Tests
             StockSaidaComposicaoCentral.ReduzirStock(entrada, 3);
             Assert.Equal(5, new StockEntradaCentral(entrada).Get(0).Actual);
             Assert.Equal(5, Qtdade(stock));
+            // Tirar mais do que a entrada tem deixa-a negativa, como o stock.
+            StockSaidaCentral.ReduzirStock(entrada, 7);
+            Assert.Equal(-2, new StockEntradaCentral(entrada).Get(0).Actual);
+            Assert.Equal(-2, Qtdade(stock));
         }
 
         [Fact]
@@ -487,6 +514,9 @@ namespace SyneVo.Tests
             Assert.True(new TaxaImpostoCentral { Descricao = "IVA 14", Taxa = 14, Imposto = { Codigo = imposto } }.Inserir());
             var taxa = new TaxaImpostoCentral(Cod(TaxaImpostoCentral.Tabela, "IVA 14")).Get(1);
             Assert.Equal(14, taxa.Taxa);
+            // Gravar só a taxa deixa a descrição como estava.
+            Assert.True(new TaxaImpostoCentral { Codigo = taxa.Codigo, Taxa = 14 }.Inserir());
+            Assert.Equal("IVA 14", new TaxaImpostoCentral(taxa.Codigo).Get(0).Descricao);
             Assert.Equal("IVA", taxa.Imposto.Descricao);
             Assert.Equal(2, DiaSemanaCentral.BuscarCodDiasSemana("Monday"));
             Assert.Equal("SÁBADO", DiaSemanaCentral.BuscarDiasSemana("Saturday"));

@@ -203,6 +203,8 @@ namespace SyneVo.Tests
             int tipo = TipoContrato();
             Assert.True(new TermosCentral { Clausula = "PRIMEIRA", Descricao = "DO OBJECTO", TipoContratos = { Codigo = tipo } }.Inserir());
             var documento = Documento(Unico("CLIENTE"));
+            // Dois contratos do mesmo tipo não repetem a cláusula.
+            Contrato(documento, tipo);
             Contrato(documento, tipo);
             DataTable imprimir = Contratos_Central.BuscarClausulaImprimir(documento.Codigo);
             Assert.Single(imprimir.Rows);

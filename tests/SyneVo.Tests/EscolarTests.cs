@@ -97,6 +97,9 @@ namespace SyneVo.Tests
             string descricao = new CursoCentral(curso).Get(0).Descricao;
             Assert.True(CursoCentral.CursoRepetido(descricao));
             Assert.False(CursoCentral.CursoRepetido(descricao, curso));
+            // Actualizar devolve o código só quando grava.
+            Assert.Equal(curso, new CursoCentral(curso).Get(0).Actualizar());
+            Assert.Equal(0, new CursoCentral { Codigo = int.MaxValue, Descricao = Unico("CURSO ") }.Actualizar());
             var lido = new CursoClasseCentral(cc).Get(1);
             Assert.Equal(1250.5, lido.ValorMensalidade);
             Assert.Equal(descricao, lido.Curso.Descricao);
@@ -151,7 +154,10 @@ namespace SyneVo.Tests
             irma.Codigo = irma.Inserir();
             Assert.Equal(irma.Codigo, Conversor.GetNumero(Assert.Single(Linhas(TurmaCentral.BuscarTurmasTransferencia(turma.Codigo)))["Codigo"]));
             Assert.Equal(2, TurmaCentral.BuscarTurmasPorAno(turma.AnoLectivo.Codigo).Rows.Count);
-            // Cheia quando as matrículas chegam ao total de alunos.
+            // Cheia quando as matrículas activas chegam ao total de alunos; uma anulada não conta.
+            var anulada = Matricular(CriarAluno(), irma.Codigo);
+            anulada.status = 0;
+            Assert.True(anulada.Actualizar() > 0);
             Assert.False(irma.ContarInscritos());
             Matricular(CriarAluno(), irma.Codigo);
             Assert.True(irma.ContarInscritos());
@@ -386,6 +392,10 @@ namespace SyneVo.Tests
             // B já dá aulas das 8h às 12h à segunda: não pode ficar com o tempo das 9h30 da turma Y.
             Assert.True(HorarioCentral.VerificarDisponibilidade(turmaY.Codigo, professorB.Codigo, pdA));
             Assert.True(HorarioCentral.VerificarDisponibilidade(horarioY, professorB.Codigo));
+            // Nem com o tempo das 7h30 às 12h30 da turma Z, que contém o de B sem que uma das pontas caia dentro dele.
+            TurmaCentral turmaZ = CriarTurma(cc, Inicio, Fim);
+            CriarHorario(turmaZ.Codigo, CriarTempo(turmaZ.Periodo.Codigo, "07:30", "12:30"), 2, pdA);
+            Assert.True(HorarioCentral.VerificarDisponibilidade(turmaZ.Codigo, professorB.Codigo, pdA));
             Assert.True(new HorarioCentral().DesvincularPorProf(pdB, turmaX.Codigo));
             Assert.False(HorarioCentral.VerificarDisponibilidade(turmaY.Codigo, professorB.Codigo, pdA));
         }

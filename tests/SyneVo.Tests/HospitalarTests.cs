@@ -270,6 +270,8 @@ namespace SyneVo.Tests
             Assert.Contains(FilaEsperaCentral.GetFilaEspera(true).Rows.Cast<DataRow>(), r => r["Nome"].ToString() == documento.Nome && NPSolucoes.Conversor.GetNumero(r["Ordem"]) == ordem);
             Assert.True(new AgendasHorarioPacienteCentral().TemMarcacaoNaoFinalizada(paciente.ToString()));
 
+            // Outra marcação no mesmo dia é recusada, ainda antes de começar a consulta.
+            Assert.False(AgendasHorarioPacienteCentral.GetMarcacaoConsultaValida(medico.Codigo, preco.Codigo, paciente, horario));
             var consulta = Consulta(marcacao, 2);
             Assert.Equal(5000.0, ConsultaCentral.MostrarDados(documento.Codigo).Rows.Cast<DataRow>().Single()["Total"]);
             Assert.False(AgendasHorarioPacienteCentral.GetMarcacaoConsultaValida(medico.Codigo, preco.Codigo, paciente, horario));

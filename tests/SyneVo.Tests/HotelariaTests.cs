@@ -198,8 +198,11 @@ namespace SyneVo.Tests
             Assert.True(ReservaQuartoCentral.QuartoReservado(quarto.Codigo, d.AddDays(5).AddHours(20)));
             Assert.True(ReservaQuartoCentral.QuartoReservado(quarto.Codigo, d.AddDays(21).AddHours(8)));
             Assert.False(ReservaQuartoCentral.QuartoReservado(quarto.Codigo, d.AddDays(23)));
-            Assert.True(Lista(ReservaQuartoCentral.GetReservas(d.AddDays(20), d.AddDays(20).AddHours(23), Estado(NPSolucoes.Constante.Reserva.NOVA)),
-                NPSolucoes.Conversor.GetNumero(ReservaQuartoCentral.GetByDocumento(tarde.Codigo).Rows[0][0])));
+            // Lista-se a reserva que a busca toca, mesmo a que começa antes e acaba depois dela.
+            int reservaTarde = NPSolucoes.Conversor.GetNumero(ReservaQuartoCentral.GetByDocumento(tarde.Codigo).Rows[0][0]);
+            Assert.True(Lista(ReservaQuartoCentral.GetReservas(d.AddDays(20), d.AddDays(20).AddHours(23), Estado(NPSolucoes.Constante.Reserva.NOVA)), reservaTarde));
+            Assert.True(Lista(ReservaQuartoCentral.GetReservas(d.AddDays(21), d.AddDays(21).AddHours(10), Estado(NPSolucoes.Constante.Reserva.NOVA)), reservaTarde));
+            Assert.False(Lista(ReservaQuartoCentral.GetReservas(d.AddDays(30), d.AddDays(31), Estado(NPSolucoes.Constante.Reserva.NOVA)), reservaTarde));
 
             // Uma reserva que começa hoje aparece nas do dia; cancelada, deixa o quarto livre.
             var outro = Quarto(tipo);
@@ -321,9 +324,12 @@ namespace SyneVo.Tests
             Assert.False(ReservaAreaCentral.AreaReservado(area.Codigo, d.AddDays(32)));
             Assert.True(ReservaAreaCentral.AreaReservada(area.Codigo, d.AddDays(30), d.AddDays(30).AddHours(23)));
             Assert.False(ReservaAreaCentral.AreaReservada(area.Codigo, d.AddDays(10), d.AddDays(11)));
-            // Depois do checkout a área fica livre nessas datas.
+            // Umas horas dentro da reserva, sem nenhuma das suas pontas, também a encontram.
+            Assert.True(ReservaAreaCentral.AreaReservada(area.Codigo, d.AddDays(30).AddHours(9), d.AddDays(30).AddHours(17)));
+            // Depois do checkout a área fica livre nessas datas; gravar uma reserva que não existe dá 0.
             tardia.Estado.Codigo = Estado(NPSolucoes.Constante.Reserva.Checkout);
             Assert.True(tardia.Atualizar() > 0);
+            Assert.Equal(0, new ReservaAreaCentral { Codigo = int.MaxValue, Estado = { Codigo = tardia.Estado.Codigo } }.Atualizar());
             Assert.False(ReservaAreaCentral.AreaReservada(area.Codigo, d.AddDays(30), d.AddDays(30).AddHours(23)));
         }
 

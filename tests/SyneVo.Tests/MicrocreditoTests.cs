@@ -98,6 +98,14 @@ namespace SyneVo.Tests
             int leitor = Entidade("LEITOR");
             Assert.True(new LeitorCentral(leitor) { Local = "LUANDA", Profissao = { Codigo = Codigo(ProfissaoCentral.Tabela, profissao) } }.Inserir());
             Assert.Equal(profissao, new LeitorCentral(leitor).Get(1).Profissao.Descricao);
+            // Actualizar muda a linha do leitor, e a da editora, desta entidade.
+            var lido = new LeitorCentral(leitor).Get(0);
+            lido.Local = "BENGUELA";
+            Assert.Equal(leitor, lido.Actualizar());
+            Assert.Equal("BENGUELA", new LeitorCentral(leitor).Get(0).Local);
+            int editora = Entidade("EDITORA");
+            Assert.True(new EditoraCentral(editora).Inserir());
+            Assert.Equal(editora, new EditoraCentral(editora).Actualizar());
             var documento = Documento(cliente: leitor);
             Assert.True(new AtendimentoBibliotecaCentral { Titulo = titulo, Entrada = DateTime.Today, Documento = { Codigo = documento.Codigo }, Livro = { Codigo = livro.Codigo } }.Inserir());
             var linha = Assert.Single(Linhas(AtendimentoBibliotecaCentral.ListarLivroSolicitacao(documento.Codigo)));
@@ -145,6 +153,10 @@ namespace SyneVo.Tests
             int cliente = Entidade(), empregadora = Entidade("EMPREGADORA");
             Assert.True(new Entidades.EntidadeEmpregadoraCentral(empregadora).Inserir());
             Assert.Equal(empregadora, new Entidades.EntidadeEmpregadoraCentral(empregadora).Get(0).Entidade.Codigo);
+            var registo = new Entidades.EntidadeEmpregadoraCentral(empregadora).Get(0);
+            registo.Data = new DateTime(2025, 1, 2);
+            Assert.True(registo.Actualizar());
+            Assert.Equal(new DateTime(2025, 1, 2), new Entidades.EntidadeEmpregadoraCentral(empregadora).Get(0).Data);
             var pedido = new PedidoCreditoCentral { Valor = 100000, Juros = 10000, Total = 110000, Taxa = 10, Periodo = 6, DataReembolso = DateTime.Today.AddMonths(6), Finalidade = "NEGOCIO" };
             pedido.Entidade.Codigo = cliente;
             pedido.EntidadeEmpregadora.Codigo = empregadora;
@@ -247,6 +259,8 @@ namespace SyneVo.Tests
             Assert.Equal(1250.50, lida.Parcela);
             Assert.Equal(33.3, lida.Esforco);
             Assert.Equal(0.5, lida.ProdutosNed.Imprevissibilidade);
+            // Uma parcela que a base de dados recusa não é dada como gravada.
+            Assert.False(new DocumentosParcelasCentral { Parcela = double.PositiveInfinity, Documento = { Codigo = documento.Codigo } }.Inserir());
         }
 
         [Fact]

@@ -150,6 +150,9 @@ namespace SyneVo.Tests
             DocumentoCentral.FecharDocumento(recibo.Codigo, 200, "", "");
             DocumentoCentral.GravarDocumentoRecibo(factura.Codigo, recibo.Codigo);
             recibo = new DocumentoCentral(recibo.Codigo).Get(1);
+            var segundo = DocumentoCentral.Criar(TipoDocumentoCentral.GetByDescricao(TipoDocumentos.RECIBO).Codigo, factura.Entidade.Codigo);
+            Assert.True(segundo.EfectuarPagamento(1, "Pagamento", 50, 50, 0, 0, 1, "AOA"));
+            DocumentoCentral.FecharDocumento(segundo.Codigo, 50, "", "");
 
             Payments pagamentos = Payments.GerarPagamentos(InicioMes, DateTime.Today);
             PaymentF pagamento = pagamentos.Payment1.Single(p => p.PaymentRefNo == recibo.NumDocumento);
@@ -159,6 +162,8 @@ namespace SyneVo.Tests
             Assert.Equal("200.00", Assert.Single(pagamento.Line).CreditAmount);
             Assert.Equal(factura.Entidade.Codigo.ToString(), pagamento.CustomerID);
             Assert.Equal(pagamentos.Payment1.Length, pagamentos.NumberOfEntries);
+            // A única linha de cada recibo é a sua linha 1.
+            Assert.All(pagamentos.Payment1, p => Assert.Equal(1, Assert.Single(p.Line).LineNumber));
         }
 
         [Fact]

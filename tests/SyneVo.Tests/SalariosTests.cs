@@ -174,6 +174,13 @@ namespace SyneVo.Tests
             var historico = Linhas(FuncionarioContratoCentral.BuscarHistoricoContratosTerminados()).Single(r => r["Motivo"].ToString() == motivo);
             Assert.Equal(cargo, historico["Descricao"]);
             Assert.Equal(45000, new FimContratoCentral(historico["Codigo"]).Get(1).Valor);
+            // Sem contrato até ter um novo activo, apesar do que terminou.
+            string nome = new EntidadeCentral(new FuncionarioCentral(contrato.Funcionario.Codigo).Get(0).Entidade.Codigo).Get(0).Nome;
+            Assert.Single(Linhas(FuncionarioCentral.BuscarFuncionario(nome, "Sem Contrato")));
+            var novo = new FuncionarioContratoCentral { SalarioBase = 90000, DataInicio = new DateTime(2026, 7, 1), DataTermino = new DateTime(2026, 12, 31) };
+            novo.Funcionario.Codigo = contrato.Funcionario.Codigo;
+            Assert.True(novo.Inserir() > 0);
+            Assert.Empty(Linhas(FuncionarioCentral.BuscarFuncionario(nome, "Sem Contrato")));
         }
 
         [Fact]
@@ -213,6 +220,9 @@ namespace SyneVo.Tests
             // Bloqueada, AbrirFolhaSalario volta a abri-la; fechada, lista-se entre as fechadas.
             folha.Bloqueada = 1;
             Assert.True(folha.Actualizar());
+            // A sessão de outra empresa não a abre.
+            NaOutraEmpresa(Motor.AbrirFolhaSalario);
+            Assert.Equal(1, new FolhaCentral(folha.Codigo).Get().Bloqueada);
             Motor.AbrirFolhaSalario();
             Assert.Equal(0, new FolhaCentral(folha.Codigo).Get().Bloqueada);
             Assert.True(FolhaCentral.FecharFolhaSalario(folha.Codigo));
@@ -286,6 +296,10 @@ namespace SyneVo.Tests
             RegistarTabelaIrt();
             string isento = Unico("SUBSIDIO ISENTO");
             Assert.True(new SubsidioCentral { Descricao = isento, Irt = 0, Excesso = 30000 }.Inserir());
+            // Isento, só o que passa do excesso é tributado; sem isenção, tributa-se tudo.
+            string tributado = Unico("SUBSIDIO TRIBUTADO");
+            Assert.True(new SubsidioCentral { Descricao = tributado, Irt = 1, Excesso = 30000 }.Inserir());
+            Assert.Equal(new[] { 0, 22000, 10000.0 }, new[] { MovimentoSalarioCentral.GetExcessoIRT(isento, 20000), MovimentoSalarioCentral.GetExcessoIRT(isento, 52000), MovimentoSalarioCentral.GetExcessoIRT(tributado, 10000) });
             var contrato = Contratar(104000, NovoTurno());
             Subsidiar(contrato, Subsidio.Alimentacao, 20800);
             Subsidiar(contrato, isento, 52000);
@@ -351,6 +365,7 @@ namespace SyneVo.Tests
             DateTime dia = new DateTime(ano, 11, 11);
             Assert.True(Motor.IsFeriado(dia));
             Assert.False(Motor.IsFeriado(dia.AddDays(1)));
+            Assert.True(Motor.IsFeriado(dia.AddYears(1)));
             // Uma semana tem dois dias de fim de semana, mais o feriado se cair num dia útil.
             int fimDeSemana = dia.DayOfWeek == DayOfWeek.Saturday || dia.DayOfWeek == DayOfWeek.Sunday ? 0 : 1;
             Assert.Equal(2 + fimDeSemana, Motor.GetDiasNaoUteis(dia.AddDays(-3), 7));
@@ -362,7 +377,9 @@ namespace SyneVo.Tests
         [Fact]
         public void FeriasMarcadasNumDiaDaoTemFeria()
         {
-            var contrato = Contratar(100000);
+            string cargo = Unico("SECRETARIA");
+            Assert.True(new CargoCentral { Descricao = cargo }.Inserir());
+            var contrato = Contratar(100000, 0, 0, CodigoDe(CargoCentral.Tabela, cargo));
             var feria = new FeriaCentral { Ano = 2026, DiaDireito = 22, Dias = 2, TotalDias = 22, Datainicio = new DateTime(2026, 8, 3), DataTermino = new DateTime(2026, 8, 4) };
             feria.FuncionarioContrato.Codigo = contrato.Codigo;
             int codigo = feria.Inserir();
@@ -373,6 +390,14 @@ namespace SyneVo.Tests
             Assert.Equal(0, Motor.TemFeria(codigo, new DateTime(2026, 8, 5)));
             Assert.Equal(codigo, FeriaCentral.GetCodigoFeriaAno(contrato.Codigo, 2026));
             Assert.Equal(22, new FeriaCentral(codigo).Get(0).TotalDias);
+            // As férias e os anos listam-se só na empresa do funcionário.
+            Assert.Contains(Linhas(FeriaCentral.BuscarFerias(2026)), r => Convert.ToInt32(r["Codigo"]) == codigo);
+            Assert.Contains(Linhas(FeriaCentral.BuscarAnos()), r => Convert.ToInt32(r["Ano"]) == 2026);
+            NaOutraEmpresa(() =>
+            {
+                Assert.Empty(Linhas(FeriaCentral.BuscarFerias(2026)));
+                Assert.Empty(Linhas(FeriaCentral.BuscarAnos()));
+            });
         }
 
         [Fact]

@@ -99,17 +99,6 @@ namespace SyneVo.Tests
             }
         }
 
-        /// <summary>Corre a acção com uma empresa nova carregada, para totais sem os documentos dos outros testes.</summary>
-        private static void NaOutraEmpresa(Action accao)
-        {
-            int empresa = Motor.Empresa.Codigo;
-            string nif = "5" + Guid.NewGuid().ToString("N").Substring(0, 9);
-            Assert.True(new EmpresaCentral { Descricao = nif, NomeComercial = nif, Nif = nif, Regime = NPSolucoes.Constante.Regime.RegimeGeral, status = 1 }.Inserir());
-            Motor.CarregarEmpresa(Codigo(EmpresaCentral.Tabela, "nif='" + nif + "'"));
-            try { accao(); }
-            finally { Motor.CarregarEmpresa(empresa); }
-        }
-
         /// <summary>Chave RSA descartável, em DER PKCS#1 base64, como a instalação a daria.</summary>
         private static string ChaveDescartavel(out RSAParameters publica)
         {
@@ -158,7 +147,9 @@ namespace SyneVo.Tests
             {
                 // Um tipo novo começa a sua numeração: a primeira fica /1 e a seguinte /2.
                 string descricao = Unico("FACTURA C3");
-                Assert.True(new TipoDocumentoCentral { Descricao = descricao, Serie = "C3" }.Inserir());
+                Assert.True(new TipoDocumentoCentral { Descricao = descricao, Serie = "C3", Abreviatura = "FT", Financeiro = "CREDITO" }.Inserir());
+                var tipo = TipoDocumentoCentral.GetByDescricao(descricao);
+                Assert.Equal(new[] { "C3", "FT", "CREDITO" }, new[] { tipo.Serie, tipo.Abreviatura, tipo.Financeiro });
                 int cliente = Cliente("C3");
                 var d1 = Fechar(NovoDocumento(descricao, cliente), 114);
                 var d2 = Fechar(NovoDocumento(descricao, cliente), 228);
@@ -362,8 +353,7 @@ namespace SyneVo.Tests
             Assert.Equal(0, DocumentoCentral.Criar(Tipo(TD.FACTURA), 0).Codigo);
             Motor.CodigoTurnoAberto = turno;
             string descricao = Unico("FACTURA FE");
-            Assert.True(new TipoDocumentoCentral { Descricao = descricao }.Inserir());
-            Assert.True(Motor.Conexao.Update(TipoDocumentoCentral.Tabela, new List<string> { "Fe" }, new List<object> { 1 }, Tipo(descricao)));
+            Assert.True(new TipoDocumentoCentral { Descricao = descricao, Fe = 1 }.Inserir());
             Motor.Empresa.Fe = 1;
             try { Assert.Equal(0, DocumentoCentral.Criar(Tipo(descricao), 0).Codigo); }
             finally { Motor.Empresa.Fe = fe; }
@@ -383,12 +373,17 @@ namespace SyneVo.Tests
             doc.LancarSaidaStock(stock, "", unidade, 10, 0, false, false, 114, false, 0, 0, 0);
             Assert.Equal(10, Linha(doc.Codigo, "Qtdade"));
             Assert.Equal(0, Entrada(stock).Actual);
-            // A outra forma junta igualmente e só tira o que se acrescenta.
-            var outro = NovoDocumento(TD.FACTURA, Cliente("LINHAS"));
-            var (stock2, unidade2) = Produto(14);
-            foreach (double qtdade in new[] { 2.0, 1.0 }) outro.LancarSaidaStock(stock2, unidade2, qtdade, 0, false, false, 114, false, "", 0, 0);
-            Assert.Equal(3, Linha(outro.Codigo, "Qtdade"));
-            Assert.Equal(7, Entrada(stock2).Actual);
+            // As outras formas, a do hotel também, juntam igualmente e só tiram o que se acrescenta.
+            foreach (bool hotel in new[] { false, true })
+            {
+                var outro = NovoDocumento(TD.FACTURA, Cliente("LINHAS"));
+                var (stock2, unidade2) = Produto(14);
+                foreach (double qtdade in new[] { 2.0, 1.0 })
+                    if (hotel) outro.LancarSaidaStockHotel(stock2, unidade2, qtdade, 0, false, false, 114, false, "", 0, 0);
+                    else outro.LancarSaidaStock(stock2, unidade2, qtdade, 0, false, false, 114, false, "", 0, 0);
+                Assert.Equal(3, Linha(outro.Codigo, "Qtdade"));
+                Assert.Equal(7, Entrada(stock2).Actual);
+            }
         }
 
         [Fact]
@@ -423,6 +418,15 @@ namespace SyneVo.Tests
             Assert.Equal(7, DocumentoCentral.DescontoGeralPromocao(150.5));
             Assert.True(DocumentoCentral.TemDescontoTotal(150.5));
             Assert.False(DocumentoCentral.TemDescontoTotal(0.5));
+            // De dois escalões atingidos vale o maior; um desactivado não conta.
+            foreach (var (apartir, taxa) in new[] { (10000.0, 5.0), (50000.0, 10.0), (60000.0, 20.0) })
+            {
+                var escalao = new PromocaoCentral { Descricao = Unico("GERAL"), Qtdade = apartir, Taxa = taxa, DataInicio = DateTime.Today, DataTermino = DateTime.Today.AddDays(10) };
+                escalao.Tipo.Codigo = 2;
+                Assert.True(escalao.Inserir());
+            }
+            Assert.True(new PromocaoCentral { Codigo = Codigo(PromocaoCentral.Tabela, "qtdade=60000"), status = 0 }.Actualizar());
+            Assert.Equal(10, DocumentoCentral.DescontoGeralPromocao(70000));
         }
 
         [Fact]
@@ -446,11 +450,24 @@ namespace SyneVo.Tests
             if (Motor.VerificarTurnoAberto()) Assert.True(TurnoVendedorCentral.FechodeCaixa(0, Motor.CodigoTurnoAberto, ""));
             var turno = TurnoVendedorCentral.AberturaCaixa();
             Motor.CarregarTurno();
-            Assert.True(PagarNumerario(Fechar(ComLinha(TD.Factura_Recibo, Cliente("TURNO"), 1), 114), 114));
-            DataRow movimento = TurnoVendedorCentral.BuscarMovimentos(turno.Codigo).Rows.Cast<DataRow>().Single();
+            var venda = ComLinha(TD.Factura_Recibo, Cliente("TURNO"), 1);
+            // Outra linha: 3 unidades a 100 com 10 % de promoção descontam 30.
+            var (stock, unidade) = Produto(14);
+            Assert.True(new PromocaoCentral { Descricao = stock.Produto.Descricao, Qtdade = 1, Taxa = 10, DataInicio = DateTime.Today.AddDays(-1), DataTermino = DateTime.Today.AddDays(10) }.Inserir());
+            Assert.True(new PromocaoProdutoCentral { Promocao = { Codigo = Codigo(PromocaoCentral.Tabela, "descricao='" + stock.Produto.Descricao + "'") }, Produto = { Codigo = stock.Produto.Codigo } }.Inserir());
+            venda.LancarSaidaStock(stock, "", unidade, 3, 0, false, false, 114, false, 0, 0, 0);
+            Assert.True(PagarNumerario(Fechar(venda, 421.8), 421.8));
+            DataRow[] movimentos = TurnoVendedorCentral.BuscarMovimentos(turno.Codigo).Rows.Cast<DataRow>().ToArray();
+            DataRow movimento = movimentos.Single(r => r["descricao"].ToString() != stock.Produto.Descricao);
             Assert.Equal(114, Conversor.GetDouble(movimento["Total"]), 2);
             Assert.Equal(1, Conversor.GetDouble(movimento["Qtdade"]), 2);
-            Assert.True(TurnoVendedorCentral.FechodeCaixa(100, turno.Codigo, "FALTAM 14"));
+            foreach (DataRow promovida in new[] { movimentos, TurnoVendedorCentral.BuscarProdutosVendidos(turno.Codigo).Rows.Cast<DataRow>().ToArray() }
+                .Select(linhas => linhas.Single(r => r["descricao"].ToString() == stock.Produto.Descricao)))
+            {
+                Assert.Equal(30, Conversor.GetDouble(promovida["Desconto"]), 2);
+                Assert.Equal(307.8, Conversor.GetDouble(promovida["Total"]), 2);
+            }
+            Assert.True(TurnoVendedorCentral.FechodeCaixa(407.8, turno.Codigo, "FALTAM 14"));
             var fechado = new TurnoVendedorCentral(turno.Codigo).Get(0);
             Assert.Equal(14, fechado.Quebra, 2);
             Assert.False(Motor.VerificarTurnoAberto());
@@ -461,12 +478,13 @@ namespace SyneVo.Tests
         {
             NaOutraEmpresa(() =>
             {
+                var facturas = new List<DocumentoCentral>();
                 foreach (double total in new[] { 100.0, 50.0 })
                 {
                     var entidade = new EntidadeCentral(Cliente("ANTIGO")).Get(0);
                     entidade.DataRegisto = DateTime.Today.AddYears(-2);
                     entidade.Actualizar();
-                    Fechar(ComLinha(TD.FACTURA, entidade.Codigo, 1), total);
+                    facturas.Add(Fechar(ComLinha(TD.FACTURA, entidade.Codigo, 1), total));
                 }
                 Assert.Equal(2, DocumentoCentral.GetNumeroVenda());
                 Assert.Equal(150, DocumentoCentral.GetValorMedioCompra(), 2);
@@ -483,6 +501,14 @@ namespace SyneVo.Tests
                 caixa.Unidade.Codigo = 1;
                 Assert.True(caixa.Inserir());
                 Assert.Equal(3 * (100 - 60) * 10, FinanceiroCentral.GetLucroBruto(), 2);
+                // Contas a receber: as duas facturas por pagar, só desta empresa.
+                PorPagar(facturas.ToArray());
+                Assert.Equal(2, DocumentoCentral.TotalContaReceber());
+                // Os pagamentos de hoje, feitos a uma hora do dia, contam no saldo de hoje; os de débito, na saída do dia.
+                Assert.True(PagarNumerario(facturas[0], 100));
+                Assert.True(PagarNumerario(Fechar(NovoDocumento(TD.NOTA_DE_CREDITO, facturas[0].Entidade.Codigo), 30), 30));
+                Assert.Equal(30, FinanceiroCentral.GetTotalSaidaData(DateTime.Today), 2);
+                Assert.Equal(70, FinanceiroCentral.GetSaldoContabilistico(DateTime.Today), 2);
             });
         }
 
