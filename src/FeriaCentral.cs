@@ -291,9 +291,9 @@ namespace SyneVo
 
 
         /// <summary>
-        /// Entitlements of one year of the current company, with employee name and job title. Inner
-        /// joins drop rows whose contract, employee, entity or job is missing. Gives an empty table
-        /// on error.
+        /// Entitlements of one year with employee name and job title. Inner joins drop rows whose
+        /// contract, employee, entity or job is missing. Gives an empty table on error.
+        /// Only the current company's employees are listed.
         /// </summary>
         public static DataTable BuscarFerias(int Ano)
         {

@@ -457,13 +457,13 @@ namespace SyneVo.Tests
             Assert.True(new PromocaoProdutoCentral { Promocao = { Codigo = Codigo(PromocaoCentral.Tabela, "descricao='" + stock.Produto.Descricao + "'") }, Produto = { Codigo = stock.Produto.Codigo } }.Inserir());
             venda.LancarSaidaStock(stock, "", unidade, 3, 0, false, false, 114, false, 0, 0, 0);
             Assert.True(PagarNumerario(Fechar(venda, 421.8), 421.8));
-            DataRow[] movimentos = TurnoVendedorCentral.BuscarMovimentos(turno.Codigo).Rows.Cast<DataRow>().ToArray();
-            DataRow movimento = movimentos.Single(r => r["descricao"].ToString() != stock.Produto.Descricao);
+            DataTable movimentos = TurnoVendedorCentral.BuscarMovimentos(turno.Codigo);
+            DataRow movimento = Linhas(movimentos).Single(r => r["descricao"].ToString() != stock.Produto.Descricao);
             Assert.Equal(114, Conversor.GetDouble(movimento["Total"]), 2);
             Assert.Equal(1, Conversor.GetDouble(movimento["Qtdade"]), 2);
-            foreach (DataRow promovida in new[] { movimentos, TurnoVendedorCentral.BuscarProdutosVendidos(turno.Codigo).Rows.Cast<DataRow>().ToArray() }
-                .Select(linhas => linhas.Single(r => r["descricao"].ToString() == stock.Produto.Descricao)))
+            foreach (DataTable linhas in new[] { movimentos, TurnoVendedorCentral.BuscarProdutosVendidos(turno.Codigo) })
             {
+                DataRow promovida = Linhas(linhas).Single(r => r["descricao"].ToString() == stock.Produto.Descricao);
                 Assert.Equal(30, Conversor.GetDouble(promovida["Desconto"]), 2);
                 Assert.Equal(307.8, Conversor.GetDouble(promovida["Total"]), 2);
             }
