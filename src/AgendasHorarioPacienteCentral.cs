@@ -449,7 +449,7 @@ namespace SyneVo
                     sql += " and DATE(AgendasHorario.DataInicio) = DATE(" + data + ") ";
                 }
                 else {
-                    string data = ((object)agenda == (object)new AgendaHorarioCentral()) ? "GETDATE()" : Motor.GetDataMysql(agenda.DataInicio);
+                    string data = ((object)agenda == (object)new AgendaHorarioCentral()) ? "GETDATE()" : "'" + Motor.GetDataMysql(agenda.DataInicio) + "'";
                     sql += " and CAST(AgendasHorario.DataInicio AS DATE) = CAST(" + data + " AS DATE) ";
                 }
 

@@ -484,9 +484,8 @@ namespace SyneVo
         }
 
         /// <summary>
-        /// Running balance of one entity up to a document code and date, built from document totals
-        /// rather than payments. There is no estado filter, so documents that are not closed count
-        /// too.
+        /// Running balance of one entity's closed documents up to a document code and date, built
+        /// from document totals rather than payments.
         /// </summary>
         public static double GetSaldoContabilisticoFornecedor(DateTime data, int CodEntidade, int CodDocumento)
         {
@@ -496,7 +495,7 @@ namespace SyneVo
                 string cmdText = "select TipoDocumento.Descricao, TipoDocumento.Financeiro, sum(Documentos.Total) as Saldo from Documentos join TipoDocumento on TipoDocumento.Codigo=Documentos.CodTipoDocumento";
                 // Documents with a code up to CodDocumento are included, so the result depends on
                 // codes increasing with entry order.
-                cmdText = cmdText + " where Documentos.codEntidade=" + CodEntidade.ToString() + " and documentos.Codigo<=" + CodDocumento.ToString() + " and Documentos.Data <='" + Motor.GetDataMysql(data.ToString()) + "' and codempresa=" + Motor.Empresa.Codigo.ToString() + " group by TipoDocumento.Descricao, TipoDocumento.Financeiro";
+                cmdText = cmdText + " where Documentos.codEntidade=" + CodEntidade.ToString() + " and documentos.Codigo<=" + CodDocumento.ToString() + " and Documentos.Data <='" + Motor.GetDataMysql(data.ToString()) + "' and documentos.estado like 'FECHADO' and codempresa=" + Motor.Empresa.Codigo.ToString() + " group by TipoDocumento.Descricao, TipoDocumento.Financeiro";
                 var Table = (DataTable) Motor.Conexao.Select(cmdText);
                 double total = 0;
                 double total1 = 0;

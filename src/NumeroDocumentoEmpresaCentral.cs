@@ -180,8 +180,8 @@ namespace SyneVo
         #region Methodos
 
         /// <summary>
-        /// Returns the next number for the type and year, or 0 on any error or when the counter
-        /// update reports failure. Example: stored NumDocumento 41 gives 42 and saves 42.
+        /// Returns the next number for the type and year, or 0 on any error. Example: stored
+        /// NumDocumento 41 gives 42 and saves 42.
         /// </summary>
         public static int GetProximoDocumento(TipoDocumentoCentral tipoDocumento, int Ano)
         {
@@ -193,11 +193,13 @@ namespace SyneVo
                 if (Tabela.Rows.Count > 0)
                 {
                     int Proximonumero = Conversor.GetNumero(Tabela.Rows[0][NumeroDocumentoEmpresaCentral.Campos.NumDocumento]) + 1;
-                    // Read then update are separate statements, so two callers at once can both
-                    // read 41 and both issue 42.
-                    var claection = Motor.Conexao.Update("update NumeroDocumentoEmpresa set NumDocumento = " + Proximonumero + " where Codigo = " + Conversor.GetNumero(Tabela.Rows[0][0]));
+                    // The counter moves only while it still holds the number read, so two callers
+                    // at once cannot both issue 42; the one that finds it moved reads it again.
+                    var claection = Motor.Conexao.Update(NumeroDocumentoEmpresaCentral.Tabela, new List<string> { Campos.NumDocumento }, new List<object> { Proximonumero }, "Codigo = " + Conversor.GetNumero(Tabela.Rows[0][0]) + " and NumDocumento = " + (Proximonumero - 1));
                     if (claection)
                         numeroActual = Proximonumero;
+                    else
+                        return GetProximoDocumento(tipoDocumento, Ano);
 
                 }
                 else
@@ -209,9 +211,7 @@ namespace SyneVo
                     NumeroDocumentoEmpresaCentral numero = new NumeroDocumentoEmpresaCentral();
                     numero.TipoDocumento.Codigo = tipoDocumento.Codigo;
                     numero.NumDocumento = nDoc;
-                    // The new row takes the current year from Motor, not the Ano argument, so the
-                    // lookup above only finds it again when they match.
-                    numero.Ano = Motor.getDataActual().Year;
+                    numero.Ano = Ano;
                     numero.Inserir();
                     numeroActual = nDoc;
                 }

@@ -74,10 +74,10 @@ namespace SyneVo
 
             try
             {
-                // Only values above 0 are written, so an update can never set a quantity back to
-                // 0. GetValores must keep the same order.
-                if (Qtdade > 0) Campos.Add(ReservaStockCentral.Campos.Qtdade);
-                if (SaidaMaxima > 0) Campos.Add(ReservaStockCentral.Campos.SaidaMinima);
+                // On insert only values above 0 are written; an update also writes a quantity set
+                // back to 0. GetValores must keep the same order.
+                if (Qtdade > 0 || Codigo > 0) Campos.Add(ReservaStockCentral.Campos.Qtdade);
+                if (SaidaMaxima > 0 || Codigo > 0) Campos.Add(ReservaStockCentral.Campos.SaidaMinima);
                 if (Produto.Codigo > 0) Campos.Add(ReservaStockCentral.Campos.CodProduto);
                 if (Unidade.Codigo > 0) Campos.Add(ReservaStockCentral.Campos.CodUnidade);
             }
@@ -91,8 +91,8 @@ namespace SyneVo
 
             try
             {
-                if (Qtdade > 0) Valores.Add(Qtdade);
-                if (SaidaMaxima > 0) Valores.Add(SaidaMaxima);
+                if (Qtdade > 0 || Codigo > 0) Valores.Add(Qtdade);
+                if (SaidaMaxima > 0 || Codigo > 0) Valores.Add(SaidaMaxima);
                 if (Produto.Codigo > 0) Valores.Add(Produto.Codigo);
                 if (Unidade.Codigo > 0) Valores.Add(Unidade.Codigo);
             }

@@ -86,8 +86,8 @@ namespace SyneVo.Portuario
         }
 
         /// <summary>
-        /// A positive Codigo turns an insert into an update. The result is the number produced from
-        /// the Insert call's return value, or 0 on any exception.
+        /// A positive Codigo turns an insert into an update. The result is the new row's code from
+        /// InsertGetCodigo, or 0 on failure.
         /// </summary>
         public int Inserir()
         {
@@ -99,7 +99,7 @@ namespace SyneVo.Portuario
 
             try
             {
-                s = NPSolucoes.Conversor.GetNumero(Motor.Conexao.Insert(Tabela, this.GetCampos(), this.GetValores()));
+                s = NPSolucoes.Conversor.GetNumero(Motor.Conexao.InsertGetCodigo(Tabela, this.GetCampos(), this.GetValores()));
             }
             catch (Exception)
             {
