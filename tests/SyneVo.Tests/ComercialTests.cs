@@ -331,6 +331,13 @@ namespace SyneVo.Tests
             Assert.Contains(ReservaStockCentral.BuscarReservaStockArmazem(armazem).Rows.Cast<DataRow>(), r => Conversor.GetNumero(r["codigo"]) == Conversor.GetNumero(reservas.Rows[0]["codigo"]));
             // O código guarda a reserva à parte: a quantidade e o campo Reserva do stock ficam como estavam.
             Assert.Equal(new[] { 10.0, 0 }, new[] { Qtdade(stock), new StockCentral(stock).Get(0).Reserva });
+            // Uma reserva posta a zero grava o zero.
+            var reserva = new ReservaStockCentral(reservas.Rows[0]["codigo"]).Get(0);
+            reserva.Qtdade = 0;
+            reserva.SaidaMaxima = 0;
+            Assert.True(reserva.Actualizar());
+            reserva = new ReservaStockCentral(reserva.Codigo).Get(0);
+            Assert.Equal(new[] { 0, 0 }, new[] { reserva.Qtdade, reserva.SaidaMaxima });
         }
 
         [Fact]

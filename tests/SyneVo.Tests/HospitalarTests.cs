@@ -356,7 +356,7 @@ namespace SyneVo.Tests
         [Fact]
         public void QuestionariosDoProcedimentoEDoProdutoEResultadoDaTriagem()
         {
-            var (consulta, _, _) = Consulta(1);
+            var (consulta, _, paciente) = Consulta(1);
             var (procedimento, ligacao, triagem) = Triar(consulta.Codigo, "18");
             Assert.Contains(ligacao.Questionario.Codigo, procedimento.BuscarQuestionario());
             Assert.Equal("18", Linha(TriagemCentral.BuscarResultadoTriagem(consulta.Codigo), triagem.Codigo)["Resposta"]);
@@ -374,6 +374,9 @@ namespace SyneVo.Tests
             Assert.Equal(new[] { analise.Codigo }, produto.BuscarQuestionario());
             Assert.Equal(analise.Descricao, Linha(produto.BuscarQuestionarioprocedimento(), analise.Codigo)["Descricao"]);
             Assert.True(Lista(QuestionarioAnaliseCentral.BuscarQuestionatio(analise.Descricao), analise.Codigo));
+            // A resposta da análise na consulta aparece na busca pelo nome do paciente.
+            Assert.True(Motor.Conexao.Insert(ResultadosCentral.Tabela, new[] { "CodConsulta", "CodQuestionarioProduto", "Resposta" }, new object[] { consulta.Codigo, analiseProduto.Codigo, "95" }));
+            Assert.Equal("95", Assert.Single(Linhas(ConsultaExameCentral.BuscarTriagem(Nome(paciente))))["Resposta"]);
         }
 
         [Fact]

@@ -136,11 +136,14 @@ namespace SyneVo.Tests
         public void BuscarNavioDocumentoDaONavio()
         {
             string navio = Unico("NAVIO");
-            Assert.True(new NavioPortuarioCentral { Descricao = navio, Matricula = "AO-123" }.Inserir() > 0);
+            // Inserir devolve o código do navio gravado, também quando já há outro.
+            Assert.True(new NavioPortuarioCentral { Descricao = Unico("NAVIO"), Matricula = "AO-122" }.Inserir() > 0);
+            int codNavio = new NavioPortuarioCentral { Descricao = navio, Matricula = "AO-123" }.Inserir();
+            Assert.Equal(Codigo(NavioPortuarioCentral.Tabela, navio), codNavio);
             int servico = new ServicoPortuarioCentral { Descricao = Unico("ESTIVA") }.Inserir();
             Assert.True(servico > 0);
             var documento = Documento();
-            var portuario = new DocumentoPortuarioCentral { Viagem = "V01", Manifesto = "M01", Data = DateTime.Today, Documento = { Codigo = documento.Codigo }, servico = { Codigo = servico }, navio = { Codigo = Codigo(NavioPortuarioCentral.Tabela, navio) } };
+            var portuario = new DocumentoPortuarioCentral { Viagem = "V01", Manifesto = "M01", Data = DateTime.Today, Documento = { Codigo = documento.Codigo }, servico = { Codigo = servico }, navio = { Codigo = codNavio } };
             Assert.True(portuario.Inserir() > 0);
             var linha = Assert.Single(Linhas(DocumentoPortuarioCentral.BuscarNavioDocumento(documento.Codigo)));
             Assert.Equal(navio, linha["Descricao"]);

@@ -442,6 +442,13 @@ namespace SyneVo.Tests
             var contador = new NumeroDocumentoEmpresaCentral(Codigo(NumeroDocumentoEmpresaCentral.Tabela, "codtipodocumento=" + tipos[1].Codigo)).Get(0);
             Assert.Equal(tipos[1].Codigo, contador.TipoDocumento.Codigo);
             Assert.Equal(2, contador.NumDocumento);
+            // O contador de outro ano fica nesse ano e avança.
+            int anterior = DateTime.Now.Year - 1, primeiro = NumeroDocumentoEmpresaCentral.GetProximoDocumento(tipos[0], anterior);
+            Assert.Equal(primeiro + 1, NumeroDocumentoEmpresaCentral.GetProximoDocumento(tipos[0], anterior));
+            // Pedidos ao mesmo tempo recebem números diferentes.
+            var numeros = new int[20];
+            System.Threading.Tasks.Parallel.For(0, numeros.Length, i => numeros[i] = NumeroDocumentoEmpresaCentral.GetProximoDocumento(tipos[0], DateTime.Now.Year));
+            Assert.Equal(Enumerable.Range(2, numeros.Length), numeros.OrderBy(n => n));
         }
 
         [Fact]
@@ -488,8 +495,8 @@ namespace SyneVo.Tests
                 }
                 Assert.Equal(2, DocumentoCentral.GetNumeroVenda());
                 Assert.Equal(150, DocumentoCentral.GetValorMedioCompra(), 2);
-                // Os dois clientes registados há dois anos somam quatro anos; os outros, de hoje, quase nada.
-                Assert.Equal(4, DocumentoCentral.DuracaoMediaCliente() * DocumentoCentral.GetNumeroDistintoCliente(), 1);
+                // Os dois clientes registados há dois anos somam quatro anos; cada um dos outros, de hoje, menos de um dia.
+                Assert.InRange(DocumentoCentral.DuracaoMediaCliente() * DocumentoCentral.GetNumeroDistintoCliente(), 4, 4 + DocumentoCentral.GetNumeroDistintoCliente() / 365.0);
                 Assert.Equal(75 * DocumentoCentral.GetFrequenciaCompra() * DocumentoCentral.DuracaoMediaCliente(), DocumentoCentral.GetLTV(), 6);
                 // Lucro e margem das linhas vendidas: 2 × (100 - 60) sobre 2 × 100.
                 Assert.Equal(80, FinanceiroCentral.GetLucroLiquido(), 2);
@@ -509,6 +516,11 @@ namespace SyneVo.Tests
                 Assert.True(PagarNumerario(Fechar(NovoDocumento(TD.NOTA_DE_CREDITO, facturas[0].Entidade.Codigo), 30), 30));
                 Assert.Equal(30, FinanceiroCentral.GetTotalSaidaData(DateTime.Today), 2);
                 Assert.Equal(70, FinanceiroCentral.GetSaldoContabilistico(DateTime.Today), 2);
+                // O saldo da entidade só conta documentos fechados: um aberto de 50 fica de fora.
+                var aberto = NovoDocumento(TD.FACTURA, facturas[0].Entidade.Codigo);
+                aberto.Total = 50;
+                Assert.True(aberto.Actualizar());
+                Assert.Equal(70, FinanceiroCentral.GetSaldoContabilisticoFornecedor(DateTime.Today, facturas[0].Entidade.Codigo, aberto.Codigo), 2);
             });
         }
 
