@@ -434,10 +434,10 @@ namespace SyneVo
         /// Closes an open document: it sets the final total and dates, gives it a sequential
         /// number, saves it, then stores the QR image and the chained hash. The order matters. The
         /// hash must be computed from the saved and reloaded NumDocumento, Data and Hora, so it can
-        /// only run after Actualizar has succeeded. Every failure is swallowed, so the caller gets
-        /// no signal that closing failed.
+        /// only run after Actualizar has succeeded. It returns false when saving the document or
+        /// its hash fails, or when any step throws.
         /// </summary>
-        public static void FecharDocumento(int NumeroDocumento, double Total, string Morada, string Observacao)
+        public static bool FecharDocumento(int NumeroDocumento, double Total, string Morada, string Observacao)
         {
             try
             {
@@ -526,12 +526,13 @@ namespace SyneVo
 
                     // The hash is written on its own. Documento.Actualizar is not called again at
                     // this point.
-                    GravarHash(Documento.Codigo, Documento.Hash);
+                    return GravarHash(Documento.Codigo, Documento.Hash);
                 }
             }
             catch (Exception ex)
             {
             }
+            return false;
         }
 
         /// <summary>

@@ -7,16 +7,17 @@ namespace SyneVo
     {
         /// <summary>
         /// Writes only the Hash column of the document row, so the rest of the row stays as
-        /// FecharDocumento saved it.
+        /// FecharDocumento saved it. Returns false when the row is not updated.
         /// </summary>
-        public static void GravarHash(int codigo, string hash)
+        public static bool GravarHash(int codigo, string hash)
         {
             try
             {
-                Motor.Conexao.Update(Tabela, new List<string> { Campos.Hash }, new List<object> { hash }, codigo);
+                return Motor.Conexao.Update(Tabela, new List<string> { Campos.Hash }, new List<object> { hash }, codigo);
             }
             catch (Exception)
             {
+                return false;
             }
         }
     }

@@ -335,94 +335,96 @@ namespace SyneVo
             }
         }
 
-        public static void FazerInventario(int CodDocumento, int CodStock, int CodProdutoUnidade, double Qtdade, string Descricao, double Custo)
+        public static bool FazerInventario(int CodDocumento, int CodStock, int CodProdutoUnidade, double Qtdade, string Descricao, double Custo)
         {
             try
             {
-                string sql = "update stockentrada set actual =0 where codstock=" + CodStock.ToString();
-                if (Motor.Conexao.Update(sql))
+                ProdutoUnidadeCentral PU = new ProdutoUnidadeCentral(CodProdutoUnidade).Get(1);
+                if (PU.Custo > 0)
                 {
-                    ProdutoUnidadeCentral PU = new ProdutoUnidadeCentral(CodProdutoUnidade).Get(1);
-                    if (PU.Custo > 0)
-                    {
-                        Custo = PU.Custo;
-                    }
-                    StockEntradaCentral entrada = new StockEntradaCentral
-                    {
-                        Codigo = 0,
-                        Documento = new DocumentoCentral { Codigo = CodDocumento },
-                        ProdutoUnidade = new ProdutoUnidadeCentral { Codigo = CodProdutoUnidade },
-                        Stock = new StockCentral { Codigo = CodStock },
-                        Taxa = 0,
-                        PrecoCompra = Custo,
-                        Custo = Custo,
-                        Qtdade = Qtdade,
-                        Descricao = Descricao,
-                        Total = Custo * Qtdade,
-                        Abreviatura = PU.Unidade.Abreviatura,
-                        QtdadeUnidade = PU.Qtdade,
-                        Actual = Motor.AdicionarQuantidadeUnidade(PU.Codigo, Qtdade),
-                        Revendedor = 0,
-                        CodFornecedor = 0
-                    };
-                    if (entrada.Inserir())
-                    {
-                        StockCentral stock = new StockCentral(CodStock).Get(0);
-                        stock.Qtdade = Motor.AdicionarQuantidadeUnidade(PU.Codigo, Qtdade);
-                        stock.Inventario = 0;
-                        stock.Actualizar();
-                    }
+                    Custo = PU.Custo;
+                }
+                StockEntradaCentral entrada = new StockEntradaCentral
+                {
+                    Codigo = 0,
+                    Documento = new DocumentoCentral { Codigo = CodDocumento },
+                    ProdutoUnidade = new ProdutoUnidadeCentral { Codigo = CodProdutoUnidade },
+                    Stock = new StockCentral { Codigo = CodStock },
+                    Taxa = 0,
+                    PrecoCompra = Custo,
+                    Custo = Custo,
+                    Qtdade = Qtdade,
+                    Descricao = Descricao,
+                    Total = Custo * Qtdade,
+                    Abreviatura = PU.Unidade.Abreviatura,
+                    QtdadeUnidade = PU.Qtdade,
+                    Actual = Motor.AdicionarQuantidadeUnidade(PU.Codigo, Qtdade),
+                    Revendedor = 0,
+                    CodFornecedor = 0
+                };
+                if (entrada.Inserir())
+                {
+                    // The old entries are zeroed only once the counted entry is in, so a failure
+                    // leaves the stock as it was.
+                    string sql = "update stockentrada set actual =0 where codstock=" + CodStock.ToString() + " and codigo <> " + entrada.Codigo.ToString();
+                    Motor.Conexao.Update(sql);
+                    StockCentral stock = new StockCentral(CodStock).Get(0);
+                    stock.Qtdade = Motor.AdicionarQuantidadeUnidade(PU.Codigo, Qtdade);
+                    stock.Inventario = 0;
+                    return stock.Actualizar();
                 }
             }
             catch (Exception)
             {
 
             }
+            return false;
         }
 
-        public static void FazerInventario(int CodDocumento, int CodStock, int CodProdutoUnidade, double Qtdade, string Descricao)
+        public static bool FazerInventario(int CodDocumento, int CodStock, int CodProdutoUnidade, double Qtdade, string Descricao)
         {
             try
             {
-                string sql = "update stockentrada set actual =0 where codstock=" + CodStock.ToString();
-                if (Motor.Conexao.Update(sql))
+                double Custo = GetUltimoCusto(CodStock, CodProdutoUnidade);
+                ProdutoUnidadeCentral PU = new ProdutoUnidadeCentral(CodProdutoUnidade).Get(1);
+                if (PU.Custo > 0)
                 {
-                    double Custo = GetUltimoCusto(CodStock, CodProdutoUnidade);
-                    ProdutoUnidadeCentral PU = new ProdutoUnidadeCentral(CodProdutoUnidade).Get(1);
-                    if (PU.Custo > 0)
-                    {
-                        Custo = PU.Custo;
-                    }
-                    StockEntradaCentral entrada = new StockEntradaCentral
-                    {
-                        Codigo = 0,
-                        Documento = new DocumentoCentral { Codigo = CodDocumento },
-                        ProdutoUnidade = new ProdutoUnidadeCentral { Codigo = CodProdutoUnidade },
-                        Stock = new StockCentral { Codigo = CodStock },
-                        Taxa = 0,
-                        PrecoCompra = Custo,
-                        Custo = Custo,
-                        Qtdade = Qtdade,
-                        Descricao = Descricao,
-                        Total = Custo * Qtdade,
-                        Abreviatura = PU.Unidade.Abreviatura,
-                        QtdadeUnidade = PU.Qtdade,
-                        Actual = Motor.AdicionarQuantidadeUnidade(PU.Codigo, Qtdade),
-                        Revendedor = 0,
-                        CodFornecedor = 0
-                    };
-                    if (entrada.Inserir())
-                    {
-                        StockCentral stock = new StockCentral(CodStock).Get(0);
-                        stock.Qtdade = Motor.AdicionarQuantidadeUnidade(PU.Codigo, Qtdade);
-                        stock.Inventario = 0;
-                        stock.Actualizar();
-                    }
+                    Custo = PU.Custo;
+                }
+                StockEntradaCentral entrada = new StockEntradaCentral
+                {
+                    Codigo = 0,
+                    Documento = new DocumentoCentral { Codigo = CodDocumento },
+                    ProdutoUnidade = new ProdutoUnidadeCentral { Codigo = CodProdutoUnidade },
+                    Stock = new StockCentral { Codigo = CodStock },
+                    Taxa = 0,
+                    PrecoCompra = Custo,
+                    Custo = Custo,
+                    Qtdade = Qtdade,
+                    Descricao = Descricao,
+                    Total = Custo * Qtdade,
+                    Abreviatura = PU.Unidade.Abreviatura,
+                    QtdadeUnidade = PU.Qtdade,
+                    Actual = Motor.AdicionarQuantidadeUnidade(PU.Codigo, Qtdade),
+                    Revendedor = 0,
+                    CodFornecedor = 0
+                };
+                if (entrada.Inserir())
+                {
+                    // The old entries are zeroed only once the counted entry is in, so a failure
+                    // leaves the stock as it was.
+                    string sql = "update stockentrada set actual =0 where codstock=" + CodStock.ToString() + " and codigo <> " + entrada.Codigo.ToString();
+                    Motor.Conexao.Update(sql);
+                    StockCentral stock = new StockCentral(CodStock).Get(0);
+                    stock.Qtdade = Motor.AdicionarQuantidadeUnidade(PU.Codigo, Qtdade);
+                    stock.Inventario = 0;
+                    return stock.Actualizar();
                 }
             }
             catch (Exception)
             {
             }
+            return false;
         }
 
         public static double GetUltimoCusto(int CodStock, int CodProdutoUnidade)

@@ -405,7 +405,7 @@ namespace SyneVo
         public string CreditAmount = "0";
         [DataMember(Name = "Tax", Order = 10)]
         public DocumentoWorkTax Tax = new DocumentoWorkTax();
-        public int TaxBase;
+        public double TaxBase;
 
         /// <summary>
         /// With EmitDefaultValue false, these tags are left out while null, so they only appear for

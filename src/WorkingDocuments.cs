@@ -99,7 +99,7 @@ namespace SyneVo
                         // quantity 2: 0.23 * 90 * 2 = 41.4.
                         var base_ = (((st.Taxa / 100.0) * (((st.Preco) - (st.Preco) * st.Desconto / 100.0))) * st.Qtdade);
                         dw.UnitPrice = Conversor.GetDoubleAssinatura((((st.Preco) - (st.Preco) * st.Desconto / 100.0)));
-                        dw.TaxBase = Conversor.GetNumero(st.Taxa);
+                        dw.TaxBase = ((st.Preco) - (st.Preco) * st.Desconto / 100.0) * st.Qtdade;
                         dw.CreditAmount = Conversor.GetDoubleAssinatura(st.Total);
                         dw.Tax.TaxAmount = st.Taxa;
                         dw.TaxPointDate = Conversor.FormatoData(Conversor.GetDateTime(dt.Rows[i]["Data"]));
