@@ -460,7 +460,7 @@ namespace SyneVo.Tests
             int stock = Stock(produto, Armazem());
             int entrada = Entrada(stock, pu, 10, 20);
             int documento = Documento(9);
-            StockEntradaCentral.FazerInventario(documento, stock, pu, 7, "INVENTARIO");
+            Assert.True(StockEntradaCentral.FazerInventario(documento, stock, pu, 7, "INVENTARIO"));
             Assert.Equal(7, Qtdade(stock));
             Assert.Equal(0, new StockEntradaCentral(entrada).Get(0).Actual);
             // A nova entrada do inventário leva o último custo de compra.
@@ -482,7 +482,7 @@ namespace SyneVo.Tests
             Assert.True(new StockInventarioCentral { Documento = { Codigo = documento }, Stock = { Codigo = stock }, produtoUnidade = { Codigo = pu }, Descricao = "CONTAGEM", StockFisico = 12, Qtdade = 10, Diferenca = 0, Excesso = 2 }.Inserir());
             DataTable contagem = StockInventarioCentral.BuscarProdutoInventario(documento);
             Assert.Equal(2.0, Conversor.GetDouble(contagem.Rows[0]["Excesso"]));
-            StockEntradaCentral.FazerInventario(documento, stock, pu, 12, "INVENTARIO", 15);
+            Assert.True(StockEntradaCentral.FazerInventario(documento, stock, pu, 12, "INVENTARIO", 15));
             Assert.Equal(12, Qtdade(stock));
             Assert.Equal(15, StockEntradaCentral.GetByProduto(produto).Custo);
         }

@@ -136,6 +136,8 @@ namespace SyneVo.Tests
             Assert.Equal(proforma.Entidade.Codigo.ToString(), trabalho.CustomerID);
             Assert.Equal(1, Assert.Single(trabalho.Line1).LineNumber);
             Assert.Equal("NOR", trabalho.Line1[0].Tax.TaxCode);
+            // A base do imposto da linha é o valor líquido, não a taxa.
+            Assert.Equal(200, trabalho.Line1[0].TaxBase);
             Assert.Equal("200.00", trabalho.DocumentTotals.NetTotal);
             Assert.Equal("28.00", trabalho.DocumentTotals.TaxPayable);
             Assert.Equal("228.00", trabalho.DocumentTotals.GrossTotal);

@@ -168,6 +168,11 @@ namespace SyneVo.Tests
                 // O QR guardado aponta a consulta da AGT pelo emissor e pelo documento.
                 var qr = new ZXing.BarcodeReader().Decode((System.Drawing.Bitmap)d2.Barra);
                 Assert.Equal("https://quiosqueagt.minfin.gov.ao/facturacao-eletronica/consultar-fe?emissor=" + Motor.Empresa.Nif + "&document=" + d2.NumDocumento.Replace(" ", "%20"), qr?.Text);
+                // O fecho diz se correu bem: um documento apagado entretanto não fica fechado.
+                Assert.True(DocumentoCentral.FecharDocumento(NovoDocumento(descricao, cliente).Codigo, 114, "MORADA", ""));
+                var apagado = NovoDocumento(descricao, cliente);
+                Assert.True(apagado.Eliminar());
+                Assert.False(DocumentoCentral.FecharDocumento(apagado.Codigo, 114, "MORADA", ""));
             }
             finally
             {
